@@ -1,0 +1,13 @@
+namespace QuavaVan
+{
+    internal enum FistsAwardsListColumnId
+    {
+        Award,
+        Category,
+        Score,
+        Target,
+        Progress,
+        Complete,
+        CompletedOn,
+    }
+}
