@@ -281,16 +281,16 @@ namespace AdifUtilities
                             try
                             {
                                 // Name precedence: a USERDEF with FIELDID becomes USERDEF followed
-                                // by the number (for example FIELDID 3 gives USERDEF3); otherwise
-                                // a FIELDNAME attribute wins, and otherwise the element name is
-                                // used.
+                                // by the number (for example FIELDID 3 gives USERDEF3); an APP
+                                // element becomes APP_PROGRAMID_FIELDNAME; otherwise a FIELDNAME
+                                // attribute wins, and otherwise the element name is used.
                                 string tagName;
                                 if (userDefFieldID >= 0)
                                     tagName = inXmlReader.Name + userDefFieldID.ToString();
+                                else if (appProgramID != null)
+                                    tagName = "APP_" + appProgramID + "_" + fieldName;
                                 else if (fieldName != null)
                                     tagName = fieldName;
-                                else if (appProgramID != null)
-                                    tagName = inXmlReader.Name;
                                 else
                                     tagName = inXmlReader.Name;
 

@@ -149,8 +149,6 @@ namespace AdifUtilities
 								fieldName += "_";
 							fieldName += splitArray[i];
 						}
-						
-                        fieldName = splitArray[2];
                     }
                     else
                     {

@@ -13,6 +13,14 @@ namespace AdifUtilities
                                      /// <summary>
                                      /// XML form of ADIF.
                                      /// </summary>
-                                     AdxFile
+                                     AdxFile,
+                                     // Kinds of text file named by the program; none has its own reader.
+                                     ErrorTagReport,
+                                     BraggLog,
+                                     // The names the program uses for the file types above.
+                                     Adi = AdiFile,
+                                     Csv = CsvFile,
+                                     Excel = ExcelFile,
+                                     Adx = AdxFile
     }
 }

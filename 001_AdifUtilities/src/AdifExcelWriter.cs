@@ -647,7 +647,7 @@ namespace AdifUtilities
                 headerRange = (Excel.Range)excelWorksheet.Cells[1, position+1];
                 headerRange = headerRange.EntireColumn;
                 // Applied to the whole column, so it also covers the header cell in row 1.
-                headerRange.NumberFormat = "yyyy/dd/mm";
+                headerRange.NumberFormat = "yyyy/mm/dd";
             }
 
             foreach (int position in fieldTimeColumnPositions)

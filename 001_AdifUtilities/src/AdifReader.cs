@@ -16,6 +16,10 @@ namespace AdifUtilities
 		/// </summary>
 		protected const char EofCh = (char)0xFFFF;
 
+		/// <summary>End of header and end of record tag names, in lower case.</summary>
+		public const string EOH = "eoh";
+		public const string EOR = "eor";
+
 		#endregion
 
 		#region Delegates

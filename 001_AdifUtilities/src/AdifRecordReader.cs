@@ -19,7 +19,9 @@ namespace AdifUtilities
         public enum AnalyzeOptions
         {
             WriteErrorsToReport = 0x1,
-            WriteErrorsToMessageBox = 0x2
+            WriteErrorsToMessageBox = 0x2,
+            /// <summary>The program's choice: errors go to the report (fields are repaired as the general settings say on every read).</summary>
+            FormatAndRepair = 0x4 | WriteErrorsToReport
             }
 
         public delegate void ErrorHandlerDelegate(string message, int lineNumber, int characterPosition);

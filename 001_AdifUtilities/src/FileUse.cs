@@ -1,7 +1,7 @@
 namespace AdifUtilities 
 {
     /// <summary>
-    /// The role a file plays: read, written, or the exception report.
+    /// The role a file plays: read, written, or the exception report (the report of repairs).
     /// </summary>
-    public enum FileUse { Input, Output, Report }
+    public enum FileUse { Input, Output, Report, RepairedFile = Report }
 }

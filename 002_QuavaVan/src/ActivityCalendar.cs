@@ -3,14 +3,11 @@ using System.Collections.Generic;
 
 namespace QuavaVan
 {
-    public class ActivityCalendar
+    public partial class ActivityCalendar
     {
         public int Version;
         public DateTime LastUpdated;
         public ActivityGroup[] Groups;
-
-        private static readonly string vssCalendarVersion = @"$Revision: 184 $";
-        private static int intCalendarVersion = 0;
 
         public static int FistsCalendarVersion
         {
@@ -88,10 +85,6 @@ namespace QuavaVan
         }
 
         #region Activity Disable/Restoration
-        /// <summary>
-        /// The setting is read once per process, so later edits to it are not seen until restart.
-        /// </summary>
-        private static Dictionary<string, int> _activityDisables = null;
         internal static Dictionary<string, int> ActivityDisables
         {
             get

@@ -23,11 +23,7 @@ namespace QuavaVan
         public const string FistsWinRogerSoFarKey = "FistsWinRogerSoFar";
         public const string FistsTopGunKey = "FistsTopGun";
         public const string FistsEuropeanTourKey = "FistsEuropeanTour";
-        /// <summary>
-        /// The stored text differs from the constant name; anything matching on the key must use
-        /// "FistsOperatorMemorial".
-        /// </summary>
-        public const string FistsG0aydMemorialKey = "FistsOperatorMemorial";
+        public const string FistsG0aydMemorialKey = "FistsG0aydMemorial";
         public const string FistsCallThatAnAerialKey = "FistsCallThatAnAerial";
         public const string FistsBonfireNightValvesKey = "FistsBonfireNightValves";
         public const string FistsBugKeyWeekKey = "FistsBugKeyWeek";
@@ -46,10 +42,7 @@ namespace QuavaVan
         public const string FistsRoyalPlatinumJubileeKey = "FistsRoyalPlatinumJubilee";
         public const string FistsSprintKey = "FistsSprint";
         public const string FistsSprintQrsKey = "FistsSprintQrs";
-        /// <summary>
-        /// Here too the text differs from the name: it is "FistsFounderStraightKey".
-        /// </summary>
-        public const string FistsG3zqsStraightKeyKey = "FistsFounderStraightKey";
+        public const string FistsG3zqsStraightKeyKey = "FistsG3zqsStraightKey";
 
         public const string FistsCumulativesKey = "FistsCumulatives";
 

@@ -47,8 +47,8 @@ namespace QuavaVan {
         public const string ADIF_EQSL_QSLSDATE = "EQSL_QSLSDATE";
         public const string ADIF_EQSL_QSL_RCVD = "EQSL_QSL_RCVD";
         public const string ADIF_EQSL_QSL_SENT = "EQSL_QSL_SENT";
-        public const string ADIF_SYNETRA = "SYNETRA";
-        public const string ADIF_SYNETRA_CC = "SYNETRA_CC";
+        public const string ADIF_FISTS = "FISTS";
+        public const string ADIF_FISTS_CC = "FISTS_CC";
         public const string ADIF_FREQ = "FREQ";
         public const string ADIF_GRIDSQUARE = "GRIDSQUARE";
         public const string ADIF_GRIDSQUARE_EXT = "GRIDSQUARE_EXT";
@@ -66,7 +66,7 @@ namespace QuavaVan {
         public const string ADIF_MY_COUNTRY = "MY_COUNTRY";
         public const string ADIF_MY_COUNTRY_INTL = "MY_COUNTRY_INTL";
         public const string ADIF_MY_DXCC = "MY_DXCC";
-        public const string ADIF_MY_SYNETRA = "MY_SYNETRA";
+        public const string ADIF_MY_FISTS = "MY_FISTS";
         public const string ADIF_MY_IOTA = "MY_IOTA";
         public const string ADIF_MY_IOTA_ISLAND_ID = "MY_IOTA_ISLAND_ID";
         public const string ADIF_MY_GRIDSQUARE = "MY_GRIDSQUARE";
@@ -163,7 +163,7 @@ namespace QuavaVan {
                 adifQthIntl = Adif.ADIF_QTH;
             }
 
-            writer = AdifWriter.Create(containerType, fileWriter, fileName, true, false, true, false, GeneralSettings.Case.Default, GeneralSettings.Case.Default, GeneralSettings.Case.Default, GeneralSettings.YesNo.Default);
+            writer = AdifWriter.Create(containerType, fileWriter, fileName, true, false, true, false, GeneralSettings.Case.Original, GeneralSettings.Case.Original, GeneralSettings.Case.Original, GeneralSettings.YesNo.No);
             // Close must remain the final step, after every record has been written.
             writer.FlushAtEor = false;
 
@@ -179,6 +179,7 @@ namespace QuavaVan {
             writer.WriteField(ADIF_CREATED_TIMESTAMP, true, string.Empty, DateTime.UtcNow.ToString("yyyyMMdd HHmmss"), "\r\n", null);
 
             writer.WriteHeaderEnd("\r\n\r\n");
+            writer.StartBody();
 
             int trap = 0;
             // A null item collection means every row of the view is exported. Otherwise only the
@@ -195,7 +196,7 @@ namespace QuavaVan {
                 }
             } else {
                 // Scan the listview items.
-                foreach (SynetraLoggingQsosListViewItem item in items) {
+                foreach (FistsLoggingQsosListViewItem item in items) {
                     if (item.Selected) {
                         // The list item's row is exported, not the text shown in the list.
                         WriteAdifRecord(writer, dialect, item.Row);
@@ -211,7 +212,7 @@ namespace QuavaVan {
 
         private static void WriteAdifRecord(AdifWriter writer, Dialect dialect, LogbookDataSet.LOGBOOKRow row) {
 
-            // Notes collects the comment plus RX power, SYNETRA and CC text appended further
+            // Notes collects the comment plus RX power, FISTS and CC text appended further
             // down. It is written last as COMMENT or COMMENT_INTL.
             string notes = row.COL_COMMENT.Trim();
 
@@ -450,15 +451,15 @@ namespace QuavaVan {
             }
             writer.WriteField(Adif.ADIF_APP_QUAVAVAN_EQSL_QSL_DETAILS, row.COL_EQSL_QSL_DETAILS, null);
 
-            if (row.COL_SYNETRA > 0) {
-                writer.WriteField(Adif.ADIF_SYNETRA, AdifSynetra.DbToString(row.COL_SYNETRA), null);
+            if (row.COL_FISTS > 0) {
+                writer.WriteField(Adif.ADIF_FISTS, AdifFists.DbToString(row.COL_FISTS), null);
                 // The leading space keeps the text apart from earlier notes. The final Trim
                 // removes it when the notes were empty.
-                notes += string.Format(" SYNETRA {0}", row.COL_SYNETRA);
+                notes += string.Format(" FISTS {0}", row.COL_FISTS);
             }
-            if (row.COL_SYNETRA_CC > 0) {
-                writer.WriteField(Adif.ADIF_SYNETRA_CC, AdifSynetraCc.DbToString(row.COL_SYNETRA_CC), null);
-                notes += string.Format(" CC {0}", row.COL_SYNETRA_CC);
+            if (row.COL_FISTS_CC > 0) {
+                writer.WriteField(Adif.ADIF_FISTS_CC, AdifFistsCc.DbToString(row.COL_FISTS_CC), null);
+                notes += string.Format(" CC {0}", row.COL_FISTS_CC);
             }
 
             writer.WriteField(Adif.ADIF_IOTA, AdifIota.DbToString(row.COL_IOTA), null);
@@ -502,8 +503,8 @@ namespace QuavaVan {
             }
             // Only a positive number writes the field. Unlike the contacted station, it is not
             // appended to the notes.
-            if (row.COL_MY_SYNETRA > 0) {
-                writer.WriteField(Adif.ADIF_MY_SYNETRA, AdifSynetra.DbToString(row.COL_MY_SYNETRA), null);
+            if (row.COL_MY_FISTS > 0) {
+                writer.WriteField(Adif.ADIF_MY_FISTS, AdifFists.DbToString(row.COL_MY_FISTS), null);
             }
             writer.WriteField(Adif.ADIF_MY_IOTA, AdifIota.DbToString(row.COL_MY_IOTA), null);
             if (row.COL_MY_IOTA_ISLAND_ID > 0) {
@@ -522,7 +523,7 @@ namespace QuavaVan {
             writer.WriteRecordEnd("\r\n");
         }
 
-        public static string ExportEqslFile(string qthNickName, SynetraAwardQso qso) {
+        public static string ExportEqslFile(string qthNickName, FistsAwardQso qso) {
             // This single-contact text has no ADIF_VER field, and its program ID is fixed text
             // rather than the product name.
             string lf = "\r\n";

@@ -1287,6 +1287,7 @@ namespace QuavaVan
                 r.COL_MY_COUNTRY = db_myCountry;
                 r.COL_FISTS = db_fists;
                 r.COL_FISTS_CC = db_fistsCc;
+                r.COL_MY_FISTS = db_myFists;
 
                 r.COL_QSL_RCVD = db_qslRcvd;
                 r.COL_QSL_SENT = db_qslSent;

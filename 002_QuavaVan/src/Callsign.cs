@@ -150,7 +150,7 @@ namespace QuavaVan
             }
         }
 
-        public bool IsCallsignKS3S
+        public bool IsCallsignPELREVAN
         {
             get
             {
@@ -163,7 +163,7 @@ namespace QuavaVan
             }
         }
 
-        public bool IsCallsignKC9W
+        public bool IsCallsignWELVAVEX
         {
             get
             {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Data;
+using System.Text;
 
 namespace QuavaVan
 {
@@ -20,6 +22,71 @@ namespace QuavaVan
         /// </summary>
         readonly SortedDictionary<string, string> callsignList = new SortedDictionary<string, string>();
         readonly SkccLookup sl = new SkccLookup();
+
+        /// <summary>
+        /// Builds the checklist of the callsigns worked in the period on the wanted bands, laid out
+        /// in pages of rows by columns (down the first column, then the next).
+        /// </summary>
+        public void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, MessageReporting reporter,
+            int monthFrom, int monthTo, string monthName, int yearFrom, int yearTo, int rows, int columns,
+            StringDictionary bands, Period period, out FistsActivityResultSet entry)
+        {
+            this.bands = bands;
+            string filter = null;
+            string periodTitle = "";
+            DateTime from, to;
+            switch (period)
+            {
+                case Period.Last12Months:
+                    to = new DateTime(yearTo, monthTo, 1);
+                    from = to.AddMonths(-12);
+                    periodTitle = string.Format(" from {0:MMMM yyyy} to {1:MMMM yyyy}", from, to.AddMonths(-1));
+                    filter = "COL_TIME_ON >= '" + Utilities.DateTimeToDbDateTime(from) + "' AND COL_TIME_ON < '" + Utilities.DateTimeToDbDateTime(to) + "'";
+                    break;
+                case Period.ThisYear:
+                    from = new DateTime(yearFrom, 1, 1);
+                    to = from.AddYears(1);
+                    periodTitle = " for " + yearFrom.ToString();
+                    filter = "COL_TIME_ON >= '" + Utilities.DateTimeToDbDateTime(from) + "' AND COL_TIME_ON < '" + Utilities.DateTimeToDbDateTime(to) + "'";
+                    break;
+            }
+            DataView dv = new DataView(tbl, filter, "COL_TIME_ON ASC", DataViewRowState.CurrentRows);
+            foreach (DataRowView drv in dv)
+            {
+                LogbookDataSet.LOGBOOKRow row = (LogbookDataSet.LOGBOOKRow)drv.Row;
+                Utilities.RemoveNulls(row);
+                ConvertRecord(row.COL_TIME_ON, Callsign.GetCallsign(row.COL_CALL), row.COL_NAME, row.COL_BAND, row.COL_FREQ, row.COL_MODE,
+                    Utilities.GetQsoComplete(row.COL_QSO_COMPLETE), row.COL_FISTS, row.COL_FISTS_CC, Utilities.CombineCommentFields(row), reporter);
+            }
+
+            string title = "Callsign Checklist for " + entrantCallsign + periodTitle;
+            List<string> lines = new List<string>(callsignList.Values);
+            int perPage = Math.Max(1, rows) * Math.Max(1, columns);
+            rows = Math.Max(1, rows);
+            StringBuilder text = new StringBuilder(lines.Count * 40 + 100);
+            text.Append(title + "\r\n\r\n");
+            for (int page = 0; page * perPage < lines.Count; page++)
+            {
+                if (page > 0)
+                {
+                    text.Append("\r\n");
+                }
+                for (int r = 0; r < rows && page * perPage + r < lines.Count; r++)
+                {
+                    for (int c = 0; c * rows < perPage; c++)
+                    {
+                        int i = page * perPage + c * rows + r;
+                        if (i < lines.Count)
+                        {
+                            text.Append(lines[i]);
+                        }
+                    }
+                    text.Append("\r\n");
+                }
+            }
+            reporter.CombineMessages(false);
+            entry = new FistsActivityResultSet(ActivityClass.CallsignChecklist, title, string.Empty, text.ToString(), lines.Count, 0);
+        }
 
         /// <summary>
         /// Records whose band is not listed in bands, and excluded or incomplete QSOs, are left out

@@ -82,12 +82,6 @@ namespace QuavaVan
             {
                 switch (listType)
                 {
-                    case ListType.Hrd:
-                        _countryList = new CountryListHrd();
-                        break;
-                    case ListType.Cl:
-                        _countryList = new CountryListCl();
-                        break;
                     case ListType.Cl2:
                         _countryList = new CountryListCl2();
                         break;
@@ -100,17 +94,8 @@ namespace QuavaVan
                     case ListType.Cl3b:
                         _countryList = new CountryListCl3b();
                         break;
-                    case ListType.Cl3d:
-                        _countryList = new CountryListCl3d();
-                        break;
                     case ListType.Cl3e:
                         _countryList = new CountryListCl3e();
-                        break;
-                    case ListType.Cl4:
-                        _countryList = new CountryListCl4();
-                        break;
-                    case ListType.Cl4b:
-                        _countryList = new CountryListCl4b();
                         break;
                     default:
                         Debug.Assert(false, string.Format("CountryList class not recognised: {0}", listType));

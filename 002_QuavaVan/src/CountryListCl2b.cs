@@ -492,17 +492,19 @@ namespace QuavaVan
             }
             else
             {
-                // The indexer throws KeyNotFoundException for a number that is not in the table,
-                // rather than returning null.
+                // A number that is not in the table, or has no name, gives -1 and an empty name.
                 ClEntity clEntity = LookupEntity(dxcc);
-                country = clEntity.ClName;
+                country = clEntity?.ClName;
                 if (string.IsNullOrEmpty(country))
                 {
                     country = string.Empty;
                     retv = -1;
                 }
+                else
+                {
+                    retv = dxcc;
+                }
                 country = NormalizeCountryCase(country);
-                retv = dxcc;
             }
             return retv;
         }
@@ -851,7 +853,7 @@ namespace QuavaVan
 
         private ClEntity LookupEntity(int dxcc)
         {
-            ClEntity clEntity = _entities[dxcc];
+            _entities.TryGetValue(dxcc, out ClEntity clEntity);
             return clEntity;
         }
 

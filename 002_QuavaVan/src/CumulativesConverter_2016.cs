@@ -8,8 +8,6 @@ using System.Text;
 using AdifUtilities;
 using ControlLibrary;
 
-using FistsActivity = QuavaVan.FistsActivities.FistsActivity;
-using ActivityCore = QuavaVan.FistsActivities.ActivityCore;
 
 
 namespace QuavaVan
@@ -54,7 +52,7 @@ namespace QuavaVan
 			}
 			else
 			{
-				lastEntryDate = sessions[0].LastEntryDate;			// will be the same for both sessions
+				lastEntryDate = sessions[0].GetLastEntryDate();			// will be the same for both sessions
 			}
 
 			// Assumes the activity returns at least two sessions for the month; with only one,

@@ -221,7 +221,7 @@ namespace QuavaVan
 
 		private void DownloadCountryList(PrivateService.PrivateService privateService)
 		{
-			DateTime countryListDate = CountryListCl2b.ClubLogDateFromFile(Utilities.AppDataPath);
+			DateTime countryListDate = CountryListCl2b.ClubLogDateFromFile();
             DateTime lastCountryListDateAvailable = privateService.GetCountryXmlClubLogDate();
 
 			// Only a strictly newer server date triggers the download; equal dates fetch nothing.

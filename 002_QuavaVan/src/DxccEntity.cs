@@ -30,6 +30,7 @@ namespace QuavaVan
         Invalid = -1,
         None = 0,
         CANADA = 1,
+        ABU_AILI = 2,
         AFGHANISTAN = 3,
         AGALEGA_AND_ST_BRANDON_IS = 4,
         ALAND_IS = 5,

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Text.RegularExpressions;
 using System.Data;
-using Zeus;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 using QuavaVan.FistsActivities;
 using QuavaVan.PublicService;
 
@@ -29,7 +28,7 @@ namespace QuavaVan
             List<ActivitySession> sessions = activity.GetActivitySessionsForMonth(monthNumber);
             if (sessions.Count == 0)
             {
-                results = new FistsActivityResultSet(FISTSLogConv.ActivityClass.FistsActivity, activity.Title, string.Empty, "There is no "+activity.Title+" in "+monthName+" "+yearNumber.ToString(), 0, 0);
+                results = new FistsActivityResultSet(ActivityClass.FistsActivity, activity.Title, string.Empty, "There is no "+activity.Title+" in "+monthName+" "+yearNumber.ToString(), 0, 0);
                 reporter.ReportMessage("There are no details available for " + activity.Title + " in " + monthName + " " + yearNumber.ToString());
                 return;
             }
@@ -110,7 +109,7 @@ namespace QuavaVan
                 throw new ApplicationException("EucwSnakesAndLaddersConverter.Convert: No data table supplied");
             }
 
-            results = new FistsActivityResultSet(FISTSLogConv.ActivityClass.FistsActivity, activity.Title + " " + monthName + " " + yearNumber.ToString(), String.Format("{0} {1}", monthName, yearNumber.ToString()), activity.EntryUrl, activity.SubstituteEntryFileName(yearNumber.ToString(), monthName), new DateTime(yearNumber, monthNumber, 1), myCalls);
+            results = new FistsActivityResultSet(ActivityClass.FistsActivity, activity.Title + " " + monthName + " " + yearNumber.ToString(), String.Format("{0} {1}", monthName, yearNumber.ToString()), activity.EntryUrl, activity.SubstituteEntryFileName(yearNumber.ToString(), monthName), new DateTime(yearNumber, monthNumber, 1), myCalls);
             results.LastEntryDate = lastEntryTime;
             results.Results.Add(new FistsActivityResult(qsoList));
             reporter.CombineMessages(false);

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using System.Data;
-using ADIFLib;
-using ADIFLib.LogbookDataSetTableAdapters;
 
 namespace QuavaVan
 {

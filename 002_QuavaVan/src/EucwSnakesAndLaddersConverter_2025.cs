@@ -1,4 +1,4 @@
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 using System;
 using System.Collections.Generic;
 using System.Data;

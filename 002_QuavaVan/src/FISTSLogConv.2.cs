@@ -1,4 +1,5 @@
 using System;
+using ControlLibrary;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -18,22 +19,6 @@ namespace QuavaVan
         {
             try
             {
-                using (var sw = new StreamWriter($"D:\\operator\\Documents\\test.txt", false, Encoding.UTF8))
-                {
-                    var outputString = $"𐊣";
-                    Debug.WriteLine($"Character: {outputString}");
-                    Debug.WriteLine($"String length {outputString.Length}");
-                    sw.Write(outputString);
-                }
-
-                using (var sr = new StreamReader($"D:\\operator\\Documents\\test.txt", Encoding.UTF8))
-                {
-                    var inputString = sr.ReadToEnd();
-                    Debug.WriteLine($"Character: {inputString}");
-                    Debug.WriteLine($"String length {inputString.Length}");
-                }
-                Debug.WriteLine(new FileInfo($"D:\\operator\\Documents\\test.txt").Length);
-
                 // Make sure something is actually selected, in case a tiddler has decided to enable button when nothing is selected
                 var somethingSelected = false;
                 // An option counts only if it is both checked and enabled.
@@ -170,9 +155,9 @@ namespace QuavaVan
             // Switch on the type
             RsgbContest rsgbContest = null;
             FistsActivityResultSet entry = null;
-            // Tab index 4 is the RSGB VHF contest tab. Every other tab is driven by the activity
-            // radio buttons below, so moving that tab changes which path runs.
-            if(tcConverter.SelectedIndex == 4)
+            // The RSGB VHF contest tab converts its contest. Every other tab is driven by the
+            // activity radio buttons below.
+            if(tcConverter.SelectedTab == tabRsgbVhfContests)
             {
                 ConvertToRsgbVhfContest(reporter, out rsgbContest, out entry);
             }

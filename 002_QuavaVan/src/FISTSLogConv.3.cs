@@ -1,5 +1,6 @@
 using Microsoft.VisualBasic;
 using System;
+using ControlLibrary;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;

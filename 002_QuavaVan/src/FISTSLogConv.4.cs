@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Configuration;
 using System.IO;
 using System.IO.Compression;
-using IQsoLogbooks;
 #if ADIF_FOR_FISTS_ACTIVITIES
 using QSOData;
 using FistsActivities;
@@ -324,9 +323,9 @@ namespace QuavaVan
         {
             if (settings.logbookInternal)
             {
-                if (columnLayout == QsoLogbook.ColumnLayout.Torremex)
+                if (columnLayout == QsoLogbook.ColumnLayout.G4yvm)
                 {
-                    this.Size = this.defaultSizeLogbookTorremex;
+                    this.Size = this.defaultSizeLogbookG4yvm;
                 }
                 else
                 {
@@ -352,7 +351,7 @@ namespace QuavaVan
                 if (dialog.ResetLayout)
                 {
                     WindowState = FormWindowState.Normal;
-                    ResetSize((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 1 ? QsoLogbook.ColumnLayout.Torremex : QsoLogbook.ColumnLayout.Standard));
+                    ResetSize((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 1 ? QsoLogbook.ColumnLayout.G4yvm : QsoLogbook.ColumnLayout.Standard));
                     Rectangle workingArea = Screen.GetWorkingArea(this);
                     int newLeft = (workingArea.Width - this.Width) / 2;
                     int newTop = (workingArea.Height - this.Height) / 2;
@@ -370,7 +369,7 @@ namespace QuavaVan
                     if (rbLogbookInternal.Checked)
                     {
                         qlLogging.HideFindQsosDialog();
-                        qlLogging.ResetColumnLayout((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 0 ? QsoLogbook.ColumnLayout.Standard : QsoLogbook.ColumnLayout.Torremex));
+                        qlLogging.ResetColumnLayout((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 0 ? QsoLogbook.ColumnLayout.Standard : QsoLogbook.ColumnLayout.G4yvm));
                         qlLogging.ResetFindQsos();
                     }
                     LoadLayout();

@@ -474,7 +474,7 @@ namespace QuavaVan
             }
             foreach (FistsAward a in Utilities.FistsAwards.Awards)
             {
-                if (a.GroupId == FistsAwardGroup.GroupId.FistsMember || a.GroupId == FistsAwardGroup.GroupId.Platinum || a.GroupId == FistsAwardGroup.GroupId.DownUnderGold)
+                if (a.GroupId == FistsAwardGroup.GroupId.Century || a.GroupId == FistsAwardGroup.GroupId.Platinum || a.GroupId == FistsAwardGroup.GroupId.DownUnderGold)
                 {
                     if (qrp)
                     {
@@ -603,7 +603,7 @@ namespace QuavaVan
             end2 = DateTime.Now;
             start3 = DateTime.Now;
             SetStatus("Assessing awards...");
-            LogbookDataSet.LOGBOOKDataTable logData = GetTableForAwards(true, this.TxtCallsign);
+            LogbookDataSet.LOGBOOKDataTable logData = GetTableForAwards(true, TxtCallsign);
             string callsignIgnored;
             // With no log data, no conversion runs, and the awards keep the values they already
             // hold.

@@ -11,10 +11,7 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 using AdifUtilities;
 using QuavaVan;
-using QuavaVan.FlcFileData;
 using ControlLibrary;
-using Conversion;
-using QsoLogging;
 
 namespace QuavaVan
 {
@@ -186,8 +183,8 @@ namespace QuavaVan
                     }
 
                     // Ensure form is wide enough to show all columns, as they may have been altered by user
-                    QsoLogbook.ColumnLayout layout = (QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == (int)QsoLogbook.ColumnLayout.G4YVM) ?
-                    QsoLogbook.ColumnLayout.G4YVM : QsoLogbook.ColumnLayout.Standard;
+                    QsoLogbook.ColumnLayout layout = (QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == (int)QsoLogbook.ColumnLayout.G4yvm) ?
+                    QsoLogbook.ColumnLayout.G4yvm : QsoLogbook.ColumnLayout.Standard;
 
                     int w = layout == QsoLogbook.ColumnLayout.Standard ? defaultSizeLogbookStandard.Width : defaultSizeLogbookG4yvm.Width;
                     // The form is only ever widened here, never narrowed, so a wider size set by

@@ -1,31 +1,8 @@
 using AdifUtilities;
 using ControlLibrary;
-using QuavaVan.Entities;
 using QuavaVan.FistsActivities;
 using QuavaVan.FistsAwards;
-using QuavaVan.FistsAwards.AwardOptionsForms;
-using QuavaVan.FistsAwards.ModesExchanges;
-using QuavaVan.FistsAwards.QueryReportForms;
-using QuavaVan.FistsEvents;
-using QuavaVan.FistsLogs;
-using QuavaVan.FistsMemberListing;
-using QuavaVan.FistsRaffle;
-using QuavaVan.FistsRules;
-using QuavaVan.FistsSprint;
-using QuavaVan.FistsSprint.LoadLogsForSprints;
-using QuavaVan.FistsSprint.SprintEvents;
-using QuavaVan.FistsSprint.SprintReports;
-using QuavaVan.FistsSprint.SprintScoreboard;
-using QuavaVan.FistsSprint.SprintSport;
-using QuavaVan.FistsSprint.SprintStations;
-using QuavaVan.LzmaProject;
 using QuavaVan.Properties;
-using QuavaVan.Reports.ReportOptionsForms;
-using QuavaVan.SkedControl;
-using QuavaVan.Utilities;
-using FistsLogValidate;
-using LumenWorks.Framework.IO.Csv;
-using OfficeOpenXml;
 using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
@@ -79,7 +56,7 @@ namespace QuavaVan
 			}
 			catch (Exception ex)
 			{
-				FISTSLogConv.Logger.Log2(ex);
+				Logger.Log2(ex);
 			}
 		}
 
@@ -105,7 +82,7 @@ namespace QuavaVan
 			}
 			catch (Exception ex)
 			{
-				FISTSLogConv.Logger.Log2(ex);
+				Logger.Log2(ex);
 			}
 		}
 
@@ -117,7 +94,7 @@ namespace QuavaVan
 			}
 			catch (Exception ex)
 			{
-				FISTSLogConv.Logger.Log2Box(ex);
+				Logger.Log2Box(ex);
 			}
 		}
 

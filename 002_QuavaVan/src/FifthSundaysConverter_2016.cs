@@ -5,8 +5,6 @@ using System.Data;
 using AdifUtilities;
 using ControlLibrary;
 
-using ActivityCore = QuavaVan.FistsActivities.ActivityCore;
-using FistsActivity = QuavaVan.FistsActivities.FistsActivity;
 
 namespace QuavaVan
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 
 namespace QuavaVan
 {

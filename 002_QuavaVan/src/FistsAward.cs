@@ -15,8 +15,8 @@ namespace QuavaVan {
         if (!entryFileFormat.HasValue) {
           // The format is worked out on first read and then cached, so changing EntryFileName
           // later does not change it. Any name containing ".csv" anywhere (case-sensitive) is
-          // treated as Csv, and every other name as Adif. A null EntryFileName throws here.
-          entryFileFormat = this.EntryFileName.Contains(".csv") ? AwardEntryFileFormat.Csv : AwardEntryFileFormat.Adif;
+          // treated as Csv, and every other name as Tsv. A null EntryFileName throws here.
+          entryFileFormat = this.EntryFileName.Contains(".csv") ? AwardEntryFileFormat.Csv : AwardEntryFileFormat.Tsv;
         }
         return entryFileFormat.Value;
       }

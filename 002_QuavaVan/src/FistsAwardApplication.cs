@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using FISTSLogConv;
 
 namespace QuavaVan
 {
@@ -21,11 +20,11 @@ namespace QuavaVan
         private bool awardByEmail;
         private char delimiterChar;
         private string delimiterString;
-        private SourceDetails sourceDetails;
+        private FISTSLogConv.SourceDetails sourceDetails;
         private int serialNumber = 1;
 
         public FistsAwardApplication(FistsAward award, Callsign callsign, int memberNo, string name,
-                string postalAddress, string emailAddress, bool awardByEmail, SourceDetails sourceDetails)
+                string postalAddress, string emailAddress, bool awardByEmail, FISTSLogConv.SourceDetails sourceDetails)
         {
             this.award = award;
             this.callsign = callsign;
@@ -37,7 +36,7 @@ namespace QuavaVan
 
             // Only CSV gets a comma; every other format is tab-separated. escapeField picks CSV or
             // TSV escaping from this same character.
-            delimiterChar = (award.EntryFileFormat == FistsAward.FistsAwardEntryFileFormat.CSV ? ',' : '\t');
+            delimiterChar = (award.EntryFileFormat == AwardEntryFileFormat.Csv ? ',' : '\t');
             delimiterString = delimiterChar.ToString();
             this.sourceDetails = sourceDetails;
         }
@@ -264,7 +263,7 @@ namespace QuavaVan
 
             foreach (FistsAwardQso qso in award.QsoList)
             {
-                if (qso.Callsign.FduNightmareKey == nightmareKey)
+                if ((award.GroupId == FistsAwardGroup.GroupId.NightmareAlphaNumeric ? qso.Callsign.NightmareKey : qso.Callsign.FduNightmareKey) == nightmareKey)
                 {
                     nightmareQso = qso;
                     break;

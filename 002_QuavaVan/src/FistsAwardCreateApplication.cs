@@ -97,7 +97,7 @@ namespace QuavaVan
 			try
 			{
 				this.saveFileDialog.Title = "Save FISTS Award Application";
-				this.saveFileDialog.Filter = ( award.EntryFileFormat == EntryFileFormatId.Excel_csv ? "CSV files (*.csv)|*.csv|All files (*.*)|*.*" : "Text files (*.txt)|*.txt|All files (*.*)|*.*" );
+				this.saveFileDialog.Filter = ( award.EntryFileFormat == AwardEntryFileFormat.Csv ? "CSV files (*.csv)|*.csv|All files (*.*)|*.*" : "Text files (*.txt)|*.txt|All files (*.*)|*.*" );
 				this.saveFileDialog.InitialDirectory = folderName;
 				this.saveFileDialog.FileName = fileName;
 				this.saveFileDialog.DefaultExt = defaultExt;
@@ -789,7 +789,7 @@ namespace QuavaVan
 							( int )this.award.AwardId, this.award.PointsRequired, this.award.AwardBand, this.award.AwardEndorsement,
 							( this.awardByEmail ? PublicService.AwardMedia.EmailPdf : PublicService.AwardMedia.Post ),
 							this.award.Title,
-							Encoding.Unicode.GetBytes( awardApplicationText ), ( this.award.EntryFileFormat == EntryFileFormatId.Excel_csv ? "csv" : "txt" ), 
+							Encoding.Unicode.GetBytes( awardApplicationText ), ( this.award.EntryFileFormat == AwardEntryFileFormat.Csv ? "csv" : "txt" ), 
 							( award.GroupId == FistsAwardGroup.GroupId.DownUnderGold ), "YOUR_SERVICE_KEY",
 							out int certificateNumber, out DateTime generated );
 						// An empty response means the application was accepted. The two rejection

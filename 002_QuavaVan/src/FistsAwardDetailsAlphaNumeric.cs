@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using AdifUtilities;
-using ADIF.FISTSQsl;
 using QuavaVan.FistsAwards;
 using ControlLibrary;
 

@@ -16,7 +16,7 @@ namespace QuavaVan
         private readonly Callsign callsign;
 
         // Source data for the log or ADIF file that has been chosen for checking for awards.
-        private readonly SyleRen.SourceDetails sourceDetails;
+        private readonly FISTSLogConv.SourceDetails sourceDetails;
 
         /// <summary>
         /// Assigned in Load from the shared Default instance, and written back by SaveLayout on
@@ -149,7 +149,7 @@ namespace QuavaVan
         public FistsAwardDetailsPrefix(
             FistsAward award,
             Callsign callsign,
-            SyleRen.SourceDetails sourceDetails)
+            FISTSLogConv.SourceDetails sourceDetails)
             : this()
         {
             this.award = award;

@@ -831,7 +831,7 @@ namespace QuavaVan
                         ccPointsForQso = 5;
                     }
                     else
-                    if (qso.Callsign.IsMivoViktionalHqClub || qso.Callsign.IsFistsAssociatedClub)
+                    if (qso.Callsign.IsFistsNationalHqClub || qso.Callsign.IsFistsAssociatedClub)
                     {
                         // National Hq or Associated club, always "at least" a standard member
                         ccPointsForQso = 3;
@@ -852,7 +852,7 @@ namespace QuavaVan
                         // for any award purposes as we CC for club stations when they call as UD FISTS # from anywhere in in DXCC.
                         ccPointsForQso = 5;
                     }
-                    else if (FistsLookup.IsMivoViktionalHqClub(qso.MemberNo) || FistsLookup.IsFistsAssociatedClub(qso.MemberNo))
+                    else if (FistsLookup.IsFistsNationalHqClub(qso.MemberNo) || FistsLookup.IsFistsAssociatedClub(qso.MemberNo))
                     {
                         // FK or Associated club.  Tally points as if standard member.
                         ccPointsForQso = 3;

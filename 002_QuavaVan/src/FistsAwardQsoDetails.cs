@@ -493,7 +493,7 @@ namespace QuavaVan
           {
             MessageBox.Show(
               string.Format("{0} is in the FISTS Member List with number {1}",
-              this.txtCall.Text, this.txtFistsMemberNo.Text.ToString()),
+              this.txtCall.Text, callsign.FistsMemberNo.ToString()),
               "FISTS Member Lookup - " + this.txtCall.Text,
               MessageBoxButtons.OK, MessageBoxIcon.Information);
           }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using QuavaVan.FistsActivities;
 using QuavaVan.FistsAwards;
 using QuavaVan.QsoLogging;
-using QuavaVan.QsoLogging.DataSets;
 
 using AdifUtilities;
 
@@ -477,8 +476,8 @@ namespace QuavaVan
 					// Convert new QSO start date and time from boolean to enumerated values
 					loggingSettings.DefaultQsoStartDateTimeSource =
 						loggingSettings.useCurrentTime
-						? (int)QsoSetSource.DateTimeSources.PreviousQso
-						: (int)QsoSetSource.DateTimeSources.Utc;
+						? (int)UserSettingsLogging.QsoStartDateTimeSource.LastLogged
+						: (int)UserSettingsLogging.QsoStartDateTimeSource.Current;
 					settings.UpgradedTo_3_0_5 = true;
 				}
 				if(!settings.UpgradedTo_3_1_3)
@@ -843,7 +842,7 @@ namespace QuavaVan
 				if (settings.Version < 40600)
 				{
 					// Update DxccConflictAction to DXCCConflictActions.AlwaysWarn
-					LoggingSettings.Default.DxccConflictAction = (int)DXCCConflictActions.AlwaysWarn;
+					LoggingSettings.Default.DxccConflictAction = (int)Utilities.DxccConflictOption.Ask;
 					this.qlLogging.Upgrade_4_6_0();
 					try
 					{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Utilities;
 using QuavaVan.QsoLogging;
 
 namespace QuavaVan
@@ -59,13 +58,13 @@ namespace QuavaVan
                             subItemText = displayUtc ? row.COL_TIME_ON.ToShortDateString()
                                 : row.COL_TIME_ON.ToLocalTime().ToShortDateString();
                             break;
-                        case FistsLoggingQsosListColumnId.Time:
+                        case FistsLoggingQsosListColumnId.TimeOn:
                             subItemText = Utilities.ToQsoListTimeString(this.row.COL_TIME_ON);
                             break;
                         case FistsLoggingQsosListColumnId.TimeOff:
                             subItemText = Utilities.ToQsoListTimeString(this.row.COL_TIME_OFF);
                             break;
-                        case FistsLoggingQsosListColumnId.Call:
+                        case FistsLoggingQsosListColumnId.Callsign:
                             subItemText = this.row.COL_CALL;
                             break;
                         case FistsLoggingQsosListColumnId.Band:

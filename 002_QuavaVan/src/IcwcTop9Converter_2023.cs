@@ -6,12 +6,13 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
+using static QuavaVan.ActivityCore;
 
 
 namespace QuavaVan {
     class IcwcTop9Converter_2023 : IcwcTop9Converter {
         private Utilities utils = new Utilities();
-        private FistsActivity.ExchangeDetails exchange = null; // The exchange requested in this edition of the activity
+        private FistsActivity.ExchangeDetails exchange; // The exchange requested in this edition of the activity
         private List<FistsAwardQso> qsoList = new List<FistsAwardQso>(100);  // contains all of the qsos that qualify for the activity
         /// <summary>
         /// Used as a set; key and value are the same DXCC.

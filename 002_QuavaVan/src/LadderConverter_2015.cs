@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using LogbookDataSet;
+using static QuavaVan.LogbookDataSet;
 
 namespace QuavaVan
 {

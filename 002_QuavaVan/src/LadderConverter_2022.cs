@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Text;
 using System.Data;
-using Zeus;
 using System.Windows.Forms;
 using System.Diagnostics;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 using QuavaVan.FistsActivities;
 using QuavaVan.PublicService;
 
@@ -91,7 +90,7 @@ namespace QuavaVan
             SessionReport report1 = reports[0];
             SessionReport report2 = reports[1];
 
-            results = new FistsActivityResultSet(FISTSLogConv.ActivityClass.FistsActivity, activity.Title + " " + monthName, String.Format("{0} {1}", monthName, yearNumber.ToString()), activity.EntryUrl, activity.SubstituteEntryFileName(yearNumber.ToString(), monthName), new DateTime(yearNumber, monthNumber, 1), myCalls, sourceDetails);
+            results = new FistsActivityResultSet(ActivityClass.FistsActivity, activity.Title + " " + monthName, String.Format("{0} {1}", monthName, yearNumber.ToString()), activity.EntryUrl, activity.SubstituteEntryFileName(yearNumber.ToString(), monthName), new DateTime(yearNumber, monthNumber, 1), myCalls, sourceDetails);
             results.LastEntryDate = lastEntryTime;
             // ProcessDate is the first day of the following month.
             results.ProcessDate = new DateTime(yearNumber, monthNumber, 1).AddMonths(1);

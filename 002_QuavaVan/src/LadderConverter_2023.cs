@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Text;
 using System.Data;
-using ADIFLib;
-using ADIFLib.LogbookDataSetTableAdapters;
 
 namespace QuavaVan
 {

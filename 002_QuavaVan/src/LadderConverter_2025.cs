@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Text;
-using FISTSLogConv;
+using static QuavaVan.FISTSLogConv;
 
 namespace QuavaVan
 {

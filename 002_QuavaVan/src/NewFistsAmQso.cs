@@ -453,7 +453,7 @@ namespace QuavaVan {
                 this.setDtpDateUtc(this.dtpEqslRDate, DateTime.UtcNow);
 
                 QslSentValue.InitializeComboBox(this.cboEqslSent, QslService.Eqsl);
-                if (QuavaVan.QsoUploading.EqslAccount.UploadToEqsl) {
+                if (QuavaVan.QsoUploading.EqslAccount.UploadToEqsl != QuavaVan.QsoUploading.EqslAccount.EqslUploadStates.Never) {
                     this.cboEqslSent.SelectedIndex = 3;
                 }
                 this.btnSetEqslSDate.Enabled = false;

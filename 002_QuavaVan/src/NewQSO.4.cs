@@ -172,9 +172,8 @@ namespace QuavaVan
                     var comboBox = (ComboBox) sender;
                     DateTimePicker dateTimePicker = dtpClubLogUploadDate;
                     Button button = btnSetClubLogUploadDate;
-                    // The Club Log upload status uses the sent value set, so it follows the same
-                    // date-applicable rule as the other sent statuses.
-                    bool visible = new QslSentValue(comboBox.SelectedIndex).IsDateApplicable();
+                    // The Club Log upload status uses its own value set (N, Y, M).
+                    bool visible = new ClubLogUploadValue(comboBox.SelectedIndex).IsDateApplicable();
                     dateTimePicker.Visible = visible;
                     button.Enabled = visible;
                     if (visible && GetDtpDateUtc(dateTimePicker) <= Utilities.Year1900)
@@ -317,8 +316,7 @@ namespace QuavaVan
                 };
             }
 
-            // One CancelEventArgs is shared by every handler in the loop. Handlers only ever set
-            // Cancel to true, never back to false.
+            // One CancelEventArgs is shared by every handler in the loop; Cancel is cleared before each.
             var cancelEventArgs = new System.ComponentModel.CancelEventArgs(false);
             Control firstControlWithProblem = null;
             string firstErrorMessage = null;
@@ -331,6 +329,7 @@ namespace QuavaVan
                 // event, so this runs whether or not the control has focus or is visible. A
                 // handler that throws is caught and logged inside itself and leaves Cancel as it
                 // was, so that control does not add a failure of its own.
+                cancelEventArgs.Cancel = false;
                 val.Handler(val.Control, cancelEventArgs);
                 if (cancelEventArgs.Cancel)
                 {

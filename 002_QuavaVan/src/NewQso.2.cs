@@ -27,7 +27,7 @@ namespace QuavaVan
             // stripped from the returned comment. Where they are set, they win over the matching
             // row columns below.
             var comment = Utilities.ExtractAndRemoveParametersFromComment(
-                row.COL_COMMENT, row.COL_FISTS, row.COL_FISTS_CC, row.COL_RX_PWR, row.COL_AGE, row.COL_MORSE_KEY_TYPE,
+                row.COL_COMMENT, row.COL_FISTS, row.COL_FISTS_CC, row.COL_RX_PWR, row.COL_AGE, row.COL_MY_MORSE_KEY_TYPE,
                 out fcNrXtra, out fccNrXtra, out rxPwrXtra, out areaCodeXtra, out clubNameXtra, out clubNrXtra,
                 out ageXtra, out fistsAwardsInclusion, out fistsActivitiesInclusion, out rsgbVhfContestsInclusion, 
                 out myMorseKeyType);

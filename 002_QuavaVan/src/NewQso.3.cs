@@ -79,7 +79,7 @@ namespace QuavaVan
                     if (this.CboMyMorseKeyType.SelectedIndex >= 0)
                         loggingSettings.lastMyMorseKeyType = AdifMorseKeyType.GetAdifValue(this.CboMyMorseKeyType.Text);
 
-                    loggingSettings.lastMyMorseKeyType = this.TxtMorseKeyInfo.Text;
+                    loggingSettings.lastMyMorseKeyInfo = this.TxtMyMorseKeyInfo.Text;
 
                     loggingSettings.lastMySotaRef = this.txtMySOTARef.Text;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Utilities;
 using QuavaVan.QsoLogging;
 using ControlLibrary;
 
@@ -411,9 +410,9 @@ namespace QuavaVan
         /// </summary>
         class InclusionItem
         {
-            public QsoInclusion Id;
+            public Utilities.QsoInclusion Id;
             public string Text;
-            public InclusionItem(QsoInclusion id, string text)
+            public InclusionItem(Utilities.QsoInclusion id, string text)
             {
                 this.Id = id;
                 this.Text = text;

@@ -4,14 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using StringTools;
 using AdifUtilities;
-using QsoTables;
-using FormTools;
-using LogTools;
-using MorseTools;
-using SrxTools;
-using ControlLibraryExt;
 using System.Text;
 
 namespace QuavaVan
@@ -123,14 +116,14 @@ namespace QuavaVan
             this.CboMorseKeyType = new System.Windows.Forms.ComboBox();
             this.CboMyMorseKeyType = new System.Windows.Forms.ComboBox();
             this.TxtMyMorseKeyInfo = new System.Windows.Forms.TextBox();
-            this.dtpLotwRDate = new FormTools.DateTimePicker2();
-            this.dtpLotwSDate = new FormTools.DateTimePicker2();
-            this.dtpClubLogUploadDate = new FormTools.DateTimePicker2();
-            this.dtpEqslRDate = new FormTools.DateTimePicker2();
-            this.dtpEqslSDate = new FormTools.DateTimePicker2();
-            this.dtpQslRDate = new FormTools.DateTimePicker2();
-            this.dtpQslSDate = new FormTools.DateTimePicker2();
-            this.dtpStartTime = new FormTools.DateTimePicker2();
+            this.dtpLotwRDate = new DateTimePicker2();
+            this.dtpLotwSDate = new DateTimePicker2();
+            this.dtpClubLogUploadDate = new DateTimePicker2();
+            this.dtpEqslRDate = new DateTimePicker2();
+            this.dtpEqslSDate = new DateTimePicker2();
+            this.dtpQslRDate = new DateTimePicker2();
+            this.dtpQslSDate = new DateTimePicker2();
+            this.dtpStartTime = new DateTimePicker2();
             this.lblEucwClubMemberNo = new System.Windows.Forms.Label();
             this.lblFistsAwardsInclusion = new System.Windows.Forms.Label();
             this.lblFistsActivitiesInclusion = new System.Windows.Forms.Label();

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuavaVan.QsoLogging;
 using QuavaVan.QsoUploading;
-using QuavaVan.UserManagement;
 using Microsoft.VisualBasic;
 
 namespace QuavaVan
@@ -655,7 +654,7 @@ namespace QuavaVan
 
                 QslSentValue.InitializeComboBox(this.cboEqslSent, QslService.Eqsl);
                 // if eQSL upload enabled..
-                if (EqslAccount.UploadToEqsl != QuavaVan.QsoUploading.EqslAccount.EqslUploadModeValues.No)
+                if (EqslAccount.UploadToEqsl != QuavaVan.QsoUploading.EqslAccount.EqslUploadStates.Never)
                 {
                     // This index depends on the item order set by QslSentValue.InitializeComboBox
                     // for eQSL. It is applied only when eQSL uploading is not switched off.
@@ -699,85 +698,13 @@ namespace QuavaVan
             }
         }
 
-        #region Fields
-
-        private enum AdditionalFieldsTabId
-        {
-            Fists,
-            MyStation,
-            Qsl,
-            SOTA,
-            ClubLog,
-            Eqsl,
-            RsgbVhfContests,
-        }
-
-        private enum DialogMode { 
-            New,
-            Edit
-            };
-
-        #endregion
-
         #region Data set dependent functions
-
-        #region validatingEvent
-
-        /// <summary>
-        /// Define the public properties that a textbox, combobox, etc handler must expose
-        /// </summary>
-        private interface validatingEvent
-        {
-            Control TheControl { get; }
-            string FieldName { get; }
-            bool Dirty { get; set; }
-        }
-
-        #endregion
 
         /// <summary>
         /// Array of validating events.  Used to track any change to values in controls.
         /// Initialised when the form is loaded
         /// </summary>
         private validatingEvent[] validatingEvents = null;
-
-        #endregion
-
-        #region Private classes
-
-        /// <summary>
-        /// Purpose: holds the radio button information for whether to include,
-        /// exdlude or take a special action for a QSO
-        /// </summary>
-        private class InclusionItem
-        {
-            #region Class data
-
-            public Utilities.QsoInclusion value;
-            public string text;
-
-            #endregion
-
-            #region Constructor
-
-            public InclusionItem(Utilities.QsoInclusion value, string text)
-            {
-                this.value = value;
-                this.text = text;
-            }
-
-            #endregion
-
-            #region ToString override
-
-            // Required for the display string to appear in the combo box
-            public override string ToString()
-            {
-                return this.text;
-            }
-
-            #endregion
-        }
 
         #endregion
 

@@ -55,7 +55,7 @@ namespace QuavaVan
         private string                       programName;
         private string                       programVersion;
 
-        private SyleRen                 syleRen         = null;
+        private FISTSLogConv                 syleRen         = null;
         private readonly LoggingSettings     loggingSettings;
 
         /// <summary>
@@ -293,9 +293,9 @@ namespace QuavaVan
                 if (_allColumns.Count == 0)
                 {
                     AddToAllColumns(FistsLoggingQsosListColumnId.Date, colIdDate, "Date", 75, HorizontalAlignment.Left, false);
-                    AddToAllColumns(FistsLoggingQsosListColumnId.Start, colIdStart, "Start", 48, HorizontalAlignment.Right, false);
-                    AddToAllColumns(FistsLoggingQsosListColumnId.End, colIdEnd, "End", 48, HorizontalAlignment.Right, false);
-                    AddToAllColumns(FistsLoggingQsosListColumnId.Call, colIdCallsign, "Callsign", 60, HorizontalAlignment.Left, false);
+                    AddToAllColumns(FistsLoggingQsosListColumnId.TimeOn, colIdStart, "Start", 48, HorizontalAlignment.Right, false);
+                    AddToAllColumns(FistsLoggingQsosListColumnId.TimeOff, colIdEnd, "End", 48, HorizontalAlignment.Right, false);
+                    AddToAllColumns(FistsLoggingQsosListColumnId.Callsign, colIdCallsign, "Callsign", 60, HorizontalAlignment.Left, false);
                     AddToAllColumns(FistsLoggingQsosListColumnId.Band, colIdBand, "Band", 40, HorizontalAlignment.Right, false);
                     AddToAllColumns(FistsLoggingQsosListColumnId.Freq, colIdFreq, "Freq", 55, HorizontalAlignment.Right, false);
                     AddToAllColumns(FistsLoggingQsosListColumnId.Mode, colIdMode, "Mode", 45, HorizontalAlignment.Left, false);
@@ -1266,11 +1266,11 @@ namespace QuavaVan
                                     text = displayUtc ? item.Row.COL_TIME_ON.ToString(@"yyyy/MM/dd") : item.Row.COL_TIME_ON.ToLocalTime().ToString(@"yyyy/MM/dd");
                                     break;
 
-                                case FistsLoggingQsosListColumnId.Start:
+                                case FistsLoggingQsosListColumnId.TimeOn:
                                     text = displayUtc ? item.Row.COL_TIME_ON.ToString(@"HH:mm:ss") : item.Row.COL_TIME_ON.ToLocalTime().ToString(@"HH:mm:ss");
                                     break;
 
-                                case FistsLoggingQsosListColumnId.End:
+                                case FistsLoggingQsosListColumnId.TimeOff:
                                     text = displayUtc ? item.Row.COL_TIME_OFF.ToString(@"HH:mm:ss") : item.Row.COL_TIME_OFF.ToLocalTime().ToString(@"HH:mm:ss");
                                     break;
 
@@ -1698,7 +1698,7 @@ namespace QuavaVan
         /// </summary>
         internal void Upgrade_4_6_0()
         {
-            Logger.Log(SyleRen.UpgradeMethodName, @"LvwQsosColumns before: " + (this.loggingSettings.LvwQsosColumns ?? @"[null]"));
+            Logger.Log(FISTSLogConv.UpgradeMethodName, @"LvwQsosColumns before: " + (this.loggingSettings.LvwQsosColumns ?? @"[null]"));
 
             try
             {
@@ -1718,7 +1718,7 @@ namespace QuavaVan
                 Logger.Log2(exc);
             }
 
-            Logger.Log(SyleRen.UpgradeMethodName, @"LvwQsosColumns after:  " + (this.loggingSettings.LvwQsosColumns ?? @"[null]"));
+            Logger.Log(FISTSLogConv.UpgradeMethodName, @"LvwQsosColumns after:  " + (this.loggingSettings.LvwQsosColumns ?? @"[null]"));
         }
 
         /// <summary>
@@ -1804,7 +1804,7 @@ namespace QuavaVan
                     size = new Size(size.Width + countryColumn.Width, size.Height);
                     applicationSettings.QuavaVanSize = size;
                     applicationSettings.Save();
-                    ((SyleRen)this.Parent.Parent.Parent).Size = size;
+                    ((FISTSLogConv)this.Parent.Parent.Parent).Size = size;
                 }
 
                 settings.Save();
@@ -1840,7 +1840,7 @@ namespace QuavaVan
                         if ((title == startColumnTitle || title == endColumnTitle) && colWidth < minColWidth)
                         {
                             changed = true;
-                            Logger.Log(SyleRen.UpgradeMethodName, string.Format(@"QsoLogBook: Increased {0} column width from {1} to {2}", title, colWidth, minColWidth));
+                            Logger.Log(FISTSLogConv.UpgradeMethodName, string.Format(@"QsoLogBook: Increased {0} column width from {1} to {2}", title, colWidth, minColWidth));
                             colWidth = minColWidth;
                         }
                         itemsCurrent.Add(new ColumnItem(title, colWidth));
@@ -1852,7 +1852,7 @@ namespace QuavaVan
                 }
                 if (!changed)
                 {
-                    Logger.Log(SyleRen.UpgradeMethodName, @"lvwQsosColumns did not contain Start or End");
+                    Logger.Log(FISTSLogConv.UpgradeMethodName, @"lvwQsosColumns did not contain Start or End");
                 }
 
                 StringBuilder sb = new StringBuilder(2048);
@@ -1873,9 +1873,9 @@ namespace QuavaVan
         /// the user had. Sets the saved window width to 890 and keeps the height. Neither settings
         /// object is saved here.
         /// </summary>
-        internal static void UpgradeStateColumn_4_8_7_F5IJO()
+        internal static void UpgradeStateColumn_4_8_7_EVNENIA()
         {
-            string methodName = SyleRen.UpgradeMethodName;
+            string methodName = FISTSLogConv.UpgradeMethodName;
             QuavaVan.Properties.Settings   applicationSettings = QuavaVan.Properties.Settings.Default;
             QuavaVan.QsoLogging.LoggingSettings settings       = QsoLogging.LoggingSettings.Default;
 
@@ -1963,9 +1963,9 @@ namespace QuavaVan
                 // Skipped in the designer, which has no SyleRen three levels up.
                 if (!this.DesignMode)
                 {
-                    // The control sits three levels below SyleRen. This reference is used for the
+                    // The control sits three levels below FISTSLogConv. This reference is used for the
                     // loading panel and for the activity and awards calls.
-                    this.syleRen = (SyleRen)Parent.Parent.Parent;
+                    this.syleRen = (FISTSLogConv)Parent.Parent.Parent;
 
                     this.tsFilterCboFilterBy.SelectedIndex = 0;
 
@@ -1987,7 +1987,7 @@ namespace QuavaVan
                     this.sfRight.Trimming      = StringTrimming.EllipsisCharacter;
                     this.sfRight.LineAlignment = StringAlignment.Center;
 
-                    if (Utilities.WindowsVersionNumber <= Utilities.WindowsVersions.vXP)
+                    if (Utilities.WindowsVersionNumber <= Utilities.WindowsVersion.WindowsXP)
                     {
                         this.listViewItemXOffsetLeft  =  4;
                         this.listViewItemXOffsetRight = -4;

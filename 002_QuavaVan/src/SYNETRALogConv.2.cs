@@ -8,13 +8,12 @@ using System.Net.Security;
 using System.Data.OleDb;
 using System.Windows.Forms;
 
-using AdifLoader;
 using AdifUtilities;
 using ControlLibrary;
 
 namespace QuavaVan
 {
-    public partial class SYNETRALogConv : Form
+    public partial class FISTSLogConv : Form
     {
         /// <summary>
         /// When true, the main form is closing so don't execute any contents changed event handlers
@@ -76,7 +75,7 @@ namespace QuavaVan
             //
             // Type: ADIF, HRD 4, HRD 5, Internal Log Book
             //
-            protected internal SYNETRALogConv.SourceFileType SourceType
+            protected internal FISTSLogConv.SourceFileType SourceType
             {
                 set
                 {
@@ -299,8 +298,8 @@ namespace QuavaVan
 
         private enum TcActivityTabIds
         {
-            SynetraActivitiesTab = 0,
-            SynetraAwardsTab,
+            FistsActivitiesTab = 0,
+            FistsAwardsTab,
             CallsignChecklistTab,
             LoggingTab,
             RsgbVhfContestsTab

@@ -1,4 +1,5 @@
 using System;
+using ControlLibrary;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
@@ -9,15 +10,15 @@ using System.Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using QuavaVan.SynetraActivities;
-using QuavaVan.SynetraAwards;
+using QuavaVan.FistsActivities;
+using QuavaVan.FistsAwards;
 using QuavaVan.Properties;
 
 namespace QuavaVan
 {
 #pragma warning disable CA1416, CA1812
 
-    public partial class SYNETRALogConv : Form
+    public partial class FISTSLogConv : Form
     {
         #region Conversion
 
@@ -26,7 +27,7 @@ namespace QuavaVan
         /// month into the next one. If GetTable returns null, entry is null and the converter is
         /// never called, so callers must handle a null entry.
         /// </summary>
-        private void ConvertToBigBen(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToBigBen(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             // December wraps to January, and yearTo then moves on by one year. December 2023 gives
@@ -37,7 +38,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             BigBenConverter bigBenConverter = BigBenConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -59,7 +60,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToWhat3Words(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToWhat3Words(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -68,7 +69,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             What3WordsConverter what3WordsConverter = What3WordsConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -90,7 +91,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToFifthSundays(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToFifthSundays(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -99,7 +100,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             FifthSundaysConverter fifthSundaysConverter = FifthSundaysConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -122,7 +123,7 @@ namespace QuavaVan
         /// Same period as ConvertToBigBen. The converter is constructed directly and takes no
         /// sourceDetails.
         /// </summary>
-        private void ConvertToInternationalDays(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToInternationalDays(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -131,7 +132,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             InternationalDaysConverter internationalDaysConverter = new InternationalDaysConverter();
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -152,7 +153,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToListenForLearners(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToListenForLearners(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -161,7 +162,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             ListenForLearnersConverter listenForLearnersConverter = ListenForLearnersConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -183,7 +184,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToWordSearch(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToWordSearch(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -192,7 +193,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             WordSearchConverter wordSearchConverter = WordSearchConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -215,7 +216,7 @@ namespace QuavaVan
         /// Same period as ConvertToBigBen. This converter also receives the trimmed grid square
         /// from txtMyGridSquare.
         /// </summary>
-        private void ConvertToWinterSports(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToWinterSports(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -224,7 +225,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             WinterSportsConverter winterSportsConverter = WinterSportsConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -247,7 +248,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToDunkirkMemorial(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToDunkirkMemorial(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -256,7 +257,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             DunkirkMemorialConverter dunkirkMemorialConverter = DunkirkMemorialConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -278,7 +279,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToAnniversary(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToAnniversary(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -287,7 +288,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             AnniversaryConverter anniversaryConverter = AnniversaryConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -309,7 +310,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToChadburnCup(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToChadburnCup(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -318,7 +319,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             ChadburnCupConverter chadburnCupConverter = ChadburnCupConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -340,7 +341,7 @@ namespace QuavaVan
         /// <summary>
         /// Same month and year period as ConvertToBigBen. A null logbook gives a null entry.
         /// </summary>
-        private void ConvertToRoyalPlatinumJubilee(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToRoyalPlatinumJubilee(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -349,7 +350,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             RoyalPlatinumJubileeConverter royalPlatinumJubileeConverter = RoyalPlatinumJubileeConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -371,7 +372,7 @@ namespace QuavaVan
         /// <summary>
         /// Same period as ConvertToBigBen. This converter is not passed the include-year checkbox.
         /// </summary>
-        private void ConvertToCumulatives(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToCumulatives(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -380,7 +381,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             CumulativesConverter cumulativesConverter = CumulativesConverter.Create(yearFrom);
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -401,7 +402,7 @@ namespace QuavaVan
         /// <summary>
         /// Same period as ConvertToBigBen. It takes no sourceDetails and no include-year flag.
         /// </summary>
-        private void ConvertToAmericasContest(SynetraActivity activity, MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToAmericasContest(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -412,7 +413,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             AmericasContestConverter americasContestConverter = new AmericasContestConverter();
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: true);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: true);
 
             if (logbook == null)
                 entry = null;
@@ -433,7 +434,7 @@ namespace QuavaVan
         /// Same period as ConvertToBigBen. The grid size, wanted bands and period all come from the
         /// form.
         /// </summary>
-        private void ConvertToCallsignChecklist(MessageReporting reporter, out SynetraActivityResultSet entry)
+        private void ConvertToCallsignChecklist(MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthFrom = dateTimePicker.Value.Month;
             int monthTo = monthFrom == 12 ? 1 : monthFrom + 1;
@@ -442,7 +443,7 @@ namespace QuavaVan
             int yearTo = yearFrom + (monthFrom == 12 ? 1 : 0);
 
             CallsignChecklistConverter callsignChecklistConverter = new CallsignChecklistConverter();
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: false);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: false);
 
             if (logbook == null)
                 entry = null;
@@ -467,7 +468,7 @@ namespace QuavaVan
             }
         }
 
-        private void ConvertToRsgbVhfContest(MessageReporting reporter, out RsgbContest contest, out SynetraActivityResultSet entry)
+        private void ConvertToRsgbVhfContest(MessageReporting reporter, out RsgbContest contest, out FistsActivityResultSet entry)
         {
             RsgbVhfContestConverter converter = new RsgbVhfContestConverter();
             RsgbContestScorer scorer;
@@ -480,7 +481,7 @@ namespace QuavaVan
             catch (Exception ex)
             {
                 reporter.ReportMessage(dateTimePicker.Value, ex.Message);
-                entry = new SynetraActivityResultSet(ActivityClass.RsgbVhfContest, ex.Message, string.Empty, string.Empty, 0, 0);
+                entry = new FistsActivityResultSet(ActivityClass.RsgbVhfContest, ex.Message, string.Empty, string.Empty, 0, 0);
                 contest = null;
                 // The out values are written before rethrowing. Out parameters alias the caller's
                 // variables, so a caller that catches can still read the error entry and the null
@@ -490,7 +491,7 @@ namespace QuavaVan
 
             // This reads the table with latest: false, as ConvertToCallsignChecklist does. All the
             // activity converters pass true.
-            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(latest: false);
+            LogbookDataSet.LOGBOOKDataTable logbook = GetTable(fists: false);
 
             if (logbook == null)
                 entry = null;
@@ -682,7 +683,7 @@ namespace QuavaVan
             if (!dcButton.Checked)
                 dcButton.Checked = true;
 
-            btnSynetraActivityCreateEntry.PerformClick();
+            btnFistsActivityCreateEntry.PerformClick();
         }
 
         #endregion
@@ -693,7 +694,7 @@ namespace QuavaVan
         {
             try
             {
-                SynetraAwardFduFiveDayQrpOptions synetraAwardFduFiveDayQrpOptions = new SynetraAwardFduFiveDayQrpOptions();
+                FistsAwardFduFiveDayQrpOptions synetraAwardFduFiveDayQrpOptions = new FistsAwardFduFiveDayQrpOptions();
 
                 synetraAwardFduFiveDayQrpOptions.ShowDialog();
 
@@ -702,12 +703,12 @@ namespace QuavaVan
                 if (synetraAwardFduFiveDayQrpOptions.OptionsChanged)
                 {
                     logLastUpdated = DateTime.MinValue;
-                    btnSynetraAwardsCheckAwards.PerformClick();
+                    btnFistsAwardsCheckAwards.PerformClick();
                 }
             }
             catch (Exception ex)
             {
-                Logger.Log("SYNETRALogConv.BtnAwardOptions_Click", ex);
+                Logger.Log("FISTSLogConv.BtnAwardOptions_Click", ex);
                 MessageBox.Show($"Exception {ex.Message}");
             }
         }
@@ -716,7 +717,7 @@ namespace QuavaVan
 
         #region Load
 
-        private void SYNETRALogConv_Load(object sender, EventArgs e)
+        private void FISTSLogConv_Load(object sender, EventArgs e)
         {
             string wineVersion = Utilities.WineVersion;
 
@@ -732,10 +733,10 @@ namespace QuavaVan
                 // Upgrade has run, either asynchronously or, when the new-user dialog is still
                 // due, synchronously.
                 if (IsUpgrade)
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "IsUpgrade: not calling CountryList.GetCountryList(asyncLoad: true)");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", "IsUpgrade: not calling CountryList.GetCountryList(asyncLoad: true)");
                 else
                 {
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "!IsUpgrade: calling CountryList.GetCountryList(asyncLoad: true)");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", "!IsUpgrade: calling CountryList.GetCountryList(asyncLoad: true)");
                     CountryList.GetCountryList(CountryList.ListType.Cl2b, asyncLoad: true);
                 }
 
@@ -754,15 +755,15 @@ namespace QuavaVan
                 }
                 catch (NotSupportedException ex)
                 {
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", $"Set ServicePointManager.SecurityProtocol: {ex.Message}");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", $"Set ServicePointManager.SecurityProtocol: {ex.Message}");
                 }
 
                 // Captured before LoadLayout is called. Moving this after it would record whatever
                 // widths LoadLayout leaves instead.
-                initialLvwSynetraAwardsListColumnWidths = new int[lvwSynetraAwardsList.Columns.Count];
+                initialLvwFistsAwardsListColumnWidths = new int[lvwFistsAwardsList.Columns.Count];
 
-                for (int i = 0; i < lvwSynetraAwardsList.Columns.Count; i++)
-                    initialLvwSynetraAwardsListColumnWidths[i] = lvwSynetraAwardsList.Columns[i].Width;
+                for (int i = 0; i < lvwFistsAwardsList.Columns.Count; i++)
+                    initialLvwFistsAwardsListColumnWidths[i] = lvwFistsAwardsList.Columns[i].Width;
 
                 // Outside development builds the RSGB VHF contest tab is removed from the form,
                 // but its conversion code stays.
@@ -796,7 +797,7 @@ namespace QuavaVan
                 {
                     if (IsUpgrade)
                     {
-                        Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "Upgrade: calling CountryList.GetCountryList(asyncLoad: true)");
+                        Logger.Log("FISTSLogConv.FISTSLogConv_Load", "Upgrade: calling CountryList.GetCountryList(asyncLoad: true)");
                         CountryList.GetCountryList(CountryList.ListType.Cl2b, true); // load the callsign country data asynchronously
                     }
                 }
@@ -804,7 +805,7 @@ namespace QuavaVan
                 {
                     if (IsUpgrade)
                     {
-                        Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "New installation: calling CountryList.GetCountryList(asyncLoad: false)");
+                        Logger.Log("FISTSLogConv.FISTSLogConv_Load", "New installation: calling CountryList.GetCountryList(asyncLoad: false)");
                         CountryList.GetCountryList(CountryList.ListType.Cl2b, false); // make sure the callsign country data used in the next dialog is loaded
                     }
 
@@ -839,15 +840,15 @@ namespace QuavaVan
                 // continues.
                 try
                 {
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", $"Utilities.Tls12ProtocolSelected: {Utilities.Tls12ProtocolSelected}");
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", $"Utilities.UseHttpsWebServices: {Utilities.UseHttpsWebServices}");
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", $"settings.AskedAboutUsingHttpWebServices: {settings.AskedAboutUsingHttpWebServices}");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", $"Utilities.Tls12ProtocolSelected: {Utilities.Tls12ProtocolSelected}");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", $"Utilities.UseHttpsWebServices: {Utilities.UseHttpsWebServices}");
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", $"settings.AskedAboutUsingHttpWebServices: {settings.AskedAboutUsingHttpWebServices}");
 
                     // The question is asked at most once. AskedAboutUsingHttpWebServices is saved
                     // whatever the answer, and only a Yes turns UseHttpsWebServices off.
                     if (!Utilities.Tls12ProtocolSelected && !settings.AskedAboutUsingHttpWebServices)
                     {
-                        Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "Showing NetworkSecurity dialog");
+                        Logger.Log("FISTSLogConv.FISTSLogConv_Load", "Showing NetworkSecurity dialog");
 
                         NetworkSecurity networkSecurity = new NetworkSecurity();
                         bool useHttp = networkSecurity.ShowDialog() == DialogResult.Yes;
@@ -858,7 +859,7 @@ namespace QuavaVan
                         settings.AskedAboutUsingHttpWebServices = true;
                         settings.Save();
 
-                        Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", "NetworkSecurity dialog returned: " + (useHttp ? "Yes" : "No"));
+                        Logger.Log("FISTSLogConv.FISTSLogConv_Load", "NetworkSecurity dialog returned: " + (useHttp ? "Yes" : "No"));
                     }
                 }
                 catch (Exception ex)
@@ -877,44 +878,44 @@ namespace QuavaVan
 
                 activityOptionButtons = new DCRadioButton[]
                 {
-                    SynetraLadder,
-                    SynetraExchangeYourAgeWeek,
-                    SynetraFifthSundays,
-                    SynetraInternationalDays,
-                    SynetraTwoMetre,
-                    SynetraDotDotDash,
-                    SynetraStraightKeyWeek,
-                    SynetraWinterWarmer,
-                    SynetraBigBen,
-                    SynetraWhat3Words,
-                    SynetraWinYearbook,
-                    SynetraWinRogerSoFar,
-                    SynetraTopGun,
-                    SynetraEuropeanTour,
-                    SynetraG0aydMemorial,
-                    SynetraCallThatAnAerial,
-                    SynetraBonfireNightValves,
-                    SynetraBugKeyWeek,
-                    SynetraThreeHourSprint,
-                    SynetraWordSearchCrossword,
-                    SynetraMechanicalKey24HourSprints,
-                    SynetraStraightKey24HourSprints,
-                    SynetraBugKey24HourSprints,
-                    SynetraMechanicalKeyDays,
-                    SynetraAccuracyChallenge,
-                    SynetraListenForLearners,
-                    SynetraWordSearch,
-                    SynetraWinterSports,
-                    SynetraDunkirkMemorial,
-                    SynetraAnniversary,
-                    SynetraChadburnCup,
-                    SynetraRoyalPlatinumJubilee,
+                    FistsLadder,
+                    FistsExchangeYourAgeWeek,
+                    FistsFifthSundays,
+                    FistsInternationalDays,
+                    FistsTwoMetre,
+                    FistsDotDotDash,
+                    FistsStraightKeyWeek,
+                    FistsWinterWarmer,
+                    FistsBigBen,
+                    FistsWhat3Words,
+                    FistsWinYearbook,
+                    FistsWinRogerSoFar,
+                    FistsTopGun,
+                    FistsEuropeanTour,
+                    FistsG0aydMemorial,
+                    FistsCallThatAnAerial,
+                    FistsBonfireNightValves,
+                    FistsBugKeyWeek,
+                    FistsThreeHourSprint,
+                    FistsWordSearchCrossword,
+                    FistsMechanicalKey24HourSprints,
+                    FistsStraightKey24HourSprints,
+                    FistsBugKey24HourSprints,
+                    FistsMechanicalKeyDays,
+                    FistsAccuracyChallenge,
+                    FistsListenForLearners,
+                    FistsWordSearch,
+                    FistsWinterSports,
+                    FistsDunkirkMemorial,
+                    FistsAnniversary,
+                    FistsChadburnCup,
+                    FistsRoyalPlatinumJubilee,
                     EucwQrsWeek,
                     EucwSnakesAndLadders,
-                    SynetraSprint,
-                    SynetraSprintQrs,
-                    SynetraG3zqsStraightKey,
-                    SynetraCumulatives
+                    FistsSprint,
+                    FistsSprintQrs,
+                    FistsG3zqsStraightKey,
+                    FistsCumulatives
                 };
 
                 // Only buttons in this array get the double-click shortcut, so a new activity
@@ -975,7 +976,7 @@ namespace QuavaVan
                     upgradeForm = null;
                 }
             }
-            catch (IgnoreException igex)
+            catch (Exception igex)
             {
                 try
                 {
@@ -992,11 +993,11 @@ namespace QuavaVan
                         productName = "SYNETRA Log Converter";
                     }
 
-                    Logger.Log("SYNETRALogConv.SYNETRALogConv_Load", igex);
+                    Logger.Log("FISTSLogConv.FISTSLogConv_Load", igex);
 
-                    SYNETRALogConvException flcex = new SYNETRALogConvException("SYNETRA Log Converter is Unable to Start",
+                    FISTSLogConvException flcex = new FISTSLogConvException("SYNETRA Log Converter is Unable to Start",
                         "SYNETRA Log Converter is unable to start.  The details are below.",
-                        $"{DateTime.UtcNow:yyyy/MM/dd HH:mm:ss}: {productName}: Exception in method {"SYNETRALogConv.SYNETRALogConv_Load"}\r\n\r\n{igex.Message}\r\n\r\n{Environment.StackTrace}");
+                        $"{DateTime.UtcNow:yyyy/MM/dd HH:mm:ss}: {productName}: Exception in method {"FISTSLogConv.FISTSLogConv_Load"}\r\n\r\n{igex.Message}\r\n\r\n{Environment.StackTrace}");
 
                     flcex.ShowDialog();
                 }

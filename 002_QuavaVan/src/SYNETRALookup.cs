@@ -15,9 +15,9 @@ using System.Runtime.InteropServices;
 namespace QuavaVan
 {
 	/// <summary>
-	/// Description of SynetraLookup.
+	/// Description of FistsLookup.
 	/// </summary>
-	internal class SynetraLookup
+	internal class FistsLookup
 	{
 		// Maximum number of SYNETRA members per year
 		private const int membersPerYear = 650;
@@ -142,7 +142,7 @@ namespace QuavaVan
 			private Chapter chapter;			
 			private DateTime awardsFrom;
 
-			private static readonly MemberDetails emptyDetails = new MemberDetails(0, String.Empty, String.Empty, ClubType.None, Chapter.None, Utilities.SynetraFormedDate);
+			private static readonly MemberDetails emptyDetails = new MemberDetails(0, String.Empty, String.Empty, ClubType.None, Chapter.None, Utilities.FistsFormedDate);
 
 			public MemberDetails(Int32 number, string callsign, string name, ClubType club, Chapter chapter, DateTime awardsFrom)
 			{
@@ -223,7 +223,7 @@ namespace QuavaVan
 		private Dictionary<string, List<MemberDetails>> membersByCallsign = null;
 		private Dictionary<int, List<MemberDetails>> membersByNumber = null;
 
-		public SynetraLookup()
+		public FistsLookup()
 		{
 		}
 
@@ -356,7 +356,7 @@ namespace QuavaVan
 				// Added after the loop, so this entry is outside the checksum. It also goes after
 				// any file entry with the same callsign, so LookUp by callsign returns the file
 				// entry first.
-				addToLists(2, "G0XAF", "Sam", ClubType.None, Chapter.EU, Utilities.SynetraFormedDate);
+				addToLists(2, "G0XAF", "Sam", ClubType.None, Chapter.EU, Utilities.FistsFormedDate);
 			}
 			
 			if (calculatedChecksum != checksum)
@@ -417,32 +417,32 @@ namespace QuavaVan
 		/// <summary>
 		/// Throws until initializeList has run at least once.
 		/// </summary>
-		public static bool IsSynetraAssociatedClub(int number)
+		public static bool IsFistsAssociatedClub(int number)
 		{
 			if (associatedClubList == null)
 			{
-				Logger.Log("SynetraLookup.IsSynetraAssociatedClub", "initializeList hasn't been called");
-				throw new ApplicationException("SynetraLookup.IsSynetraAssociatedClub: initializeList hasn't been called");
+				Logger.Log("FistsLookup.IsFistsAssociatedClub", "initializeList hasn't been called");
+				throw new ApplicationException("FistsLookup.IsFistsAssociatedClub: initializeList hasn't been called");
 			}
 			return associatedClubList.ContainsKey(number);
 		}
 
-		public static bool IsSynetraNationalHqClub(int number)
+		public static bool IsFistsNationalHqClub(int number)
 		{
 			if (nationalHqClubsList == null)
 			{
-				Logger.Log("SynetraLookup.IsSynetraNationalHqClub", "initializeList hasn't been called");
-				throw new ApplicationException("SynetraLookup.IsSynetraNationalHqClub: initializeList hasn't been called");
+				Logger.Log("FistsLookup.IsFistsNationalHqClub", "initializeList hasn't been called");
+				throw new ApplicationException("FistsLookup.IsFistsNationalHqClub: initializeList hasn't been called");
 			}
 			return nationalHqClubsList.ContainsKey(number);
 		}
 
-		public static bool IsSynetraInternationalHqClub(int number)
+		public static bool IsFistsInternationalHqClub(int number)
 		{
 			if (internationalHqClubsList == null)
 			{
-				Logger.Log("SynetraLookup.IsSynetraInternationalHqClub", "initializeList hasn't been called");
-				throw new ApplicationException("SynetraLookup.IsSynetraInternationalHqClub: initializeList hasn't been called");
+				Logger.Log("FistsLookup.IsFistsInternationalHqClub", "initializeList hasn't been called");
+				throw new ApplicationException("FistsLookup.IsFistsInternationalHqClub: initializeList hasn't been called");
 			}
 			return internationalHqClubsList.ContainsKey(number);
 		}
@@ -479,13 +479,13 @@ namespace QuavaVan
 		{
 			// Prefers the backup left by the last import. Otherwise it copies the installed list.
 			// File.Move fails if the member file already exists.
-			if (File.Exists(Path.ChangeExtension(Utilities.SynetraMembersPath, "old")))
+			if (File.Exists(Path.ChangeExtension(Utilities.FistsMembersPath, "old")))
 			{
-				File.Move(Path.ChangeExtension(Utilities.SynetraMembersPath, "old"), Utilities.SynetraMembersPath);
+				File.Move(Path.ChangeExtension(Utilities.FistsMembersPath, "old"), Utilities.FistsMembersPath);
 			}
 			else
 			{
-				File.Copy(Utilities.SynetraMembersPathInstalled, Utilities.SynetraMembersPath);
+				File.Copy(Utilities.FistsMembersPathInstalled, Utilities.FistsMembersPath);
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace QuavaVan
         /// </summary>
         public static bool CreateMemberList(string sourceFile)
 		{
-			Utilities.SynetraMembersListType fileType;
+			Utilities.FistsMembersListType fileType;
 			DateTime fileDate;
 			int version;
 			
@@ -504,10 +504,10 @@ namespace QuavaVan
 			fileType = Utilities.GetMembersListInfo(sourceFile, out version, out fileDate);
 			switch (fileType)
 			{
-				case Utilities.SynetraMembersListType.SynetraCoUk:
+				case Utilities.FistsMembersListType.FistsCoUk:
 					ret = createMemberListFromSynetraCoUk(sourceFile);
 					break;
-				case Utilities.SynetraMembersListType.Unknown:
+				case Utilities.FistsMembersListType.Unknown:
 				default:
 					throw new ApplicationException("Member list file format not recognised: " + sourceFile);
 			}
@@ -542,18 +542,18 @@ namespace QuavaVan
 				// The header needs at least Comment, Version and Date (indices 0 to 2).
 				if (columns.Length < 3)
 				{
-					Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid number of fields in header record: '{0}", columns.Length.ToString()));
+					Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid number of fields in header record: '{0}", columns.Length.ToString()));
 					ok = false;
 				}
 				// Version can be 145 or greater to deal with future changes to the file style & content
 				else if (!int.TryParse(columns[(int) MembersFileHeaderFields.Version], out versionNo) || versionNo < 145)
 				{
-					Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid version in header record: '{0}'", columns[(int) MembersFileHeaderFields.Version]));
+					Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid version in header record: '{0}'", columns[(int) MembersFileHeaderFields.Version]));
 					ok = false;
 				}
 				else if (!long.TryParse(columns[(int) MembersFileHeaderFields.Date], out checksum) || (fileDate = DateTime.FromBinary(checksum)) < new DateTime(2010, 9, 3))
 				{
-					Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid date in header record: '{0}'", columns[(int) MembersFileHeaderFields.Date]));
+					Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid date in header record: '{0}'", columns[(int) MembersFileHeaderFields.Date]));
 					ok = false;
 				}
 				else
@@ -569,7 +569,7 @@ namespace QuavaVan
 						// There can be 4 or 5 columns - the lapsed club format is (currently) 4!
 						if (columns.Length != totalColumns && columns.Length != lapsedClubColumns)
 						{
-							Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid number of fields: '{0}'", line));
+							Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid number of fields: '{0}'", line));
 							ok = false;
 						}
 						else
@@ -581,7 +581,7 @@ namespace QuavaVan
 							string additional = string.Empty;
 							string active = string.Empty;
 							string clubType = string.Empty;
-							DateTime awardsStart = Utilities.SynetraFormedDate;
+							DateTime awardsStart = Utilities.FistsFormedDate;
 	
 							int number = -1;
 							// TryParse leaves number at 0 on failure, so the number > 0 test below
@@ -611,7 +611,7 @@ namespace QuavaVan
 									case Chapter.EA:
 										break;
 									default:
-										Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Member number {0}: Invalid chapter: {1}", number, (int)uchapter));
+										Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Member number {0}: Invalid chapter: {1}", number, (int)uchapter));
 										break;
 								}
 							}
@@ -645,7 +645,7 @@ namespace QuavaVan
 								}
 								else if (duplicateList.ContainsKey(callsign + "\t" + number.ToString()))
 								{
-									Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Duplicate callsign + member number '{0}'", line));
+									Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Duplicate callsign + member number '{0}'", line));
 									ok = false;
 								}
 								else
@@ -664,13 +664,13 @@ namespace QuavaVan
 										if (!int.TryParse(active, out uac))
 										{
 											uac = 1;
-											Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid 'active' '{0}", line));
+											Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid 'active' '{0}", line));
 											ok = false;
 										}
 										if (!int.TryParse(clubType, out uct))
 										{
 											uct = 0;
-											Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Invalid 'clubType' '{0}", line));
+											Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Invalid 'clubType' '{0}", line));
 											ok = false;
 										}
 									}
@@ -715,7 +715,7 @@ namespace QuavaVan
 				// The new file is written completely before the current one is replaced.
 				writeMembersNewFile(versionNo, fileDate, checksumHashCodes, highestMemberNo, highestMemberNoDate, duplicateList);
 				replaceSynetraMembersFile();
-				Logger.Log("SynetraLookup.createMemberListFromSynetraCoUk", string.Format("Imported callsigns: {0}", sortedList.Count.ToString()));
+				Logger.Log("FistsLookup.createMemberListFromSynetraCoUk", string.Format("Imported callsigns: {0}", sortedList.Count.ToString()));
 			}
 			else
 			{
@@ -763,12 +763,12 @@ namespace QuavaVan
 			highestMemberNoDate = DateTime.MinValue;
 			
 			// Restore from installed member list file in case locally generated file has been deleted
-			if (!File.Exists(Utilities.SynetraMembersPath))
+			if (!File.Exists(Utilities.FistsMembersPath))
 			{
 				RestoreMemberList();
 			}
 			
-			StreamReader reader = new StreamReader(Utilities.SynetraMembersPath);
+			StreamReader reader = new StreamReader(Utilities.FistsMembersPath);
 				
 			string line = reader.ReadLine();
 			string[] columns = line.Split(tab);
@@ -824,7 +824,7 @@ namespace QuavaVan
 
 		private static StreamWriter createMembersNewFile()
 		{
-			string newFile = Path.ChangeExtension(Utilities.SynetraMembersPath, "new");
+			string newFile = Path.ChangeExtension(Utilities.FistsMembersPath, "new");
 			if (File.Exists(newFile))
 			{
 				Utilities.ClearReadOnlyFlag(newFile);
@@ -840,7 +840,7 @@ namespace QuavaVan
 		/// </summary>
 		private static void replaceSynetraMembersFile()
 		{
-			string memberFile = Utilities.SynetraMembersPath;
+			string memberFile = Utilities.FistsMembersPath;
 			string backupFile = Path.ChangeExtension(memberFile, "old");
 			string newFile = Path.ChangeExtension(memberFile, "new");
 
@@ -882,7 +882,7 @@ namespace QuavaVan
 		{
 			if (Utilities.Development)
 			{
-				SynetraLookup lookup = new SynetraLookup();
+				FistsLookup lookup = new FistsLookup();
 				lookup.Load();
 
 				string[] testCallsigns = { "GM0XAA", "IU0XAB", "IC0XAC", "G0XAD", "G0XAE", "G0XAE", "G0XAF" };

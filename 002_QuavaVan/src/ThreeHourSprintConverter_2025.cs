@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using FISTSLogConv;
+using static QuavaVan.FISTSLogConv;
 
 namespace QuavaVan
 {

@@ -13,10 +13,11 @@ namespace QuavaVan
         /// Saved to SettingsDownloadMethod as its int value, so reordering these members changes
         /// the meaning of settings already stored.
         /// </summary>
-        public enum MemlistDownloadMethod { Automatic, Notify, NoCheck };
+        public enum MemlistDownloadMethod { Automatic, Notify, NoCheck, NoAuto };
         // Tab ids.  These are the values saved to the settings as the UserSettingsTabId setting.
         // The control's name is this value preceeded by "tab", e.g. tabGeneral.
         public enum TabId_2_7_9 { MemberLists, General, Logging };
+        public enum TabId_2_8_0 { MemberLists, General, Logging };
         // Updates:  Must mirror TabId
         public const string TabIdMemberLists = "tabMemberLists";
         /// <summary>

@@ -149,6 +149,8 @@ namespace QuavaVan
         private const string COMMENT_FIST = "FIST";
         private const string COMMENT_FISTS = "FISTS";
         private const string COMMENT_CC = "CC";
+        // Logbook column names used in activity row filters
+        public const string ColfBand = "COL_BAND", ColfMode = "COL_MODE", ColfTimeOn = "COL_TIME_ON", ColfTimeOff = "COL_TIME_OFF";
         public const string COMMENT_RXPOWER = "RXPOWER";
         public const string COMMENT_AREACODE = "AREACODE";
         private const string COMMENT_AGE = "AGE";
@@ -3061,7 +3063,7 @@ namespace QuavaVan
 
         private static readonly List<PowerUnit> powerUnits = new List<PowerUnit>(16);
 
-        private class PowerUnit
+        internal class PowerUnit
         {
             public string Unit;
             public double Multiplier;

@@ -1,8 +1,7 @@
 using System;
 
-using QuavaVan.ActivityCore;
+using static QuavaVan.ActivityCore;
 
-using LogbookDataSet = Adif.LogbookDataSet;
 
 namespace QuavaVan.FistsActivities
 {

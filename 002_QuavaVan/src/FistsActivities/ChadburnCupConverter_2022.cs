@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ControlLibrary;
-using QuavaVan.FistsAwardResults;
 
 namespace QuavaVan.FistsActivities
 {
@@ -89,7 +88,7 @@ namespace QuavaVan.FistsActivities
                 // filter.
                 startTime = sessions[0].Start;
                 endTime = sessions[0].End;
-                lastEntryDate = sessions[0].LastEntryDate;
+                lastEntryDate = sessions[0].GetLastEntryDate();
 
                 reporter.Title = "Report on " + activity.Title;
                 exchange = activity.Exchange;

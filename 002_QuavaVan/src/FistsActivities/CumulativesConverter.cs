@@ -3,7 +3,6 @@ using System.Diagnostics;
 
 
 
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {

@@ -197,7 +197,7 @@ namespace QuavaVan.FistsActivities
                         }
                     }
 
-                    FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, string.Empty, string.Empty, 0, rxPwr, name, string.Empty, -1, string.Empty, string.Empty, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, -1);
+                    FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, string.Empty, string.Empty, 0, rxPwr, name, string.Empty, -1, string.Empty, string.Empty, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, -1, null);
                     // The temperature is stored even when it is invalid or double.MinValue.
                     qso.Temperature = recTemperature;
                     qso.Points = points;

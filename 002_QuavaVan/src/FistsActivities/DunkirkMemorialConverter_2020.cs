@@ -158,10 +158,10 @@ namespace QuavaVan.FistsActivities
                     {
                         // An unknown entity (0 or below) is treated as nearby, so it still needs a
                         // locator to earn the distance bonus.
-                        bool isNearby = dxcc == (int)QsoKey.DxccEntity.ENGLAND
-                           || dxcc == (int)QsoKey.DxccEntity.FRANCE
-                           || dxcc == (int)QsoKey.DxccEntity.BELGIUM
-                           || dxcc == (int)QsoKey.DxccEntity.NETHERLANDS
+                        bool isNearby = dxcc == (int)DxccEntity.ENGLAND
+                           || dxcc == (int)DxccEntity.FRANCE
+                           || dxcc == (int)DxccEntity.BELGIUM
+                           || dxcc == (int)DxccEntity.NETHERLANDS
                            || dxcc <= 0; // some fisters don't fill this in
 
                         isSE = seCallsigns.Contains(callsign.BaseCallsign.ToString());

@@ -1,12 +1,12 @@
 using System;
 using QuavaVan;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 
 namespace QuavaVan.FistsActivities
 {
     /// <summary>
-    /// This is the base of the per-year QRS Week converters. Create picks the subclass. Both base
-    /// Convert overloads only throw, so a subclass must override the one its caller uses.
+    /// This is the base of the per-year QRS Week converters. Create picks the subclass. The base
+    /// month overload only throws; the overload without a month hands on to it.
     /// </summary>
     class EucwQrsWeekConverter
     {
@@ -53,17 +53,19 @@ namespace QuavaVan.FistsActivities
         #endregion
         #region Inherited methods
 
-        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, Storage.MessageReporting reporter,
+        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, MessageReporting reporter,
                                      int monthNumber, int monthNumberNext, string monthName, int yearNumber, int yearNumberNext, 
                                      bool includeYearInDates, FistsActivity activity, out FistsActivityResultSet results)
         {
             throw new ApplicationException("QuavaVan.FistsActivities.EucwQrsWeekConverter.Convert base method should never be called");
         }
 
-        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, Storage.MessageReporting reporter, 
+        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, MessageReporting reporter, 
                                      FistsActivity activity, out FistsActivityResultSet results)
         {
-            throw new ApplicationException("QuavaVan.FistsActivities.EucwQrsWeekConverter.Convert base method should never be called");
+            // The years before 2025 override the month overload: the month is the first session's
+            DateTime start = activity.Sessions[0].Start, next = start.AddMonths(1);
+            Convert(entrantCallsign, tbl, reporter, start.Month, next.Month, Utilities.MonthNameEnglishLocal(start), start.Year, next.Year, false, activity, out results);
         }
         #endregion
 

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Data;
 
 
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {

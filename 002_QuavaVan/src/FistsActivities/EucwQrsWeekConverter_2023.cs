@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using QuavaVan.ActivityCore;
+using static QuavaVan.ActivityCore;
 
-using LogbookDataSet = Adif.LogbookDataSet;
 
 namespace QuavaVan.FistsActivities
 {
@@ -184,7 +183,7 @@ namespace QuavaVan.FistsActivities
                     }
 
                     // An empty message means the exchange passed.
-                    string exchangeErrorMessage = ActivityCore.ValidateExchange(this.exchange, name, qth, rstRcvd, rstSent);
+                    string exchangeErrorMessage = ActivityCore.ValidateExchange(this.exchange, name, qth, rstRcvd, rstSent, -1, string.Empty, string.Empty);
 
                     if (exchangeErrorMessage.Length != 0)
                     {

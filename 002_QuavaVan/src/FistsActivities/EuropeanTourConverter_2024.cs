@@ -19,7 +19,7 @@ namespace QuavaVan.FistsActivities
         private List<FistsAwardQso> qsoList = new List<FistsAwardQso>(100);
         private ActivityCore.TransmittedCallsignList myCalls = null;
 
-        private FistsActivity.ExchangeDetails exchange = null;
+        private FistsActivity.ExchangeDetails exchange;
 
         /// <summary>
         /// The result label and date come from monthName, monthNumber and yearNumber as passed in,
@@ -247,7 +247,7 @@ namespace QuavaVan.FistsActivities
                             name, qth,
                             dxcc, string.Empty, string.Empty,
                             memNo, 0, string.Empty, string.Empty
-                            , stationCallsign, operater, ownerCallsign, string.Empty, string.Empty)
+                            , stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null)
                         {
                             Country = CountryList.GetCountryList(CountryList.ListType.Cl2b, true)
                                 .GetDxccCountryByNumber(dxcc) + " " + dxcc.ToString(),

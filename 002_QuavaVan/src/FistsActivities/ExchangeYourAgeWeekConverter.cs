@@ -1,6 +1,6 @@
 using System;
 using QuavaVan;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 
 namespace QuavaVan.FistsActivities
 {
@@ -48,7 +48,7 @@ namespace QuavaVan.FistsActivities
         #endregion
         #region Inherited methods
 
-        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, FISTSLogConv.SourceDetails sourceDetails, Storage.MessageReporting reporter,
+        public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, FISTSLogConv.SourceDetails sourceDetails, MessageReporting reporter,
                                      int monthNumber, int monthNumberNext, string monthName, int yearNumber, int yearNumberNext, 
                                      bool includeYearInDates, FistsActivity activity, out FistsActivityResultSet results)
         {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Drawing;
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {
@@ -249,7 +248,9 @@ namespace QuavaVan.FistsActivities
             FistsActivity activity,
             out FistsActivityResultSet results)
         {
-            throw new ApplicationException("QuavaVan.FistsActivities.KeyTypeConverter.Convert base method should never be called");
+            // The older years override the month overload: the month is the first session's
+            DateTime start = activity.Sessions[0].Start, next = start.AddMonths(1);
+            Convert(entrantCallsign, tbl, sourceDetails, reporter, start.Month, next.Month, Utilities.MonthNameEnglishLocal(start), start.Year, next.Year, false, activity, out results);
         }
     }
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
 
-using QuavaVan.AwardsCommon;
 
 namespace QuavaVan.FistsActivities {
    /// <summary>
@@ -35,8 +34,8 @@ namespace QuavaVan.FistsActivities {
             case FistsAwardQsosListColumnId.RxPower:
             case FistsAwardQsosListColumnId.SubPoints:
             case FistsAwardQsosListColumnId.Temperature:
-            case FistsAwardQsosListColumnId.TimeOff:
-            case FistsAwardQsosListColumnId.TimeOn:
+            case FistsAwardQsosListColumnId.End:
+            case FistsAwardQsosListColumnId.Start:
             case FistsAwardQsosListColumnId.TxPower:
                col.TextAlign = HorizontalAlignment.Right;
                break;
@@ -272,8 +271,8 @@ namespace QuavaVan.FistsActivities {
                      var txt = 
                         columnIds[colIndex] switch {
                             FistsAwardQsosListColumnId.Date => displayUtc ? item.Qso.StartTime.ToString(@"yyyy\/MM\/dd") : item.Qso.StartTime.ToLocalTime().ToString(@"yyyy\/MM\/dd"),
-                            FistsAwardQsosListColumnId.TimeOn => displayUtc ? item.Qso.StartTime.ToString(@"HH\:mm\:ss") : item.Qso.StartTime.ToLocalTime().ToString(@"HH\:mm\:ss"),
-                            FistsAwardQsosListColumnId.TimeOff => displayUtc ? item.Qso.EndTime.ToString(@"HH\:mm\:ss") : item.Qso.EndTime.ToLocalTime().ToString(@"HH\:mm\:ss"),
+                            FistsAwardQsosListColumnId.Start => displayUtc ? item.Qso.StartTime.ToString(@"HH\:mm\:ss") : item.Qso.StartTime.ToLocalTime().ToString(@"HH\:mm\:ss"),
+                            FistsAwardQsosListColumnId.End => displayUtc ? item.Qso.EndTime.ToString(@"HH\:mm\:ss") : item.Qso.EndTime.ToLocalTime().ToString(@"HH\:mm\:ss"),
                             _ => subitem.Text,
                         };
 

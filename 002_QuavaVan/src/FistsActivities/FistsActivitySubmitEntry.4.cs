@@ -8,7 +8,7 @@ namespace QuavaVan.FistsActivities
     using System.Xml.XPath;
 
     using AdifUtilities;
-    using static AdifUtilities.Utilities;
+    using static QuavaVan.Utilities;
     using ControlLibrary;
 
     using QuavaVan.Properties;
@@ -516,13 +516,6 @@ namespace QuavaVan.FistsActivities
             {
                 Logger.Log2Box(ex);
             }
-        }
-
-        private enum Step
-        {
-            Report,
-            QsoList,
-            UserText
         }
 
         /// <summary>

@@ -680,7 +680,7 @@ namespace QuavaVan.FistsActivities
                         // FilterIndex is 1-based. The first filter saves plain text and every
                         // other filter saves CSV, so adding or reordering filters means changing
                         // this mapping.
-                        SaveLogEntryInFile(saveFileDialog.FileName, saveFileDialog.FilterIndex == 1 ? EntryFormat.Plain : EntryFormat.Csv);
+                        SaveLogEntryInFile(saveFileDialog.FileName, saveFileDialog.FilterIndex == 1 ? EntryFormat.Manager : EntryFormat.Csv);
                     }
 
                     // Revert back...

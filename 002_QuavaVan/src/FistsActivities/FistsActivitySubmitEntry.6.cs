@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ControlLibrary;
 using QuavaVan;
-using QuavaVan.Formats;
 
 namespace QuavaVan.FistsActivities {
     public partial class FistsActivitySubmitEntry : Form {

@@ -21,22 +21,10 @@ namespace QuavaVan.FistsActivities
         #endregion
 
         #region Enums
-        private enum ActivityType
-        {
-            Unknown,
-            EuCwQrsWeek,
-            EuCwAm,
-            EuCwSnakesAndLadders,
-            WordSearchCrossword,
-            Fists
-        }
         #endregion
 
         #region Class variables
-        /// <summary>
-        /// The type stays Unknown until an actual activity type is assigned.
-        /// </summary>
-        private ActivityType activityType = ActivityType.Unknown;
+        private ActivityType activityType;
         private readonly FistsActivityResultSet activityResultSet;
 
         private readonly int entryYear;
@@ -59,7 +47,6 @@ namespace QuavaVan.FistsActivities
         private Label lblStep;
         private System.Windows.Forms.ToolTip toolTip;
         private HelpProvider helpProvider;
-        private System.ComponentModel.IContainer components = null;
         private ContextMenuStrip cmsList;
         private ToolStripMenuItem tsmiViewQsoDetails;
         private ToolStripSeparator tsmiLine1;

@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using QuavaVan.ActivityCore;
+using static QuavaVan.ActivityCore;
 
-using LogbookDataSet = Adif.LogbookDataSet;
 
 namespace QuavaVan.FistsActivities
 {

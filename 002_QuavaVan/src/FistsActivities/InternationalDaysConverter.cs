@@ -4,7 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
 using QuavaVan;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 
 namespace QuavaVan.FistsActivities
 {

@@ -5,10 +5,7 @@ using System.Diagnostics;
 
 using AdifUtilities;
 
-using FistsData;
-using FistsData.FistsAward;
 
-using FISTSLogConv;
 
 using static QuavaVan.MessageBoxEx;
 

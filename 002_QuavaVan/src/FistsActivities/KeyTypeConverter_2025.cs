@@ -25,7 +25,7 @@ namespace QuavaVan.FistsActivities
         private readonly List<FistsAwardQso> QsoList = new List<FistsAwardQso>(100);
         private ActivityCore.TransmittedCallsignList MyCalls = null;
 
-        private FistsActivity.ExchangeDetails Exchange = null;
+        private FistsActivity.ExchangeDetails Exchange;
 
         // Track how many QSOs have a key type that is not accepted for the current activity
         private int UnacceptableKeyCount = 0;
@@ -357,7 +357,7 @@ namespace QuavaVan.FistsActivities
                             -1, string.Empty, state,
                             memNo, 0, string.Empty,
                             "MYKEY " + validMyMorseKey, // Record which morse key type was used, for info
-                            stationCallsign, operater, ownerCallsign, string.Empty, string.Empty)
+                            stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null)
                         {
                             // Explain is used for logging only, for debugging
                             Explain = explanation

@@ -1,4 +1,3 @@
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {

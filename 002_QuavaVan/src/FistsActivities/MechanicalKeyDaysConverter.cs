@@ -2,7 +2,6 @@ using System;
 
 
 
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {

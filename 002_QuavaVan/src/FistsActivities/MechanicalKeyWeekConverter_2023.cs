@@ -4,10 +4,7 @@ using System.Data;
 
 using AdifUtilities;
 
-using FistsData;
-using FistsData.FistsAward;
 
-using FISTSLogConv;
 
 using static QuavaVan.ActivityCore;
 using static QuavaVan.MessageBoxEx;

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using QuavaVan.ActivityCore;
+using static QuavaVan.ActivityCore;
 
-using LogbookDataSet = Adif.LogbookDataSet;
 
 namespace QuavaVan.FistsActivities
 {
@@ -135,7 +134,7 @@ namespace QuavaVan.FistsActivities
                         qth = state;
                     }
 
-                    errorMessage = ActivityCore.ValidateExchange(this.exchange, name, qth, rstRcvd, rstSent);
+                    errorMessage = ActivityCore.ValidateExchange(this.exchange, name, qth, rstRcvd, rstSent, -1, string.Empty, string.Empty);
 
                     if (errorMessage.Length != 0)
                     {

@@ -17,7 +17,7 @@ namespace QuavaVan.FistsActivities
         private readonly List<FistsAwardQso> qsoList = new List<FistsAwardQso>(100);
         private ActivityCore.TransmittedCallsignList myCalls = null;
         
-        private FistsActivity.ExchangeDetails exchange = null;
+        private FistsActivity.ExchangeDetails exchange;
 
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace QuavaVan.FistsActivities
                             name, qth,
                             -1, string.Empty, state,
                             memNo, 0, string.Empty, string.Empty
-                            , stationCallsign, operater, ownerCallsign, string.Empty, string.Empty)
+                            , stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null)
                         {
                             // Explain is used for logging only, for debugging
                             Explain = explanation

@@ -233,7 +233,7 @@ namespace QuavaVan.FistsActivities
 
                 // Start and end are both startTime, with zero duration, because only one time is
                 // logged per contact.
-                FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, rstSent, 0, 0, name, qth, -1, string.Empty, state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign);
+                FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, rstSent, 0, 0, name, qth, -1, string.Empty, state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null);
                 qso.Points = points;
                 // Only accepted contacts are added to the transmitted callsign list that goes into
                 // the result set.
@@ -445,7 +445,7 @@ namespace QuavaVan.FistsActivities
                     ages.Add(callsign.ToString(), age);
                 }
 
-                FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, rstSent, 0, 0, name, qth, -1, string.Empty,  state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, age);
+                FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, rstSent, 0, 0, name, qth, -1, string.Empty,  state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, age, null);
                 // The reported age is added to the base points. For example, 5 base points and age
                 // 70 give 75.
                 qso.Points = points + age;
@@ -651,7 +651,7 @@ namespace QuavaVan.FistsActivities
                         ages.Add(callsign.ToString(), age);
                     }
 
-                    FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, string.Empty, 0, 0, name, qth, -1, string.Empty, state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, age);
+                    FistsAwardQso qso = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq, callsign, rstRcvd, string.Empty, 0, 0, name, qth, -1, string.Empty, state, memberNo, 0, string.Empty, string.Empty, stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, age, null);
                     // Points here come from the table alone.
                     qso.Points = points;
                     myCalls.AddCallsign(qso);

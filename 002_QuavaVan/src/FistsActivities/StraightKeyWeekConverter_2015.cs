@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using QuavaVan;
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 
 namespace QuavaVan.FistsActivities
 {

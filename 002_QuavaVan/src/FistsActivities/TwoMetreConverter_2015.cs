@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Diagnostics;
-using EADIF;
 
 namespace QuavaVan.FistsActivities
 {

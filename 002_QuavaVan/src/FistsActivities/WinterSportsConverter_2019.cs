@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 
-using FISTSLogConv;
 
-using ActivityCore;
+using static QuavaVan.ActivityCore;
 using AdifUtilities;
+using static QuavaVan.FISTSLogConv;
 
 namespace QuavaVan.FistsActivities {
   class WinterSportsConverter_2019 : WinterSportsConverter {

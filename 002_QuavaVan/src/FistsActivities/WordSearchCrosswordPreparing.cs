@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Drawing;
-using FISTSLogConv;
 
 namespace QuavaVan.FistsActivities
 {

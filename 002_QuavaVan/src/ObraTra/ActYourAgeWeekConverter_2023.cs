@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ActivityCore;
-using SyleRen;
+using static QuavaVan.ActivityCore;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
     /// <summary>
     /// Age history of one callsign within the week. earliestAge is the first age accepted for it,
@@ -21,7 +21,7 @@ namespace QuavaVan.ObraTra
         /// </summary>
         private AgeDetails()
         {
-            throw new ApplicationException("QuavaVan.ObraTra.AgeDetails: Parameterless constructor not allowed.");
+            throw new ApplicationException("QuavaVan.FistsActivities.AgeDetails: Parameterless constructor not allowed.");
         }
 
         public AgeDetails(string baseCallsign, int earliestAge)
@@ -101,14 +101,14 @@ namespace QuavaVan.ObraTra
 
             results.Results.Add(new FistsActivityResult(qsoList));
 
-            reporter.CombineMessages(combineMessages: false);
+            reporter.CombineMessages(false);
         }
 
         public void ConvertRecord(DateTime startTime, Callsign callsign, string name, string band, double freq, string rstRcvd, string rstSent, int age, bool qsoComplete, string operater, string ownerCallsign, string stationCallsign, string propMode, string comment, MessageReporting reporter)
         {
             var qsoCommentValues = new QsoCommentValues(comment, false);
 
-            bool ignoreQso = qsoCommentValues.ObraTraExclude;
+            bool ignoreQso = qsoCommentValues.FistsActivitiesExclude;
             // && binds tighter than ||, so this reads (not excluded and (incomplete or
             // unacceptable propagation mode)) or a CQ call. These QSOs are dropped without a
             // message.
@@ -196,7 +196,7 @@ namespace QuavaVan.ObraTra
                     // rather than as a daily repeat.
                     if (utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, -1, startTime))
                     {
-                        reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"OBRATRA EXCLUDE\" in your logbook Comment field for the one you don't want");
+                        reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"FISTSACTIVITIES EXCLUDE\" in your logbook Comment field for the one you don't want");
                         ignoreQso = true;
                     }
                 }

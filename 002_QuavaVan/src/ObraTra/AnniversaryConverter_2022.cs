@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using SyleRen;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
     /// <summary>
     /// This class contains the code to convert a QSO log file 
@@ -221,7 +221,7 @@ namespace QuavaVan.ObraTra
 
 				if (!prop_ignore && utils.WorkedCallsignOrMemberMaxOncePerDay2022(callsign, -1, startTime))
 				{
-					reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"OBRATRA EXCLUDE\" in your logbook Comment field for the one you don't want");
+					reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"FISTSACTIVITIES EXCLUDE\" in your logbook Comment field for the one you don't want");
 					prop_ignore = true;
 				}
 
@@ -259,7 +259,7 @@ namespace QuavaVan.ObraTra
 						= new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq,
 							callsign, rstRcvd, rstSent, 0, 0,
 							name, qth, -1, string.Empty, state, prop_fists_id, 0, string.Empty, string.Empty,
-							stationCallsign, operater, ownerCallsign, string.Empty, string.Empty);
+							stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null);
 
 					// A QSO worth 0 points is still recorded and listed.
 					fistsQso.Points = pointsNow;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	class BigBenConverter
 	{
@@ -39,7 +39,7 @@ namespace QuavaVan.ObraTra
 		{
 			// Each event year overrides this. Reaching the base method means Create returned a
 			// type that lacks an override.
-			throw new ApplicationException("QuavaVan.ObraTra.BigBenConverter.Convert base method should never be called");
+			throw new ApplicationException("QuavaVan.FistsActivities.BigBenConverter.Convert base method should never be called");
 		}
 
 	} // class BigBenConverter

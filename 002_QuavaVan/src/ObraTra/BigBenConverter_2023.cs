@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// The QSO list, the unique-callsign table and the duplicate checker are fields that are never

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	class CallThatAnAerialConverter
 	{
@@ -36,7 +36,7 @@ namespace QuavaVan.ObraTra
 				FistsActivity activity,
 				out FistsActivityResultSet results)
 		{
-			throw new ApplicationException("QuavaVan.ObraTra.CallThatAnAerialConverter.Convert base method should never be called");
+			throw new ApplicationException("QuavaVan.FistsActivities.CallThatAnAerialConverter.Convert base method should never be called");
 		}
 
 	} // class CallThatAnAerialConverter

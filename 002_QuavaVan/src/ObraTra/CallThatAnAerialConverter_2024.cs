@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	class CallThatAnAerialConverter_2024 : CallThatAnAerialConverter
 	{
@@ -114,7 +114,7 @@ namespace QuavaVan.ObraTra
 			QsoCommentValues qsoCommentValues = new QsoCommentValues(comment, true);
 
 			// The result acts as the exclude flag. True drops the contact without a message.
-			bool extractedCQ = Utilities.IsValidQso(qsoCommentValues.ObraTraExclude, 
+			bool extractedCQ = Utilities.IsValidQso(qsoCommentValues.FistsActivitiesExclude, 
 				qsoComplete, propMode, callsign);
 
 			if (!extractedCQ)

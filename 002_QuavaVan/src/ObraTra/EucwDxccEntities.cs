@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// Static cache of European DXCC ids and a callsign-prefix pattern. It is loaded lazily by the

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using SyleRen;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// This class contains the code to convert a QSO log file 
@@ -256,7 +255,7 @@ namespace QuavaVan.ObraTra
                     = new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, 0, callsign,
                         rstRcvd, rstSent, 0, 0,
                         name, qth, 0, string.Empty, state, 0, 0, string.Empty, string.Empty,
-                        stationCallsign, operater, ownerCallsign, string.Empty, mode);
+                        stationCallsign, operater, ownerCallsign, string.Empty, mode, 0, null);
 
                 myCalls.AddCallsign(fistsQso);
                 qsoList.Add(fistsQso);

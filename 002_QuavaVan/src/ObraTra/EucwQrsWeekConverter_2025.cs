@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// All accepted contacts and readable callsigns accumulate in fields. Use a new instance for

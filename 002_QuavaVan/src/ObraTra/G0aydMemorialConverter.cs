@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using AdifUtilities;
 using QuavaVan.PublicService;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	class G0aydMemorialConverter
 	{
@@ -48,7 +48,7 @@ namespace QuavaVan.ObraTra
 				out FistsActivityResultSet results)
 		{
 			// Each year's subclass must override this.
-			throw new ApplicationException("QuavaVan.ObraTra.G0aydMemorialConverter.Convert base method should never be called");
+			throw new ApplicationException("QuavaVan.FistsActivities.G0aydMemorialConverter.Convert base method should never be called");
 		}
 
 	} // class G0aydMemorialConverter

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using SyleRen;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 /// <summary>
 /// This class contains the code to convert a QSO log file 
@@ -211,7 +211,7 @@ internal class MechanicalKeyDaysConverter_2021 : MechanicalKeyDaysConverter
 			// The per-day check comes last, so only QSOs that passed every other check reach it.
 			if (!prop_ignore && utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, prop_fists_id, startTime))
 			{
-				reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"OBRATRA EXCLUDE\" in your logbook Comment field for the one you don't want");
+				reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"FISTSACTIVITIES EXCLUDE\" in your logbook Comment field for the one you don't want");
 				prop_ignore = true;
 			}
 
@@ -227,7 +227,7 @@ internal class MechanicalKeyDaysConverter_2021 : MechanicalKeyDaysConverter
                                         name, qth, -1, string.Empty,
                                         state, prop_fists_id, 0,
                                         string.Empty, string.Empty,
-                                        stationCallsign, operater, ownerCallsign, string.Empty, string.Empty);
+                                        stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null);
 
                 fistsQso.Points  = points;
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using FistsLookup;
+using static QuavaVan.FistsLookup;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// Scores one activity year: each accepted QSO earns 14, 10, 6 or 1 point by rig and
@@ -382,7 +382,7 @@ namespace QuavaVan.ObraTra {
 
         Utilities utils = new Utilities();
         FistsLookup.Chapter entrantChapter = FistsLookup.Chapter.None;
-        FistsActivity.ExchangeDetails? exchange;
+        FistsActivity.ExchangeDetails exchange;
 
         /// <summary>
         /// None of these fields is ever cleared, so results accumulate if Convert is called more

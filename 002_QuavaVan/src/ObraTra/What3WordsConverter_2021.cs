@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using SyleRen;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// Base class of the converters for the fists What3Words activity.
@@ -35,7 +35,7 @@ namespace QuavaVan.ObraTra
                 int yearNumberNext, bool includeYearInDates,
                 FistsActivity activity, out FistsActivityResultSet results)
 		{
-			throw new ApplicationException("QuavaVan.ObraTra.What3WordsConverter.Convert base method should never be called");
+			throw new ApplicationException("QuavaVan.FistsActivities.What3WordsConverter.Convert base method should never be called");
 		}
 	}
 
@@ -295,7 +295,7 @@ namespace QuavaVan.ObraTra
 			// The per-day check comes last, so only QSOs that passed every other check reach it.
 			if (!prop_ignore && utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, prop_fists_id, startTime))
 			{
-				reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"OBRATRA EXCLUDE\" in your logbook Comment field for the one you don't want");
+				reporter.AddGeneral(startTime, callsign, "QSO ignored: Only one QSO per day is allowed.  Put \"FISTSACTIVITIES EXCLUDE\" in your logbook Comment field for the one you don't want");
 				prop_ignore = true;
 			}
 
@@ -309,7 +309,7 @@ namespace QuavaVan.ObraTra
 					= new FistsAwardQso(callsign, startTime, startTime, TimeSpan.Zero, band, freq,
 						callsign, rstRcvd, rstSent, 0, 0,
 						name, qth, -1, string.Empty, state, prop_fists_id, 0, string.Empty, string.Empty,
-						stationCallsign, operater, ownerCallsign, string.Empty, string.Empty);
+						stationCallsign, operater, ownerCallsign, string.Empty, string.Empty, 0, null);
 
 				fistsQso.Points = points;
 				// Stored as W3W followed by two spaces and the quoted lower-case locator.

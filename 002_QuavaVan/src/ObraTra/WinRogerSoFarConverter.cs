@@ -1,6 +1,6 @@
 using System;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// Base for the Win Roger So Far converters. The year picks the rules through Create.
@@ -52,7 +52,7 @@ namespace QuavaVan.ObraTra {
         {
             // Every year-specific subclass must override Convert, because calling the base always
             // throws.
-            throw new ApplicationException("QuavaVan.ObraTra.WinRogerSoFarConverter.Convert base method should never be called");
+            throw new ApplicationException("QuavaVan.FistsActivities.WinRogerSoFarConverter.Convert base method should never be called");
         }
     }
 

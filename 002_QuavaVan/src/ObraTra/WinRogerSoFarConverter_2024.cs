@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using FistsLookup;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// One point per QSO, counted only inside a 100-minute window opened by the first Wrsf-marked

@@ -1,6 +1,6 @@
 using System;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// Base for the Win Yearbook converters. The year picks the rules through Create.
@@ -55,7 +55,7 @@ namespace QuavaVan.ObraTra {
         {
             // Every year-specific subclass must override Convert, because calling the base always
             // throws.
-            throw new ApplicationException("QuavaVan.ObraTra.WinYearbookConverter.Convert base method should never be called");
+            throw new ApplicationException("QuavaVan.FistsActivities.WinYearbookConverter.Convert base method should never be called");
         }
     }
 

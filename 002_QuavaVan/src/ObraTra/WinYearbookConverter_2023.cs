@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using FistsLookup;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// One point per QSO with a station that gives a positive RSGB number. Club and special-event

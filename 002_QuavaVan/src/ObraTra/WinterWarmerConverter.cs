@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using SyleRen;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
 	/// <summary>
 	/// Base class of the converters for the fists Winter Warmer activity.
@@ -43,7 +43,7 @@ namespace QuavaVan.ObraTra
                 int yearNumberNext, bool includeYearInDates,
                 FistsActivity activity, out FistsActivityResultSet results)
 		{
-			throw new ApplicationException("QuavaVan.ObraTra.WinterWarmerConverter.Convert base method should never be called");
+			throw new ApplicationException("QuavaVan.FistsActivities.WinterWarmerConverter.Convert base method should never be called");
 		}
 
 		public enum Details

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using FistsLookup;
+using static QuavaVan.FistsLookup;
 
-namespace QuavaVan.ObraTra {
+namespace QuavaVan.FistsActivities {
 
     /// <summary>
     /// Scores QSOs with member-based points, doubled across chapters for members only, and counts
@@ -303,7 +303,7 @@ namespace QuavaVan.ObraTra {
         /// </summary>
         Dictionary<string, int> uniqueCallsigns = new Dictionary<string, int>(256);
         FistsLookup.Chapter entrantChapter = FistsLookup.Chapter.None;
-        FistsActivity.ExchangeDetails? exchange;
+        FistsActivity.ExchangeDetails exchange;
 
         /// <summary>
         /// These lists are never cleared, so each instance is meant for a single Convert call.

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using ActivityCore;
-using SyleRen;
+using static QuavaVan.ActivityCore;
+using static QuavaVan.FISTSLogConv;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
     class WordSearchConverter_2021 : WordSearchConverter
     {
@@ -310,7 +310,7 @@ namespace QuavaVan.ObraTra
             results.SetDetail(Details.QrpNumberOfLetters, qrpSection.NumberOfLetters);
             results.SetDetail(Details.QrpFinalQsoStartTime, qrpSection.FinalQsoStartTime);
 
-            reporter.CombineMessages(combineMessages: false);
+            reporter.CombineMessages(false);
 
             // A blank line separates earlier messages from the section summaries that follow.
             if (reporter.Messages.Length > 0)

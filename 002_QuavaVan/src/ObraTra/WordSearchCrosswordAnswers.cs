@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
   public class WordSearchCrosswordAnswers : UserControl
   {

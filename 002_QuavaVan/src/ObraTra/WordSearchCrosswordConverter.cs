@@ -1,8 +1,7 @@
 using System;
 using System.Windows.Forms;
-using SyleRen;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
     /// <summary>
     /// Base class of the converters for the fists Word Search and Crossword activity.
@@ -39,10 +38,10 @@ namespace QuavaVan.ObraTra
         /// must override it; the base always throws.
         /// </summary>
         public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl,
-                SyleRen.SourceDetails sourceDetails,
+                FISTSLogConv.SourceDetails sourceDetails,
             MessageReporting reporter, FistsActivity activity, out FistsActivityResultSet results)
         {
-            throw new ApplicationException("QuavaVan.ObraTra.WordSearchCrosswordConverter.Convert base method should never be called");
+            throw new ApplicationException("QuavaVan.FistsActivities.WordSearchCrosswordConverter.Convert base method should never be called");
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ActivityCore;
-using SyleRen;
-using QuavaVan.ObraTra;
+using static QuavaVan.ActivityCore;
 
-namespace QuavaVan.ObraTra
+namespace QuavaVan.FistsActivities
 {
     /// <summary>
     /// Converts one log for the word-search crossword activity. QsoList, ChosenLetters and
@@ -33,7 +31,7 @@ namespace QuavaVan.ObraTra
 
         #region public methods
 
-        public override void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, SyleRen.SourceDetails sourceDetails, MessageReporting reporter, FistsActivity activity, out FistsActivityResultSet results)
+        public override void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, FISTSLogConv.SourceDetails sourceDetails, MessageReporting reporter, FistsActivity activity, out FistsActivityResultSet results)
         {
             MyCalls = new TransmittedCallsignList(entrantCallsign);
 
@@ -96,7 +94,7 @@ namespace QuavaVan.ObraTra
             // shown only when the log yielded neither.
             if ((QsoList.Count > 0) || reporter.HasMessages)
                 {
-                    reporter.CombineMessages(combineMessages: false);
+                    reporter.CombineMessages(false);
                 }
             else
             {
@@ -109,7 +107,7 @@ namespace QuavaVan.ObraTra
         public void ConvertRecord(DateTime startTime, Callsign callsign, string band, double freq, bool qsoComplete, string _operator, string ownerCallsign, string stationCallsign, string propMode, string comment, MessageReporting reporter)
         {
             var qsoCommentValues = new QsoCommentValues(comment, true);
-            bool ignoreQso = qsoCommentValues.ObraTraExclude;
+            bool ignoreQso = qsoCommentValues.FistsActivitiesExclude;
             // && binds tighter than ||, so this reads (not excluded and (incomplete or
             // unacceptable propagation mode)) or a CQ call. These QSOs are dropped without any
             // report message.

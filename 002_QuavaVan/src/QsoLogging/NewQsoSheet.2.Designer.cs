@@ -1159,7 +1159,7 @@ namespace QuavaVan.QsoLogging
             this.tsmiResetLayoutTorremexLogbook.ToolTipText = "Reset so that the QSO List columns shown are compatible with the TORREMEX Logbook la" +
     "yout:\r\nDate, Start, End, Callsign, FISTS #, CC #, RST Sent, RST Rcvd, Freq, Mode" +
     ", My Power, Name, QTH, Comments";
-            this.tsmiResetLayoutTorremexLogbook.Click += new System.EventHandler(this.tsmiResetLayoutTorremexLogbook_Click);
+            this.tsmiResetLayoutTorremexLogbook.Click += new System.EventHandler(this.tsmiResetLayoutG4yvmLogbook_Click);
             // 
             // toolStripSeparator1
             // 

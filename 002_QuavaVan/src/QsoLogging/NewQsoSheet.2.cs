@@ -210,6 +210,7 @@ namespace QuavaVan.QsoLogging
                 // A row is built even when the checks failed; the second pass drops it again. It
                 // is not added to the table until it is saved.
                 LogbookDataSet.LOGBOOKRow newQso = tbl.NewLOGBOOKRow();
+                Utilities.RemoveNulls(newQso);
 
                 if (newQso.COL_TIME_ON != timestampOn)
                 {

@@ -120,8 +120,8 @@ namespace QuavaVan.QsoLogging
                                 // Both previous-QSO settings copy this end time into the new row's
                                 // start. Any other setting fills the new row with the current date
                                 // and time, to the minute.
-                                if ((loggingSettings.DefaultQsoStartDateTimeSource == LoggingSettings.DefaultQsoStartDateTimeSources.PreviousQsoEnd) ||
-                                    (loggingSettings.DefaultQsoStartDateTimeSource == LoggingSettings.DefaultQsoStartDateTimeSources.PreviousQsoStart))
+                                if ((loggingSettings.DefaultQsoStartDateTimeSource == (int)UserSettingsLogging.QsoStartDateTimeSource.CurrentThenLastLogged) ||
+                                    (loggingSettings.DefaultQsoStartDateTimeSource == (int)UserSettingsLogging.QsoStartDateTimeSource.LastLogged))
                                     {
                                     newRow.Cells[colIdStart].Value = cell.Value;
                                     }
@@ -1060,7 +1060,7 @@ namespace QuavaVan.QsoLogging
 
                 // Columns flagged Repeat in their Tag carry their value into the new row when the
                 // last row is edited without error.
-                if ((((int)col.Tag & (int)ColumnProperties.Repeat) > 0) && (string.IsNullOrEmpty(cell.ErrorText)))
+                if ((((int)col.Tag & (int)ColumnProperties.CopyToNewRow) > 0) && (string.IsNullOrEmpty(cell.ErrorText)))
                     {
                     if ((newRow != null) &&
                         (newRow.IsNewRow) &&

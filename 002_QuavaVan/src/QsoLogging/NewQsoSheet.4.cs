@@ -3,7 +3,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
-using AdifMorseKeyType = AdifEnumerations.AdifMorseKeyTypeEnumeration;
+using PowerUnits = QuavaVan.Utilities.PowerUnit;
 
 namespace QuavaVan.QsoLogging
 {
@@ -295,9 +295,9 @@ namespace QuavaVan.QsoLogging
     /// <summary>Given a Row, gets the SYNETRA Member Number from the SynetraMemberNo cell in that Row</summary>
     /// <param name="row">Row to get the data from</param>
     /// <returns>The SYNETRA Member Number</returns>
-    private int getSynetraMemberNo(DataGridViewRow row)
+    private int getFistsMemberNo(DataGridViewRow row)
     {
-      DataGridViewCell cell = row.Cells[colIdSynetraMemberNo];
+      DataGridViewCell cell = row.Cells[colIdFistsMemberNo];
       String sSynetraMemberNo = cell.Value == null ? String.Empty : cell.Value.ToString().Trim();
 
       int retVal = 0;
@@ -307,7 +307,7 @@ namespace QuavaVan.QsoLogging
         // On a parse failure retVal stays 0. The check below validates the reparsed number, not
         // the typed text, so " 0042" is checked as "42" and non-numeric text as "0".
         Int32.TryParse(sSynetraMemberNo, out retVal);
-        if (!Utilities.IsValidSynetraMemberNo(retVal.ToString()))
+        if (!Utilities.IsValidFistsMemberNo(retVal.ToString()))
         {
           cell.ErrorText = String.Format("'{0}' (SYNETRA Member Number) is invalid: '{1}'", getColumnHeaderText(cell), sSynetraMemberNo);
         }
@@ -319,9 +319,9 @@ namespace QuavaVan.QsoLogging
     /// <summary>Given a Row, gets the SYNETRA CC Number from the SynetraCcNo cell in that Row</summary>
     /// <param name="row">Row to get the data from</param>
     /// <returns>The SYNETRA CC Number</returns>
-    private int getSynetraCcNo(DataGridViewRow row)
+    private int getFistsCcNo(DataGridViewRow row)
     {
-      DataGridViewCell cell = row.Cells[colIdSynetraCcNo];
+      DataGridViewCell cell = row.Cells[colIdFistsCcNo];
       String sSynetraCcNo = cell.Value == null ? String.Empty : cell.Value.ToString().Trim();
 
       int retVal = 0;
@@ -331,7 +331,7 @@ namespace QuavaVan.QsoLogging
         // As with the member number, the reparsed number is what gets validated, so leading zeros
         // and non-numeric text are not seen as typed.
         Int32.TryParse(sSynetraCcNo, out retVal);
-        if (!Utilities.IsValidSynetraCcNo(retVal.ToString()))
+        if (!Utilities.IsValidFistsCcNo(retVal.ToString()))
         {
           cell.ErrorText = String.Format("'{0}' (SYNETRA CC Number) is invalid: '{1}'", getColumnHeaderText(cell), sSynetraCcNo);
         }
@@ -891,7 +891,7 @@ namespace QuavaVan.QsoLogging
               }
 
               // If we have an auto-copied column and our previous row doesn't have an error...
-              if (((((ColumnProperties)column.Tag) & ColumnProperties.AutoCopyRow) > 0) && string.IsNullOrEmpty(dgvQsos.Rows[e.RowIndex - 1].Cells[column.Index].ErrorText))
+              if (((((ColumnProperties)column.Tag) & ColumnProperties.CopyToNewRow) > 0) && string.IsNullOrEmpty(dgvQsos.Rows[e.RowIndex - 1].Cells[column.Index].ErrorText))
               {
                 // Copy it down...
                 if (!String.IsNullOrEmpty((String)dgvQsos.Rows[e.RowIndex - 1].Cells[column.Index].Value) && dgvQsos.CurrentCell != dgvQsos.Rows[e.RowIndex - 1].Cells[column.Index])

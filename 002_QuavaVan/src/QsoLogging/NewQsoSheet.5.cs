@@ -939,7 +939,7 @@ namespace QuavaVan.QsoLogging
                         // A column is shown if it has the AlwaysVisible or UserVisible flag, or if
                         // any row has error text in it.
                         bool visible = ((((int)prop & (int)ColumnProperties.AlwaysVisible) > 0) ||
-                                        (((int)prop & (int)ColumnProperties.UserVisible) > 0)) || find;
+                                        (((int)prop & (int)ColumnProperties.Default) > 0)) || find;
                         col.Visible = visible;
                     }
                 }

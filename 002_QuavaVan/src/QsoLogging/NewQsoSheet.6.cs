@@ -12,21 +12,6 @@ namespace QuavaVan.QsoLogging
     /// </summary>
     public partial class NewQsoSheet : Form
     {
-        #region Control initialization and dispose
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion Control initialization and dispose
-
         #region dgvQsos
         private void dgvQsos_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
@@ -354,13 +339,13 @@ namespace QuavaVan.QsoLogging
                         // AlwaysVisible or Standard, or holds an error.
                         dgvCol.Visible =
                             ((colProps & ColumnProperties.AlwaysVisible) > 0) ||
-                            ((colProps & ColumnProperties.Standard) > 0) ||
+                            ((colProps & ColumnProperties.Default) > 0) ||
                             isError;
                     }
 
                     // The chosen logbook order is saved, so later defaults follow the layout just
                     // applied.
-                    this.loggingSettings.DefaultQsoFieldOrder = (int)Logbook.Standard;
+                    this.loggingSettings.DefaultQsoFieldOrder = (int)QsoLogbook.ColumnLayout.Standard;
                     this.loggingSettings.Save();
                 }
             }
@@ -434,7 +419,7 @@ namespace QuavaVan.QsoLogging
                     }
 
                     saveColumnSettings();
-                    this.loggingSettings.DefaultQsoFieldOrder = (int)Logbook.G4yvm;
+                    this.loggingSettings.DefaultQsoFieldOrder = (int)QsoLogbook.ColumnLayout.G4yvm;
                     this.loggingSettings.Save();
                 }
             }

@@ -4,6 +4,7 @@ namespace QuavaVan.QsoLogging {
 	using System.Drawing;
 	using System.Collections.Generic;
 	using System.Windows.Forms;
+	using PowerUnits = QuavaVan.Utilities.PowerUnit;
 
 	public partial class NewQsoSheet : Form {
 
@@ -170,7 +171,6 @@ namespace QuavaVan.QsoLogging {
 		private ToolStripSeparator toolStripSeparator1;
 		private ToolStripButton tsBtnDeleteQso;
 		private ToolStripMenuItem tsmiDgvQsosCellInsertModeFt8;
-		private System.ComponentModel.IContainer components = null;
 
 		#endregion Components
 		#region Private Fields
@@ -224,6 +224,8 @@ namespace QuavaVan.QsoLogging {
 		private string updatedCboValue = string.Empty;
 
 		private DataGridViewCell lastSelectedCell = null;
+
+		private static readonly Dictionary<string, int> g4yvmDisplayIndexes = new Dictionary<string, int>();
 
 		#endregion Private Fields
 		#region Constructor and Destructor
@@ -348,7 +350,7 @@ namespace QuavaVan.QsoLogging {
 				Debug.Assert(maxLength == -1);
 			}
 			if (torremexDisplayIndex >= 0) {
-				NewQsoSheet.torremexDisplayIndexes[id] = torremexDisplayIndex;
+				NewQsoSheet.g4yvmDisplayIndexes[id] = torremexDisplayIndex;
 			}
 			initializedColumns++;
 		}

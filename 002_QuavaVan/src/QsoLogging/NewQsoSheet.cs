@@ -21,7 +21,7 @@ namespace QuavaVan.QsoLogging
 
 				int column;
 
-				QsoLogbook.ColumnLayout colLayout = QsoLogbook.ColumnLayout.Torremex;
+				QsoLogbook.ColumnLayout colLayout = QsoLogbook.ColumnLayout.G4yvm;
 				if (loggingSettings.DefaultQsoFieldOrder == (int)QsoLogbook.ColumnLayout.Standard)
 					colLayout = QsoLogbook.ColumnLayout.Standard;
 
@@ -75,13 +75,13 @@ namespace QuavaVan.QsoLogging
 						{
 							DataGridViewColumn col = dgvQsos.Columns[column];
 
-							int defaultColumnIndex = torremexDisplayIndexes.ContainsKey(col.Name)
-								? torremexDisplayIndexes[col.Name]
+							int defaultColumnIndex = g4yvmDisplayIndexes.ContainsKey(col.Name)
+								? g4yvmDisplayIndexes[col.Name]
 								: -1;
 							ColumnProperties colProperties = (ColumnProperties)col.Tag;
 
 							// For the Torremex layout, a column is shown if it is always visible or
-							// has an entry in torremexDisplayIndexes.
+							// has an entry in g4yvmDisplayIndexes.
 							bool isResizable = ((int)colProperties & (int)ColumnProperties.AlwaysVisible) > 0;
 
 							col.Visible = isResizable || (defaultColumnIndex >= 0);
@@ -109,16 +109,16 @@ namespace QuavaVan.QsoLogging
 				}
 				else
 				{
-					if (colLayout == QsoLogbook.ColumnLayout.Torremex)
+					if (colLayout == QsoLogbook.ColumnLayout.G4yvm)
 					{
 						// The sorted keys assign display indexes in ascending order, so each
 						// assignment leaves the lower positions already set in place. If two names
 						// share an index, the later one wins.
 						SortedDictionary<int, string> sortedColumns = new SortedDictionary<int, string>();
 
-						foreach (string colName in torremexDisplayIndexes.Keys)
+						foreach (string colName in g4yvmDisplayIndexes.Keys)
 						{
-							sortedColumns[torremexDisplayIndexes[colName]] = colName;
+							sortedColumns[g4yvmDisplayIndexes[colName]] = colName;
 						}
 
 						foreach (int colIdx in sortedColumns.Keys)

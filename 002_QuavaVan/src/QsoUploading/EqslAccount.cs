@@ -191,9 +191,9 @@ namespace QuavaVan.QsoUploading
       rdr.Close();
       adapter.Connection.Close();
 
-      // With no matching row in the log, SyleRen.TxtCallsign is tried next, then "?" replaces an
+      // With no matching row in the log, FISTSLogConv.TxtCallsign is tried next, then "?" replaces an
       // empty result.
-      if (stationCallsign.Length == 0) stationCallsign = SyleRen.TxtCallsign;
+      if (stationCallsign.Length == 0) stationCallsign = FISTSLogConv.TxtCallsign;
       if (stationCallsign.Length == 0) stationCallsign = "?";
 
       return stationCallsign;

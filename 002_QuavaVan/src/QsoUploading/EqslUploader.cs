@@ -1,4 +1,3 @@
-using Adif;
 using QuavaVan.QsoLogging;
 using System;
 using System.Collections.Generic;
@@ -35,7 +34,7 @@ namespace QuavaVan.QsoUploading
     {
       // The QSO goes out as a UTF-8 file named upload.adi in form field "Filename", with the login
       // sent as the EQSL_USER and EQSL_PSWD fields.
-      string content = Adif.Adif.ExportEqslFile(nickName, qso);
+      string content = Adif.ExportEqslFile(nickName, qso);
 
       Uri url = new Uri(LoggingSettings.Default.EqslUploadUrl);
 
