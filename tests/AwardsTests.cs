@@ -21,8 +21,7 @@ public class AwardsTests
         // The program's installation folder is where its data files are shipped
         string dir = AppDomain.CurrentDomain.BaseDirectory;
         FieldInfo installationPath = typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static);
-        if (((string)installationPath.GetValue(null)).Length == 0)
-            installationPath.SetValue(null, File.Exists(Path.Combine(dir, "country.xml")) ? dir : Path.Combine(dir, "data"));
+        installationPath.SetValue(null, dir);
         // As at the program's start: the first call starts loading the country list, later calls wait for it
         CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
         CountryList.GetCountryList(CountryList.ListType.Cl2b, true);

@@ -32,6 +32,12 @@ public sealed class ClubServiceFixture : IDisposable
             { UseShellExecute = false, RedirectStandardOutput = true });
         Assert.True(server.StandardOutput.ReadLine() != null, "The stand-in did not start (is port 44344 in use?)");
 
+        // The program's installation folder is where its data files are shipped
+        FieldInfo installationPath = typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static);
+        string bin = AppDomain.CurrentDomain.BaseDirectory;
+        if (((string)installationPath.GetValue(null)).Length == 0)
+            installationPath.SetValue(null, File.Exists(Path.Combine(bin, "country.xml")) ? bin : Path.Combine(bin, "data"));
+
         // What the program's start and its setting webServiceHost = 2 (localhost) do
         QuavaVan.Properties.Settings.Default.webServiceHost = 2;
         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -69,12 +75,29 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.False(download.DownloadFile("K1XAD", out string refused));
         Assert.Equal("Logon failed: Username/password is incorrect", refused);
 
+        File.Copy(Utilities.FistsMembersPathInstalled, Utilities.FistsMembersPath, true);   // the list shipped with the program
+        Callsign.ResetFistsLookup();
+        Assert.Equal(-1, Callsign.GetCallsign("M0XAI").FistsMemberNo);
         Assert.True(download.DownloadFile("G0XAA", out string message), message);
         Assert.Equal("Success", message);
-        Callsign.ResetFistsLookup();
+        Callsign.ResetFistsLookup();   // what the main form does for MemberListUpdated
+        Assert.Equal(22002, Callsign.GetCallsign("M0XAI").FistsMemberNo);
         Assert.Equal(1002, Callsign.GetCallsign("G0XAB/P").FistsMemberNo);
         Assert.Equal(File.ReadAllText(Path.Combine(service.Data, "country.xml")), File.ReadAllText(new CountryListCl2b().CountriesAppPath));
         Assert.True(File.Exists(Utilities.FistsEntriesPath));
+    }
+
+    // Once the entries file is installed, a download adds only the records the server has beyond the local count
+    [Fact]
+    public void LaterDownloadsAddOnlyTheNewEntries()
+    {
+        Download download = new Download();
+        Assert.True(download.DownloadFile("G0XAA", out string message), message);
+        using (FileStream entries = new FileStream(Path.Combine(service.Data, "entries.bin"), FileMode.Append))
+            entries.Write(HashStore.CreateRecord(1004, 104), 0, HashStore.RecordSize);
+        Assert.True(download.DownloadFile("G0XAA", out message), message);
+        Assert.Equal(new FileInfo(Path.Combine(service.Data, "entries.bin")).Length, new FileInfo(Utilities.FistsEntriesPath).Length);
+        Assert.Equal(HashStore.ExistsState.FoundCorrect, Utilities.FistsEntries.Exists(1004, 104));
     }
 
     // Job 4: the start-up version check (the main form's background worker)
@@ -82,8 +105,9 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
     public void VersionCheckReadsTheServersVersion()
     {
         DoWorkEventArgs e = new DoWorkEventArgs(null);
-        typeof(FISTSLogConv).GetMethod("BgwVersionCheck_DoWork", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(FormatterServices.GetUninitializedObject(typeof(FISTSLogConv)), new object[] { null, e });
+        object mainForm = FormatterServices.GetUninitializedObject(typeof(FISTSLogConv));   // the handler uses no instance state
+        GC.SuppressFinalize(mainForm);
+        typeof(FISTSLogConv).GetMethod("BgwVersionCheck_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mainForm, new object[] { null, e });
         Utilities.ProgramVersionInfo available = Assert.IsType<Utilities.ProgramVersionInfo>(e.Result);
         Assert.Equal("4.10.0", available.Version);
         Assert.Equal(new DateTime(2026, 12, 1), available.ReleaseDate);
@@ -160,7 +184,7 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         {
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox") && !f.InvokeRequired).ToArray())
                 {
                     captions.Add(box.Text);
                     box.Close();

@@ -8,7 +8,14 @@ using Xunit;
 public class ConvertersTests
 {
     private static readonly ActivityCalendar Calendar = ActivityCalendar.LoadCalendar();
-    private static readonly Callsign Me = Callsign.GetCallsign("M0XYZ");
+    private static readonly Callsign Me;
+
+    static ConvertersTests()
+    {
+        // The member list shipped with the program, where the program keeps its copy
+        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fistsmembersv4.tsv"), Utilities.FistsMembersPath, true);
+        Me = Callsign.GetCallsign("M0XYZ");
+    }
 
     /// <summary>
     /// One CW QSO per call, 10 minutes apart from the start, with a full exchange and the activity's comment tag
@@ -101,7 +108,9 @@ public class ConvertersTests
     public void ActivityLogInsideTheSessionsIsScored(string key, int year, int month, string comment)
     {
         // Snakes and Ladders reads the EUCW countries file that the program copies to the user's folder
-        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "eucwSnakesAndLaddersCountries.xml"), EucwDxccEntities.EucwCountriesPath, true);
+        string countries = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "d2-eucwSnakesAndLaddersCountries.xml");
+        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eucwSnakesAndLaddersCountries.xml"), countries, true);
+        typeof(EucwDxccEntities).GetField("eucwCountriesPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, countries);
         FistsActivity activity = Calendar.GetActivity(key, year, false);
         ActivitySession session = activity.GetActivitySessionsForMonth(month).First();
         string band = key == "FistsTwoMetre" ? "2m" : "40m";

@@ -30,6 +30,11 @@ public class LogbookTests
             // The ADIF loader and the DXCC review look callsigns up in the user's copy of the country list.
             string countries = new CountryListCl2b().CountriesAppPath;
             if (!File.Exists(countries)) File.Copy(Path.Combine(d, "002_QuavaVan", "data", "country.xml"), countries);
+            // Loaded as the main form does at start: the second call waits for the background load.
+            MethodInfo get = App.GetType("QuavaVan.CountryList").GetMethod("GetCountryList", Any);
+            object cl2b = Enum.Parse(get.GetParameters()[0].ParameterType, "Cl2b");
+            get.Invoke(null, new object[] { cl2b, true });
+            get.Invoke(null, new object[] { cl2b, true });
         }
         else
         {
@@ -223,23 +228,16 @@ public class LogbookTests
     }
 
     [Fact]
-    public void Job10_EqslSentStatusTakesItsDateOnlyForStatesThatNeedOne()
+    public void Job10_DxccReviewListsOnlyTheQsoWhoseDxccDiffersFromTheCallsignLookup()
     {
-        using (EqslSentSetStatus dialog = new EqslSentSetStatus())
+        NewLogbook(true);
+        LogbookDataSet.LOGBOOKRow german = AddQso("DL1ABC", new DateTime(2024, 1, 2, 3, 4, 0), "CW");
+        german.COL_DXCC = 223;
+        LogbookDataSet.LOGBOOKRow english = AddQso("G3XYZ", new DateTime(2024, 1, 2, 4, 4, 0), "CW");
+        english.COL_DXCC = 223;
+        using (DxccReview review = new DxccReview(QsoLogbook.DbTable.Table, QsoLogbook.DbTable.Adapter))
         {
-            dialog.QsoCount = 2;
-            Assert.Equal("Y", dialog.EqslSentStatus);
-            Assert.Equal(DateTime.UtcNow.Date, dialog.EqslSentDateUtc);
-            ComboBoxOf(dialog).SelectedItem = AdifQsl<AdifEqslSent>.GetDisplayValue("N");
-            Assert.Equal("N", dialog.EqslSentStatus);
-            Assert.Equal(Utilities.Year1900, dialog.EqslSentDateUtc);
+            Assert.Equal(1, (int)typeof(DxccReview).GetMethod("LoadQSOs", Any).Invoke(review, null));
         }
-    }
-
-    private static System.Windows.Forms.ComboBox ComboBoxOf(System.Windows.Forms.Form form)
-    {
-        foreach (System.Windows.Forms.Control c in form.Controls)
-            if (c is System.Windows.Forms.ComboBox) return (System.Windows.Forms.ComboBox)c;
-        return null;
     }
 }

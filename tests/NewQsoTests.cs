@@ -19,6 +19,8 @@ public class NewQsoTests
         typeof(LogbookTests).GetMethod("NewLogbook", Any).Invoke(null, new object[] { true });
         foreach (string upgrade in (string[])typeof(LogbookTests).GetField("Upgrades", Any).GetValue(null))
             typeof(QsoLogbook.DbTable).GetMethod(upgrade).Invoke(null, null);
+        CountryList.GetCountryList(CountryList.ListType.Cl2b, true); // as the main form's Load does
+        System.IO.File.Delete(Utilities.ProductNameAppPath + @"\newQsoSheet.xml"); // the sheet's unsaved rows of an earlier run
         LoggingSettings.Default.NewQsoSheetFirstUse = false;
         LoggingSettings.Default.DxccConflictAction = (int)Utilities.DxccConflictOption.UseCallsignLookup;
     }
@@ -48,7 +50,7 @@ public class NewQsoTests
                 f.DialogResult = answer;
             }
         };
-        form.FormClosed += (s, e) => timer.Dispose();
+        form.Disposed += (s, e) => timer.Dispose();
         timer.Start();
         form.Show();
         return form;
@@ -66,6 +68,7 @@ public class NewQsoTests
         NewLogbook();
         List<string> boxes = new List<string>();
         Callsign me = Callsign.GetCallsign("G4AAA");
+        LoggingSettings.Default.lastMyMorseKeyInfo = string.Empty;
 
         NewQso dialog = Open<NewQso>(boxes, DialogResult.Yes, me, QsoLogbook.DbTable.Table);
         Get<TextBox>(dialog, "txtCall").Text = "DL1ABC";
@@ -75,6 +78,7 @@ public class NewQsoTests
         Get<TextBox>(dialog, "TxtMorseKeyInfo").Text = "Vibroplex";
         Call(dialog, "btnSaveClose_Click", null, EventArgs.Empty);
         Assert.Empty(boxes);
+        Assert.True(dialog.IsDisposed);
         Assert.Single(dialog.NewRows);
         Assert.Equal("Begali", LoggingSettings.Default.lastMyMorseKeyInfo);
 

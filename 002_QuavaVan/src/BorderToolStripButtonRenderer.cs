@@ -24,11 +24,11 @@ namespace QuavaVan
             Brush b = ((tsi.Enabled) ? SystemBrushes.WindowFrame : SystemBrushes.InactiveBorder);
             Rectangle topEdge = new Rectangle(0, 0, e.Item.Width, r.Top);
             g.FillRectangle(b, topEdge);
-            Rectangle rightEdge = new Rectangle(r.Right, 0, e.Item.Bounds.Right - r.Right, r.Bottom);
+            Rectangle rightEdge = new Rectangle(r.Right, 0, e.Item.Width - r.Right, r.Bottom);
             g.FillRectangle(b, rightEdge);
             Rectangle leftEdge = new Rectangle(0, 0, r.Left, e.Item.Height);
             g.FillRectangle(b, leftEdge);
-            Rectangle bottomEdge = new Rectangle(0, r.Bottom, e.Item.Width, e.Item.Bounds.Bottom - r.Bottom);
+            Rectangle bottomEdge = new Rectangle(0, r.Bottom, e.Item.Width, e.Item.Height - r.Bottom);
             g.FillRectangle(b, bottomEdge);
         }
 

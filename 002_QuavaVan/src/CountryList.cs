@@ -82,6 +82,12 @@ namespace QuavaVan
             {
                 switch (listType)
                 {
+                    case ListType.Hrd:
+                        _countryList = new CountryListHrd();
+                        break;
+                    case ListType.Cl:
+                        _countryList = new CountryListCl();
+                        break;
                     case ListType.Cl2:
                         _countryList = new CountryListCl2();
                         break;

@@ -250,7 +250,7 @@ namespace QuavaVan
                 this.Initialize();
             }
 
-            int dxcc = AdifUtilities.AdifDxcc.UnknownDxcc;
+            int dxcc = AdifDxcc.UnknownDxcc;
 
             // The first row in table order wins if its name matches, ignoring case with the
             // invariant culture, and its inclusive date range covers the date. The No Country row

@@ -263,13 +263,14 @@ namespace QuavaVan
             this.pnlClubRemarks.SuspendLayout();
             this.statusBar.SuspendLayout();
             this.SuspendLayout();
+            this.ClientSize = new Size(586, 491);
             this.lblCallsign.Name = "lblCallsign"; this.lblCallsign.Text = "Callsign:"; this.lblCallsign.Bounds = new Rectangle(12, 12, 70, 20);
             this.txtCallsign.Name = "txtCallsign"; this.txtCallsign.Bounds = new Rectangle(85, 9, 100, 20);
             this.txtCallsign.TextChanged += this.TxtCallsign_TextChanged;
             this.lblMyGridSquare.Name = "lblMyGridSquare"; this.lblMyGridSquare.Text = "My locator:"; this.lblMyGridSquare.Bounds = new Rectangle(200, 12, 70, 20);
             this.txtMyGridSquare.Name = "txtMyGridSquare"; this.txtMyGridSquare.Bounds = new Rectangle(275, 9, 70, 20);
             this.txtMyGridSquare.TextChanged += this.TxtMyGridSquare_TextChanged;
-            this.pbLogo.Name = "pbLogo"; this.pbLogo.Bounds = new Rectangle(0, 4, 48, 48); this.pbLogo.Anchor = AnchorStyles.Top | AnchorStyles.Right; this.pbLogo.Left = 534; this.pbLogo.SizeMode = PictureBoxSizeMode.Zoom; this.pbLogo.Image = new Bitmap(16, 16);
+            this.pbLogo.Name = "pbLogo"; this.pbLogo.Bounds = new Rectangle(534, 4, 48, 48); this.pbLogo.Anchor = AnchorStyles.Top | AnchorStyles.Right; this.pbLogo.SizeMode = PictureBoxSizeMode.Zoom; this.pbLogo.Image = new Bitmap(16, 16);
             this.pbLogo.Click += this.PbLogo_Click;
             this.pbLogo.MouseEnter += this.PbLogo_MouseEnter;
             this.pbLogo.MouseLeave += this.PbLogo_MouseLeave;
@@ -286,15 +287,15 @@ namespace QuavaVan
             this.dateTimePicker.ValueChanged += this.DateTimePicker_ValueChanged;
             this.tcConverter.Name = "tcConverter"; this.tcConverter.Bounds = new Rectangle(8, 92, 570, 340); this.tcConverter.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.tcConverter.SelectedIndexChanged += this.TcConverter_SelectedIndexChanged;
-            this.btnCabrillo.Name = "btnCabrillo"; this.btnCabrillo.Text = "Cabrillo"; this.btnCabrillo.Bounds = new Rectangle(8, 440, 75, 23); this.btnCabrillo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCabrillo.Visible = false;
+            this.btnCabrillo.Name = "btnCabrillo"; this.btnCabrillo.Text = "Cabrillo"; this.btnCabrillo.Bounds = new Rectangle(8, 440, 60, 23); this.btnCabrillo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCabrillo.Visible = false;
             this.btnCabrillo.Click += this.BtnCabrillo_Click;
-            this.btnReview.Name = "btnReview"; this.btnReview.Text = "Review"; this.btnReview.Bounds = new Rectangle(88, 440, 75, 23); this.btnReview.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnReview.Visible = false;
+            this.btnReview.Name = "btnReview"; this.btnReview.Text = "Review"; this.btnReview.Bounds = new Rectangle(70, 440, 60, 23); this.btnReview.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnReview.Visible = false;
             this.btnReview.Click += this.BtnReview_Click;
-            this.btnCreateCalendar.Name = "btnCreateCalendar"; this.btnCreateCalendar.Text = "Calendar"; this.btnCreateCalendar.Bounds = new Rectangle(168, 440, 75, 23); this.btnCreateCalendar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateCalendar.Visible = false;
+            this.btnCreateCalendar.Name = "btnCreateCalendar"; this.btnCreateCalendar.Text = "Calendar"; this.btnCreateCalendar.Bounds = new Rectangle(132, 440, 60, 23); this.btnCreateCalendar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateCalendar.Visible = false;
             this.btnCreateCalendar.Click += this.BtnCreateCalendar_Click;
-            this.btnCreateMemberList.Name = "btnCreateMemberList"; this.btnCreateMemberList.Text = "Member List"; this.btnCreateMemberList.Bounds = new Rectangle(248, 440, 75, 23); this.btnCreateMemberList.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateMemberList.Visible = false;
+            this.btnCreateMemberList.Name = "btnCreateMemberList"; this.btnCreateMemberList.Text = "Members"; this.btnCreateMemberList.Bounds = new Rectangle(194, 440, 60, 23); this.btnCreateMemberList.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateMemberList.Visible = false;
             this.btnCreateMemberList.Click += this.BtnCreateMemberList_Click;
-            this.btnCreateSnakesAndLaddersCountryList.Name = "btnCreateSnakesAndLaddersCountryList"; this.btnCreateSnakesAndLaddersCountryList.Text = "S&&L List"; this.btnCreateSnakesAndLaddersCountryList.Bounds = new Rectangle(328, 440, 75, 23); this.btnCreateSnakesAndLaddersCountryList.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateSnakesAndLaddersCountryList.Visible = false;
+            this.btnCreateSnakesAndLaddersCountryList.Name = "btnCreateSnakesAndLaddersCountryList"; this.btnCreateSnakesAndLaddersCountryList.Text = "S&&L List"; this.btnCreateSnakesAndLaddersCountryList.Bounds = new Rectangle(256, 440, 60, 23); this.btnCreateSnakesAndLaddersCountryList.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; this.btnCreateSnakesAndLaddersCountryList.Visible = false;
             this.btnCreateSnakesAndLaddersCountryList.Click += this.BtnCreateSnakesAndLaddersCountryList_Click;
             this.btnSettings.Name = "btnSettings"; this.btnSettings.Text = "Settings..."; this.btnSettings.Bounds = new Rectangle(343, 440, 75, 23); this.btnSettings.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnSettings.Click += this.BtnSettings_Click;
@@ -306,11 +307,11 @@ namespace QuavaVan
             this.statusLabel.Name = "statusLabel"; this.statusLabel.Spring = true; this.statusLabel.TextAlign = ContentAlignment.MiddleLeft;
             this.statusDate.Name = "statusDate";
             this.statusProgressBar.Name = "statusProgressBar"; this.statusProgressBar.Maximum = 40;
-            this.tabFISTSActivities.Name = "tabFISTSActivities"; this.tabFISTSActivities.Text = "Activities"; this.tabFISTSActivities.UseVisualStyleBackColor = true;
-            this.tabFISTSAwards.Name = "tabFISTSAwards"; this.tabFISTSAwards.Text = "Awards"; this.tabFISTSAwards.UseVisualStyleBackColor = true;
-            this.tabCallsignChecklist.Name = "tabCallsignChecklist"; this.tabCallsignChecklist.Text = "Callsign Checklist"; this.tabCallsignChecklist.UseVisualStyleBackColor = true;
-            this.tabLogging.Name = "tabLogging"; this.tabLogging.Text = "Logging"; this.tabLogging.UseVisualStyleBackColor = true;
-            this.tabRsgbVhfContests.Name = "tabRsgbVhfContests"; this.tabRsgbVhfContests.Text = "RSGB VHF"; this.tabRsgbVhfContests.UseVisualStyleBackColor = true;
+            this.tabFISTSActivities.Name = "tabFISTSActivities"; this.tabFISTSActivities.Text = "Activities"; this.tabFISTSActivities.Size = new Size(562, 314); this.tabFISTSActivities.UseVisualStyleBackColor = true;
+            this.tabFISTSAwards.Name = "tabFISTSAwards"; this.tabFISTSAwards.Text = "Awards"; this.tabFISTSAwards.Size = new Size(562, 314); this.tabFISTSAwards.UseVisualStyleBackColor = true;
+            this.tabCallsignChecklist.Name = "tabCallsignChecklist"; this.tabCallsignChecklist.Text = "Callsign Checklist"; this.tabCallsignChecklist.Size = new Size(562, 314); this.tabCallsignChecklist.UseVisualStyleBackColor = true;
+            this.tabLogging.Name = "tabLogging"; this.tabLogging.Text = "Logging"; this.tabLogging.Size = new Size(562, 314); this.tabLogging.UseVisualStyleBackColor = true;
+            this.tabRsgbVhfContests.Name = "tabRsgbVhfContests"; this.tabRsgbVhfContests.Text = "RSGB VHF"; this.tabRsgbVhfContests.Size = new Size(562, 314); this.tabRsgbVhfContests.UseVisualStyleBackColor = true;
             this.tabFISTSActivities.AutoScroll = true; this.tabRsgbVhfContests.AutoScroll = true; this.tabCallsignChecklist.AutoScroll = true;
             this.lblEurope.Name = "lblEurope"; this.lblEurope.Text = "FISTS activities"; this.lblEurope.Bounds = new Rectangle(4, 8, 280, 18); this.lblEurope.Font = new Font(this.Font, FontStyle.Bold);
             this.btnChadburnCupSettings.Name = "btnChadburnCupSettings"; this.btnChadburnCupSettings.Text = "Settings"; this.btnChadburnCupSettings.Bounds = new Rectangle(468, 665, 70, 22); this.btnChadburnCupSettings.Enabled = false;
@@ -370,7 +371,7 @@ namespace QuavaVan
             }
             // Retired activities: no converter.
             this.CountiesWeek.Visible = this.lblCountiesWeek.Visible = this.Titanic24HourSprint.Visible = this.lblTitanic24HourSprint.Visible = this.FistsEuSilverJubileeWeek.Visible = this.lblFistsEuSilverJubileeWeek.Visible = false;
-            this.btnFistsActivityCreateEntry.Name = "btnFistsActivityCreateEntry"; this.btnFistsActivityCreateEntry.Text = "Enter Activity"; this.btnFistsActivityCreateEntry.Bounds = new Rectangle(432, 4, 110, 23); this.btnFistsActivityCreateEntry.Enabled = false; this.btnFistsActivityCreateEntry.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnFistsActivityCreateEntry.Name = "btnFistsActivityCreateEntry"; this.btnFistsActivityCreateEntry.Text = "Enter Activity"; this.btnFistsActivityCreateEntry.Bounds = new Rectangle(432, 4, 110, 23); this.btnFistsActivityCreateEntry.Enabled = false;
             this.btnFistsActivityCreateEntry.Click += this.BtnFistsActivityCreateEntry_Click;
             this.pnlFistsAwardCategories.Name = "pnlFistsAwardCategories"; this.pnlFistsAwardCategories.Bounds = new Rectangle(4, 4, 140, 28);
             this.rbFistsAwardCategoryAny.Name = "rbFistsAwardCategoryAny"; this.rbFistsAwardCategoryAny.Text = "Any"; this.rbFistsAwardCategoryAny.Bounds = new Rectangle(2, 4, 55, 20);
@@ -585,10 +586,8 @@ namespace QuavaVan
             this.Name = "FISTSLogConv";
             this.Text = "FISTSLogConv";
             this.AutoScaleMode = AutoScaleMode.None;
-            this.ClientSize = new Size(586, 491);
             this.MinimumSize = new Size(500, 400);
             this.KeyPreview = true;
-            this.AcceptButton = this.btnFistsActivityCreateEntry;
             this.Load += this.FISTSLogConv_Load;
             this.FormClosing += this.FISTSLogConv_FormClosing;
             this.FormClosed += this.FISTSLogConv_FormClosed;

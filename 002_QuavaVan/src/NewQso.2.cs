@@ -593,6 +593,7 @@ namespace QuavaVan
                     Enabled = false;
                     Refresh();
                     Save();
+                    Enabled = true; // Mono ignores Close() on a disabled form
                     Close();
                 }
             }

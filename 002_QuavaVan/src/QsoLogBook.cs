@@ -1012,18 +1012,6 @@ namespace QuavaVan
                 }
                 else
                 {
-                    int headerHeight = 0;
-                    IntPtr headerHwnd = SendMessage(this.lvwQsos.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
-                    bool headerIsVisible = true;
-                    RECT lpRect;
-                    if (GetWindowRect(new HandleRef(null, headerHwnd), out lpRect))
-                    {
-                        headerHeight = lpRect.Bottom - lpRect.Top;
-                    }
-                    else
-                    {
-                    }
-
                     int row = this.lvwQsos.Items.IndexOf(info.Item);
                     // The subitem index equals the column's creation index, which indexes
                     // lvwQsos.Columns.

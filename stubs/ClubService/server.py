@@ -57,7 +57,7 @@ def member_list():
 
 def store(prefix, ext, head, body):
     os.makedirs(path('submitted'), exist_ok=True)
-    stamp = datetime.datetime.utcnow().strftime('%Y%m%d%H%M%S%f')
+    stamp = datetime.datetime.now(datetime.timezone.utc).strftime('%Y%m%d%H%M%S%f')
     name = re.sub(r'[^A-Za-z0-9._-]', '_', '%s-%s.%s' % (prefix, stamp, ext))
     with open(path(os.path.join('submitted', name)), 'w', encoding='utf-8', newline='') as f:
         f.write(''.join('%s: %s\r\n' % kv for kv in head) + '\r\n' + body)

@@ -566,6 +566,7 @@ namespace QuavaVan.QsoLogging
 				{
 					dirty = false;
 
+					Enabled = true; // Mono ignores Close() on a disabled form
 					Close();
 				}
 				else
