@@ -12,8 +12,12 @@ public class ConvertersTests
 
     static ConvertersTests()
     {
-        // The member list shipped with the program, where the program keeps its copy
-        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fistsmembersv4.tsv"), Utilities.FistsMembersPath, true);
+        // The program's installation folder, where its data files (member list, countries) are shipped
+        typeof(Utilities).GetField("installationPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
+        // As at the program's start: the first call starts loading the country list, the second waits for it
+        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
         Me = Callsign.GetCallsign("M0XYZ");
     }
 
@@ -69,6 +73,9 @@ public class ConvertersTests
             case "FistsThreeHourSprint":
                 ThreeHourSprintConverter.Create(year).Convert(Me, log, source, reporter, activity, out entry);
                 break;
+            case "FistsStraightKey24HourSprints":
+                StraightKey24HourSprintsConverter.Create(year).Convert(Me, log, source, reporter, month, activity, out entry);
+                break;
             case "EucwSnakesAndLadders":
                 EucwSnakesAndLaddersConverter.Create(new DateTime(year, month, 1)).Convert(Me, log, reporter, month, next, name, year, nextYear, false, activity, out entry);
                 break;
@@ -100,6 +107,7 @@ public class ConvertersTests
     [InlineData("FistsStraightKeyWeek", 2025, 6, "")]
     [InlineData("FistsMechanicalKeyDays", 2021, 11, "MKD")] // sessions looked up by the first session's month
     [InlineData("FistsThreeHourSprint", 2025, 2, "")]
+    [InlineData("FistsStraightKey24HourSprints", 2025, 5, "")]
     [InlineData("EucwSnakesAndLadders", 2025, 3, "")]
     [InlineData("FistsTwoMetre", 2019, 6, "")]
     [InlineData("FistsCumulatives", 2016, 3, "")]
@@ -107,18 +115,40 @@ public class ConvertersTests
     [InlineData("FistsWhat3Words", 2021, 10, "W3W \"index.home.raft\"")]
     public void ActivityLogInsideTheSessionsIsScored(string key, int year, int month, string comment)
     {
-        // Snakes and Ladders reads the EUCW countries file that the program copies to the user's folder
-        string countries = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "d2-eucwSnakesAndLaddersCountries.xml");
-        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eucwSnakesAndLaddersCountries.xml"), countries, true);
-        typeof(EucwDxccEntities).GetField("eucwCountriesPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, countries);
         FistsActivity activity = Calendar.GetActivity(key, year, false);
         ActivitySession session = activity.GetActivitySessionsForMonth(month).First();
-        string band = key == "FistsTwoMetre" ? "2m" : "40m";
-        MessageReporting reporter = Reporter();
-        FistsActivityResultSet entry = Convert(key, year, month,
-            Log(session.Start.AddMinutes(10), band, comment, "G3AAA", "DL1BBB", "F5CCC", "ON4DDD"), reporter);
-        reporter.CombineMessages(false);
-        Assert.True(4 == entry.Results.Sum(r => r.QsoList.Count), session.Start + " " + reporter.Messages);
+        LogbookDataSet.LOGBOOKDataTable log = Log(session.Start.AddMinutes(10), key == "FistsTwoMetre" ? "2m" : "40m", comment,
+            "G3AAA", "DL1BBB", "F5CCC", "ON4DDD", "PA3EEE");
+        Move(log, 4, session.Start.AddDays(-1), 10);   // the day before the session: left out by the row filter
+
+        FistsActivityResultSet entry = Convert(key, year, month, log, Reporter());
+        Assert.Equal(4, entry.Results.Sum(r => r.QsoList.Count));
+        Assert.DoesNotContain(entry.Results.SelectMany(r => r.QsoList), q => q.Callsign.ToString() == "PA3EEE");
         Assert.StartsWith(activity.Title, entry.Title);
+    }
+
+    private static void Move(LogbookDataSet.LOGBOOKDataTable log, int index, DateTime on, int minutes)
+    {
+        LogbookDataSet.LOGBOOKRow row = (LogbookDataSet.LOGBOOKRow)log.Rows[index];
+        row.COL_TIME_ON = on;
+        row.COL_TIME_OFF = on.AddMinutes(minutes);
+    }
+
+    [Fact]
+    public void QrsWeekTakesOneQsoPerCallBandAndDayOfAtLeastFiveMinutesWithTheExchange()
+    {
+        FistsActivity activity = Calendar.GetActivity("EucwQrsWeek", 2025, false);
+        DateTime day = activity.Sessions[0].Start.AddHours(10);
+        LogbookDataSet.LOGBOOKDataTable log = Log(day, "40m", "", "G3AAA", "G3AAA", "DL1BBB", "F5CCC", "G3AAA");
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[2]).COL_RST_RCVD = "";
+        Move(log, 3, day.AddMinutes(30), 3);
+        Move(log, 4, day.AddDays(1), 10);
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry = Convert("EucwQrsWeek", 2025, 4, log, reporter);
+        Assert.Equal(new[] { day, day.AddDays(1) }, entry.FirstResult.QsoList.Select(q => q.StartTime));
+        Assert.Contains("G3AAA: QSO ignored: Already worked once on 40m", reporter.Messages);
+        Assert.Contains("DL1BBB: QSO ignored: ", reporter.Messages);
+        Assert.Contains("F5CCC: QSO ignored: duration is less than 5 minutes", reporter.Messages);
     }
 }

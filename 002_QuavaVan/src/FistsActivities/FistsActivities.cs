@@ -211,8 +211,8 @@ namespace QuavaVan.FistsActivities
     }
 
     /// <summary>
-    /// Both Convert overloads throw, so a subclass must override whichever overload its callers
-    /// use.
+    /// The month overload throws, so a subclass overrides it or the overload without a month,
+    /// which hands on to it.
     /// </summary>
     internal class KeyTypeConverter
     {
