@@ -14,6 +14,11 @@ public class ActivitiesTests
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
     private static readonly ActivityCalendar Calendar = ActivityCalendar.LoadCalendar();
 
+    static ActivitiesTests()
+    {
+        ProgramStart.Ensure();
+    }
+
     private static object Call(object target, string method, params object[] args)
     {
         Type type = target as Type ?? target.GetType();

@@ -18,13 +18,8 @@ public class AwardsTests
 
     static AwardsTests()
     {
-        // The program's installation folder is where its data files are shipped
+        ProgramStart.Ensure();
         string dir = AppDomain.CurrentDomain.BaseDirectory;
-        FieldInfo installationPath = typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static);
-        installationPath.SetValue(null, dir);
-        // As at the program's start: the first call starts loading the country list, later calls wait for it
-        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
-        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
         FistsLookup.CreateMemberList(Path.Combine(dir, "data", "e", "memberlist.csv"));
         Callsign.LoadFistsLookup();
         Entrant = Callsign.GetCallsign("G0XZZ");

@@ -32,11 +32,7 @@ public sealed class ClubServiceFixture : IDisposable
             { UseShellExecute = false, RedirectStandardOutput = true });
         Assert.True(server.StandardOutput.ReadLine() != null, "The stand-in did not start (is port 44344 in use?)");
 
-        // The program's installation folder is where its data files are shipped
-        FieldInfo installationPath = typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static);
-        string bin = AppDomain.CurrentDomain.BaseDirectory;
-        if (((string)installationPath.GetValue(null)).Length == 0)
-            installationPath.SetValue(null, File.Exists(Path.Combine(bin, "country.xml")) ? bin : Path.Combine(bin, "data"));
+        ProgramStart.Ensure();
 
         // What the program's start and its setting webServiceHost = 2 (localhost) do
         QuavaVan.Properties.Settings.Default.webServiceHost = 2;

@@ -12,12 +12,7 @@ public class ConvertersTests
 
     static ConvertersTests()
     {
-        // The program's installation folder, where its data files (member list, countries) are shipped
-        typeof(Utilities).GetField("installationPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
-        // As at the program's start: the first call starts loading the country list, the second waits for it
-        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
-        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+        ProgramStart.Ensure();
         Me = Callsign.GetCallsign("M0XYZ");
     }
 

@@ -16,10 +16,10 @@ public class NewQsoTests
     /// <summary>A fresh logbook from the shipped template, upgraded as on a first start (LogbookTests' helpers).</summary>
     private static void NewLogbook()
     {
+        ProgramStart.Ensure();
         typeof(LogbookTests).GetMethod("NewLogbook", Any).Invoke(null, new object[] { true });
         foreach (string upgrade in (string[])typeof(LogbookTests).GetField("Upgrades", Any).GetValue(null))
             typeof(QsoLogbook.DbTable).GetMethod(upgrade).Invoke(null, null);
-        CountryList.GetCountryList(CountryList.ListType.Cl2b, true); // as the main form's Load does
         System.IO.File.Delete(Utilities.ProductNameAppPath + @"\newQsoSheet.xml"); // the sheet's unsaved rows of an earlier run
         LoggingSettings.Default.NewQsoSheetFirstUse = false;
         LoggingSettings.Default.DxccConflictAction = (int)Utilities.DxccConflictOption.UseCallsignLookup;

@@ -1,0 +1,23 @@
+using System;
+using System.Reflection;
+using QuavaVan;
+
+/// <summary>
+/// What the program's start sets up before any job: its installation folder, where the data files it ships
+/// are (under the test host it would be the host's folder), and the country list, whose first call starts
+/// loading it and whose second call waits for it, as the main form's Load and its later users do.
+/// </summary>
+internal static class ProgramStart
+{
+    static ProgramStart()
+    {
+        typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static)
+            .SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
+        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+        CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+    }
+
+    public static void Ensure()
+    {
+    }
+}
