@@ -129,6 +129,7 @@ public class ActivitiesTests
         using (FistsActivitySubmitEntry window = new FistsActivitySubmitEntry(entry, Callsign.GetCallsign("M0XYZ"), activity, reporter, null))
         {
             window.Show();
+            Assert.StartsWith("Official text entry format", ((SaveFileDialog)Field(window, "saveFileDialog")).Filter);
             ((TextBox)Field(window, "txtFistsCallsign")).Text = "M0XYZ";
             Type format = typeof(FistsActivitySubmitEntry).GetNestedType("EntryFormat", BindingFlags.NonPublic);
             string text = (string)Call(window, "PrepareEntryForSubmission", Enum.Parse(format, "Manager"));

@@ -186,10 +186,15 @@ public class AwardsTests
         LogbookDataSet.LOGBOOKDataTable log = Log(new object[] { "G4ABC", 0, "80m", "CW", -1, -1, "", "", "599 001" },
             new object[] { "G4ABC", 10, "80m", "CW", -1, -1, "", "", "599 002" }, new object[] { "G3XYZ", 20, "80m", "CW", -1, -1, "", "", "599 003" },
             new object[] { "G3XYZ", 200, "80m", "CW", -1, -1, "", "", "599 004" });
+        // A logged received serial (ADIF SRX) is kept
+        LogbookDataSet.LOGBOOKRow srx = (LogbookDataSet.LOGBOOKRow)log.Rows[2];
+        srx.COL_SRX = 7;
+        srx.COL_RST_RCVD = "579";
         new RsgbCcCabrilloConverter().Convert(Entrant, log, new MessageReporting(MessageReporting.ReportType.Activity), instance, out FistsActivityResultSet entry);
         Assert.StartsWith("START-OF-LOG:", entry.Text);
         Assert.Contains("CLAIMED-SCORE: 2", entry.Text);
         Assert.Equal(3, entry.Text.Split('\n').Count(l => l.StartsWith("QSO:")));
+        Assert.Contains("G3XYZ         579 007", entry.Text);
         Assert.Contains("END-OF-LOG:", entry.Text);
     }
 

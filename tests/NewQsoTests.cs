@@ -170,4 +170,21 @@ public class NewQsoTests
         Assert.Single(Reread());
         sheet.Close();
     }
+
+    [Fact]
+    public void Sheet_MyKeyTypeTypedAsAdifCodeBecomesItsListText()
+    {
+        NewLogbook();
+        NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.OK, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
+        DataGridView grid = Get<DataGridView>(sheet, "dgvQsos");
+        DataGridViewCell cell = grid.Rows[grid.Rows.Add()].Cells["colMyMorseKeyType"];
+        cell.OwningColumn.Visible = true;
+        grid.CurrentCell = cell;
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = "SK";
+        grid.EndEdit();
+        Assert.Equal(AdifMorseKeyType.GetDisplayValue("SK"), cell.Value);
+        Assert.Equal(string.Empty, cell.ErrorText);
+        sheet.Close();
+    }
 }

@@ -159,7 +159,7 @@ namespace QuavaVan
         {
             // One header per result: activities with several results per entry (one per day or session) take the next one
             string header = string.Join("&", new string[] { fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader });
-            return new FistsActivity(year, title, displayDates, fistsWebUrl, fistsEntryUrl, fileName + " {month} {year}",
+            return new FistsActivity(year, title, displayDates, fistsWebUrl, fistsEntryUrl, fileName + " {month} {year}.txt",
                 FistsActivity.ReportingInterval.Monthly, bandSet, bands, header, fistsRecord, fistsFooter + footer, exchange, sessions);
         }
 
@@ -189,9 +189,9 @@ namespace QuavaVan
             {
                 Group(ActivityGroup.FistsLadderKey, "FISTS Ladder", firstCalendarYear, last, (y, t) => Fists(y, t, "2nd and 4th Sundays, 14:00-16:00 and 18:00-20:00", "FISTS Ladder",
                     new[] { Repeating(0, new DateTime(y, 1, 1, 14, 0, 0), 2), Repeating(1, new DateTime(y, 1, 1, 18, 0, 0), 2) }, y <= 2015 ? nameRstExchange : stdExchange)),
-                Group(ActivityGroup.EucwSnakesAndLaddersKey, "EUCW Snakes and Ladders", 2014, last, (y, t) => Eucw(y, t, "Every month", "snakesandladders@eucw.example", "EUCW Snakes and Ladders {month} {year}",
+                Group(ActivityGroup.EucwSnakesAndLaddersKey, "EUCW Snakes and Ladders", 2014, last, (y, t) => Eucw(y, t, "Every month", "snakesandladders@eucw.example", "EUCW Snakes and Ladders {month} {year}.adi",
                     Enumerable.Range(1, 12).Select(m => Repeating(m - 1, new DateTime(y, m, 1), 24 * DateTime.DaysInMonth(y, m))).ToArray())),
-                Group(ActivityGroup.EucwQrsWeekKey, "EUCW QRS Week", firstCalendarYear, last, (y, t) => Eucw(y, t, week, "qrsweek@eucw.example", "EUCW QRS Week {year}",
+                Group(ActivityGroup.EucwQrsWeekKey, "EUCW QRS Week", firstCalendarYear, last, (y, t) => Eucw(y, t, week, "qrsweek@eucw.example", "EUCW QRS Week {year}.txt",
                     new[] { Once(0, NthDay(y, 4, DayOfWeek.Monday, 3), 24 * 7) })),
                 Group(ActivityGroup.FistsFifthSundaysKey, "FISTS Fifth Sundays", firstCalendarYear, last, (y, t) => Fists(y, t, "Fifth Sundays", "FISTS Fifth Sundays",
                     Monthly(y, m => NthDay(y, m, sun, 5), 24, true), y <= 2015 ? nameRstExchange : stdExchange)),

@@ -316,7 +316,7 @@ namespace QuavaVan
             this.lblEurope.Name = "lblEurope"; this.lblEurope.Text = "FISTS activities"; this.lblEurope.Bounds = new Rectangle(4, 8, 280, 18); this.lblEurope.Font = new Font(this.Font, FontStyle.Bold);
             this.btnChadburnCupSettings.Name = "btnChadburnCupSettings"; this.btnChadburnCupSettings.Text = "Settings"; this.btnChadburnCupSettings.Bounds = new Rectangle(468, 665, 70, 22); this.btnChadburnCupSettings.Enabled = false;
             this.btnChadburnCupSettings.Click += this.BtnChadburnCupSettings_Click;
-            this.lblEucw.Name = "lblEucw"; this.lblEucw.Text = "EUCW activities"; this.lblEucw.Bounds = new Rectangle(4, 688, 280, 18); this.lblEucw.Font = new Font(this.Font, FontStyle.Bold);
+            this.lblEucw.Name = "lblEucw"; this.lblEucw.Text = "EUCW activities"; this.lblEucw.Bounds = new Rectangle(4, 688, 128, 18); this.lblEucw.Font = new Font(this.Font, FontStyle.Bold);
             this.lblFistsLadderNotEucw.Name = "lblFistsLadderNotEucw"; this.lblFistsLadderNotEucw.Text = "(the FISTS Ladder is not an EUCW activity)"; this.lblFistsLadderNotEucw.Bounds = new Rectangle(134, 688, 300, 18); this.lblFistsLadderNotEucw.Visible = false;
             this.lblAmericas.Name = "lblAmericas"; this.lblAmericas.Text = "FISTS Americas"; this.lblAmericas.Bounds = new Rectangle(4, 748, 280, 18); this.lblAmericas.Font = new Font(this.Font, FontStyle.Bold);
             // Activity radio buttons, named by activity key, each with its date/link label "lbl" + key.

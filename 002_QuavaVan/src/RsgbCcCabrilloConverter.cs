@@ -81,11 +81,12 @@ namespace QuavaVan
                     bool qsoComplete = Utilities.GetQsoComplete(q.COL_QSO_COMPLETE);
                     string comment = Utilities.CombineCommentFields(q);
                     string sxxInfo;
-                    // The serial parsed from COL_SRX_STRING replaces the COL_SRX value read above.
+                    // With no COL_SRX, the serial is parsed from COL_SRX_STRING.
                     // If it is zero or less, the received report is tried as "RST serial
                     // [postcode...]". For example, "599 012 AB" gives rstRcvd "599", srx 12 and,
                     // when postCode is empty, postCode "AB".
-                    Utilities.ExtractSxxSxxInfoV5(q.COL_SRX_STRING, out srx, out sxxInfo);
+                    if (srx < 0)
+                        Utilities.ExtractSxxSxxInfoV5(q.COL_SRX_STRING, out srx, out sxxInfo);
                     if (srx <= 0)
                     {
                         string[] sxxs = rstRcvd.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
@@ -102,7 +103,8 @@ namespace QuavaVan
                         }
                     }
                     // The sent side uses the same fallback, without the postcode part.
-                    Utilities.ExtractSxxSxxInfoV5(q.COL_STX_STRING, out stx, out sxxInfo);
+                    if (stx < 0)
+                        Utilities.ExtractSxxSxxInfoV5(q.COL_STX_STRING, out stx, out sxxInfo);
                     if (stx <= 0)
                     {
                         string[] sxxs = rstSent.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);

@@ -213,6 +213,7 @@ namespace QuavaVan
                 {
                     if (this.exportToFile(this.loggingSettings.lastExportFileName))
                     {
+                        this.Enabled = true; // Mono ignores Close() on a disabled form
                         this.Close();
                     }
                 }
@@ -244,6 +245,7 @@ namespace QuavaVan
                 // only when that name's directory exists.
                 if (this.exportToFile(this.loggingSettings.lastExportFileName))
                 {
+                    this.Enabled = true; // Mono ignores Close() on a disabled form
                     this.Close();
                 }
             }

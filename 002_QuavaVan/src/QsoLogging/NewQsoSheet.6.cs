@@ -68,7 +68,7 @@ namespace QuavaVan.QsoLogging
                     dgvCell.OwningColumn == colQslSent ||
                     dgvCell.OwningColumn == colEqslSent ||
                     dgvCell.OwningColumn == colMorseKeyType ||
-                    dgvCell.OwningColumn == colMorseKeyType)
+                    dgvCell.OwningColumn == colMyMorseKeyType)
                 {
                     // Cleared first so a cancelled edit, or one with no editing control, never
                     // leaves a value from an earlier cell.
