@@ -11,6 +11,11 @@ namespace QuavaVan.Tests
     // Part A: the AdifUtilities library (job 16) through its public calls.
     public class AdifTests : IDisposable
     {
+        static AdifTests()
+        {
+            ProgramStart.Ensure();
+        }
+
         private readonly string dir = Path.Combine(Path.GetTempPath(), "adiftests-" + Guid.NewGuid().ToString("N"));
 
         // Three QSOs; TX_PWR "100 watts" is faulty (not a Number) and is repaired by the profile below.

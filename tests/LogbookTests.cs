@@ -13,6 +13,11 @@ using Xunit;
 [Collection("Logbook")]
 public class LogbookTests
 {
+    static LogbookTests()
+    {
+        ProgramStart.Ensure();
+    }
+
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
     private static readonly Assembly App = typeof(QsoLogbook).Assembly;
 

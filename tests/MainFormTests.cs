@@ -11,6 +11,11 @@ using Xunit;
 [Collection("MainForm")]
 public class MainFormTests
 {
+    static MainFormTests()
+    {
+        ProgramStart.Ensure();
+    }
+
     private static readonly Assembly App = typeof(FISTSLogConv).Assembly;
     private static readonly ApplicationSettingsBase Settings =
         (ApplicationSettingsBase)App.GetType("QuavaVan.Properties.Settings").GetProperty("Default").GetValue(null);

@@ -11,6 +11,8 @@ internal static class ProgramStart
 {
     static ProgramStart()
     {
+        // Utilities' own type initializer first, or it would later set the field back to empty
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Utilities).TypeHandle);
         typeof(Utilities).GetField("installationPath", BindingFlags.NonPublic | BindingFlags.Static)
             .SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
         CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
