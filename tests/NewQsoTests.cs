@@ -187,4 +187,20 @@ public class NewQsoTests
         Assert.Equal(string.Empty, cell.ErrorText);
         sheet.Close();
     }
+
+    [Fact]
+    public void Sheet_FirstValueTypedIntoTheNewRowStaysWithTheRowDefaults()
+    {
+        NewLogbook();
+        NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.OK, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
+        DataGridView grid = Get<DataGridView>(sheet, "dgvQsos");
+        grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["colDate"];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = "13 Dec 26";
+        grid.EndEdit();
+        Application.DoEvents();
+        Assert.Equal(new DateTime(2026, 12, 13).ToString("dd MMM yyyy"), grid.Rows[0].Cells["colDate"].Value);
+        Assert.Equal(AdifQsoComplete.GetDisplayValue("Y"), grid.Rows[0].Cells["colQsoComplete"].Value);
+        sheet.Close();
+    }
 }

@@ -20,6 +20,21 @@ namespace QuavaVan.QsoLogging
         /// </summary>
         private void dgvQsos_CellEndEdit(object sender, DataGridViewCellEventArgs e)
             {
+            // Mono turns the new row into a real row only after CellEndEdit (until then its cells read
+            // empty) and raises no RowsAdded for the next new row. So under Mono this runs once it has.
+            if (dgvQsos.Rows[e.RowIndex].IsNewRow && Type.GetType("Mono.Runtime") != null)
+                {
+                BeginInvoke(new Action(() =>
+                    {
+                    if (e.RowIndex < dgvQsos.NewRowIndex)
+                        {
+                        dgvQsos_RowsAdded(dgvQsos, new DataGridViewRowsAddedEventArgs(dgvQsos.NewRowIndex, 1));
+                        dgvQsos_CellEndEdit(sender, e);
+                        }
+                    }));
+                return;
+                }
+
             try
                 {
                 setDirty();

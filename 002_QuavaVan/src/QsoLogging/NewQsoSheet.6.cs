@@ -468,7 +468,9 @@ namespace QuavaVan.QsoLogging
                     // edit would narrow the open editor.
                     if (lastSelectedCell != null && lastSelectedCell != cell && !editingCell)
                     {
-                        lastSelectedCell.OwningColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                        // Under Mono a cell of a row removed since (a logged QSO) has no column any more.
+                        if (lastSelectedCell.OwningColumn != null)
+                            lastSelectedCell.OwningColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                         lastSelectedCell = null;
                     }
 
