@@ -8,7 +8,7 @@ using QuavaVan;
 using QuavaVan.FistsActivities;
 using Xunit;
 
-// Part D1: activity calendar, session rules and the activity entry window (jobs 11 and 12 apart from sending)
+// The activity calendar, session rules and the activity entry window (scoring, preview, save, copy; sending is in ClubServiceTests)
 public class ActivitiesTests
 {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;

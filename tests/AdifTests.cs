@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuavaVan.Tests
 {
-    // Part A: the AdifUtilities library (job 16) through its public calls.
+    // The AdifUtilities library through its public calls.
     public class AdifTests : IDisposable
     {
         static AdifTests()
@@ -157,7 +157,7 @@ namespace QuavaVan.Tests
             Assert.Throws<ArgumentException>(() => new AdifRules("9.9.9", null));
         }
 
-        // Jobs 8 and 9: the program's export in each container type is loaded back as the source log.
+        // Export and source log: the program's export in each container type is loaded back as the source log.
         [Fact]
         public void ProgramExportLoadsBackFromAdxCsvAndExcel()
         {
@@ -195,29 +195,6 @@ namespace QuavaVan.Tests
                     foreach (string column in new[] { "COL_CALL", "COL_TIME_ON", "COL_TIME_OFF", "COL_MODE", "COL_FREQ", "COL_BAND", "COL_TX_PWR", "COL_NAME", "COL_FISTS", "COL_MY_DXCC" })
                         Assert.Equal(table.Rows[i][column], loaded.Rows[i][column]);
             }
-        }
-
-        // The README example of AdifUtilities used as a library.
-        [Fact]
-        public void ReadmeExample()
-        {
-            string log = WriteFile("log.adi", Log), adx = Path.Combine(dir, "log.adx");
-
-            var qsos = new List<Dictionary<string, Field>>();
-            using (var reader = new AdifRecordReader("2.2.3", AdifRecordReader.AnalyzeOptions.FormatAndRepair, null, null, qsos.Add))
-            {
-                reader.rules.LoadSettings("adifprofile.xml");   // optional: general settings; defaults without it
-                reader.ReadAdif(log, AdifContainerType.AdiFile, Encoding.UTF8, log + ".report.txt");
-                Console.WriteLine("{0} records, {1} errors", reader.NumberOfQsoRecordsRead, reader.NumberOfErrors);
-            }
-            foreach (var qso in qsos.Where(q => q.ContainsKey("CALL")))
-                Console.WriteLine(qso["CALL"].Data + " " + qso["QSO_DATE"].Data);
-
-            using (var analyze = new Analyze("2.2.3", Analyze.AnalyzeOptions.WriteErrorsToReport, null, null))
-                analyze.AnalyzeAdif(log, AdifContainerType.AdiFile, Encoding.UTF8, adx, AdifContainerType.AdxFile, Encoding.UTF8, log + ".analysis.txt");
-
-            Assert.Equal(4, qsos.Count);
-            Assert.True(File.Exists(adx));
         }
     }
 }

@@ -1,4 +1,4 @@
-// Part E: awards (job 13), callsign checklist (job 14), RSGB contests (job 15) and the country list,
+// Awards, the callsign checklist, RSGB contests and the country list,
 // member and CC-number rules they rest on. The member list is tests/data/e/memberlist.csv (the club's
 // CSV form, imported by the program's own FistsLookup.CreateMemberList); country.xml and the CC-number
 // store are the program's shipped data files.

@@ -1,4 +1,4 @@
-// Jobs 3 and 4 and the sending parts of jobs 12 and 13 (PLAN.md section 6) through the program's own code,
+// Sign-in and downloads, the version check, and sending activity entries and award applications, through the program's own code,
 // against the club web-service stand-in stubs/ClubService, started here on https://localhost:44344/ with
 // a copy of its data folder.
 using System;
@@ -63,7 +63,7 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         this.service = service;
     }
 
-    // Job 3: sign in, download the member, entries and country lists
+    // Sign in, download the member, entries and country lists
     [Fact]
     public void SignInDownloadsTheListsAndRefusesAWrongPassword()
     {
@@ -96,7 +96,7 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.Equal(HashStore.ExistsState.FoundCorrect, Utilities.FistsEntries.Exists(1004, 104));
     }
 
-    // Job 4: the start-up version check (the main form's background worker)
+    // The start-up version check (the main form's background worker)
     [Fact]
     public void VersionCheckReadsTheServersVersion()
     {
@@ -110,7 +110,7 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.True(Utilities.ShowNewProgramVersion(available.UpdatedFeatures));
     }
 
-    // Job 12 (sending): the entry window submits an activity entry
+    // The entry window submits an activity entry
     [Fact]
     public void ActivityEntryIsSubmittedFromTheEntryWindow()
     {
@@ -148,7 +148,7 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.Contains("G0XAB", stored);
     }
 
-    // Job 13 (sending): the award application window submits an application
+    // The award application window submits an application
     [Fact]
     public void AwardApplicationIsSubmittedFromItsWindow()
     {

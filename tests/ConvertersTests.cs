@@ -4,7 +4,7 @@ using QuavaVan;
 using QuavaVan.FistsActivities;
 using Xunit;
 
-// Part D2: the activity converters, called as the main form's ConvertTo<Activity> methods call them
+// The activity converters, called as the main form's ConvertTo<Activity> methods call them
 public class ConvertersTests
 {
     private static readonly ActivityCalendar Calendar = ActivityCalendar.LoadCalendar();

@@ -9,7 +9,7 @@ using QuavaVan.LogbookDataSetTableAdapters;
 using QuavaVan.QsoLogging;
 using Xunit;
 
-// Part C1: the internal logbook on the Jet stand-in (jobs 5, 7, 8, 9 for HRD, 10).
+// The internal logbook on the Jet stand-in: creation and upgrade, editing, export, backup, HRD as the source, DXCC review.
 [Collection("Logbook")]
 public class LogbookTests
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using QuavaVan;
 using Xunit;
 
-// Part B: the program's start (job 1) and the Settings dialog (job 2).
+// The program's start and the Settings dialog.
 [Collection("MainForm")]
 public class MainFormTests
 {

@@ -7,7 +7,7 @@ using QuavaVan;
 using QuavaVan.QsoLogging;
 using Xunit;
 
-// Part C2: the New QSO dialog and the log sheet (job 6), editing through the New QSO dialog (job 7).
+// The New QSO dialog and the log sheet, and editing through the New QSO dialog.
 [Collection("Logbook")]
 public class NewQsoTests
 {
