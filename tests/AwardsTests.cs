@@ -56,9 +56,9 @@ public class AwardsTests
         return new object[] { call, minutes, band, mode, member, cc, state, "", "599" };
     }
 
-    private static FistsAward CheckAwards(LogbookDataSet.LOGBOOKDataTable log, string title)
+    private static FistsAward CheckAwards(LogbookDataSet.LOGBOOKDataTable log, string title, Callsign entrant = null)
     {
-        new FistsAwardsConverter((p, n, r) => { }).Convert(Entrant, log, new MessageReporting("Report on FISTS Awards", true, MessageReporting.ReportType.Award), false, out _);
+        new FistsAwardsConverter((p, n, r) => { }).Convert(entrant ?? Entrant, log, new MessageReporting("Report on FISTS Awards", true, MessageReporting.ReportType.Award), false, out _);
         return Utilities.FistsAwards.Awards.First(a => a.Title == title);
     }
 
@@ -120,6 +120,15 @@ public class AwardsTests
             Qso("DL1XAC", 80, 1003, 103)), "Platinum");
         Assert.Equal(1, platinum.PointsAchieved);
         Assert.Equal("DL1XAC", platinum.QsoList.Single().Callsign.ToString());
+    }
+
+    [Fact]
+    public void BrilavanEntrantsAwardsTakeInTheBuiltInBrilavanQsos()
+    {
+        // Q3CCC is the BRILAVAN entrant; its empty log still scores the four QSOs of the program's resource
+        FistsAward century = CheckAwards(Log(), "Century Basic", Callsign.GetCallsign("Q3CCC"));
+        Utilities.FistsAwards.IsBrilavan = false;   // latched by Convert; the other tests' entrant is not BRILAVAN
+        Assert.Equal(new[] { "G0XAA", "DL1XAC", "K1XAD", "VK2XAE" }, century.QsoList.Select(q => q.Callsign.ToString()));
     }
 
     [Fact]
