@@ -148,22 +148,30 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.Contains("G0XAB", stored);
     }
 
-    // Job 13 (sending): the award application window submits an application
+    // Job 13 (sending): the award application window submits an application; one the club approved
+    // before (the stand-in's approved.csv) is answered as such and not stored
     [Fact]
     public void AwardApplicationIsSubmittedFromItsWindow()
     {
         FistsAward award = Utilities.FistsAwards.Awards.First(a => a.Title == "Century Basic");
-        using (FistsAwardCreateApplication form = new FistsAwardCreateApplication(award, Callsign.GetCallsign("G0XAA"), new FISTSLogConv.SourceDetails()))
-        {
-            form.Show();
-            Fill(form, "txtCallsign", "G0XAA", "txtMemberNo", "1001", "txtName", "Alan", "txtEmailAddress", "alan@example.org", "txtEmailAddressConfirm", "alan@example.org");
-            ((RadioButton)form.Controls.Find("rbSendAwardByEmail", true)[0]).Checked = true;
-            form.chkAgreeToRules.Checked = true;
-            Assert.Equal(new[] { "Award Application Submitted" }, Answering(() => form.btnSubmit.PerformClick()));
-        }
+        Assert.Equal(new[] { "Award Application Submitted" }, SubmitAwardApplication(award, "G0XAA", "1001"));
         string stored = File.ReadAllText(Assert.Single(service.Submitted("award-G0XAA")));
         Assert.Contains("awardTitle: Century Basic", stored);
         Assert.Contains("memberNo: 1001", stored);
+        Assert.Equal(new[] { "Award Approved Previously" }, SubmitAwardApplication(award, "DL1XAC", "1003"));
+        Assert.Empty(service.Submitted("award-DL1XAC"));
+    }
+
+    private static string[] SubmitAwardApplication(FistsAward award, string callsign, string memberNo)
+    {
+        using (FistsAwardCreateApplication form = new FistsAwardCreateApplication(award, Callsign.GetCallsign(callsign), new FISTSLogConv.SourceDetails()))
+        {
+            form.Show();
+            Fill(form, "txtCallsign", callsign, "txtMemberNo", memberNo, "txtName", "Alan", "txtEmailAddress", "alan@example.org", "txtEmailAddressConfirm", "alan@example.org");
+            ((RadioButton)form.Controls.Find("rbSendAwardByEmail", true)[0]).Checked = true;
+            form.chkAgreeToRules.Checked = true;
+            return Answering(() => form.btnSubmit.PerformClick());
+        }
     }
 
     private static void Fill(Control form, params string[] nameText)

@@ -10,6 +10,9 @@
 #   country.xml          the country list; the first quoted value in it is its Club Log date
 #   eucwSnakesAndLaddersCountries.xml, activitydisables.txt
 #   version.txt          program version info, key=value lines (GetFlcVersionInfo3)
+#   approved.csv         awards approved before, "memberNo,awardId,certificateNumber,date" (award id as the
+#                        program's AwardsConstants.AwardId number, date yyyy-mm-dd or empty): SubmitAwardApplication7
+#                        answers "Award approved previously" with them for such an application
 #   submitted/           activity entries (SubmitActivityEntry5) and award applications (SubmitAwardApplication7)
 # The private methods refuse a caller without the cookie of a sign-in. It ends when the process that started it ends.
 # Usage: server.py DATA_DIR CERT_PEM KEY_PEM [PORT]
@@ -108,6 +111,10 @@ def SubmitAwardApplication7(a, h):
     version, date, rows = member_list()
     if not any(r[0].strip() == a['memberNo'] for r in rows):
         return 'Award available to current FISTS members only', [('certificateNumber', 0), ('generated', datetime.datetime(1900, 1, 1))]
+    for r in [l.split(',') for l in read_text('approved.csv').splitlines()[1:] if l.strip()]:
+        if r[0].strip() == a['memberNo'] and r[1].strip() == a['awardId']:
+            generated = datetime.datetime.strptime(r[3].strip(), '%Y-%m-%d') if r[3].strip() else datetime.datetime(1900, 1, 1)
+            return 'Award approved previously', [('certificateNumber', int(r[2] or 0)), ('generated', generated)]
     application = base64.b64decode(a['application'] or '').decode('utf-16-le')
     keys = ('awardTitle', 'awardId', 'callsign', 'memberNo', 'email', 'subject', 'submitToUrl', 'pointsRequired',
             'awardBand', 'endorsement', 'awardMedia', 'downUnderGold')
