@@ -801,6 +801,7 @@ namespace QuavaVan
 							SaveSettings();
 							MessageBox.Show( string.Format( "Your application for the {0} award has been submitted.\r\n\r\nA copy has been sent to your email address.\r\n\r\nPlease allow a few days for the Awards Manager to reply to you.", this.award.Title ), "Award Application Submitted", MessageBoxButtons.OK, MessageBoxIcon.Information ); 
 							Logger.Log2( string.Format( "Request for {0} submitted okay", this.award.Title ) );
+							this.EnableControls( true ); // Mono ignores Close() on a disabled form
 							this.Close();
 						} else if ( submitResponse == "Award approved previously" ) {
 							string date;

@@ -544,6 +544,7 @@ namespace QuavaVan.FistsActivities
                         // The follow-up offer runs before Close and may hide this form while its
                         // own prompt is open.
                         PromptForEucwSnakesAndLaddersEntry();
+                        this.Enabled = true; // Mono ignores Close() on a disabled form
                         this.Close();
                     }
                     else
