@@ -120,6 +120,7 @@ public class ConvertersTests
         Assert.Equal(4, entry.Results.Sum(r => r.QsoList.Count));
         Assert.DoesNotContain(entry.Results.SelectMany(r => r.QsoList), q => q.Callsign.ToString() == "PA3EEE");
         Assert.StartsWith(activity.Title, entry.Title);
+        Assert.Equal(entry.Title.IndexOf(year.ToString()), entry.Title.LastIndexOf(year.ToString()));   // the year at most once
     }
 
     private static void Move(LogbookDataSet.LOGBOOKDataTable log, int index, DateTime on, int minutes)

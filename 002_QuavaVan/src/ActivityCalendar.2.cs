@@ -143,12 +143,13 @@ namespace QuavaVan
         private static ActivityGroup Group(string key, string title, int firstYear, int lastYear, Func<int, string, FistsActivity> activity, int resumeYear = 0)
         {
             // Years from firstYear to lastYear, and again from resumeYear (if given) to the last calendar year
+            // From 2025 the title carries the year, except Snakes and Ladders, whose converters add month and year to it
             List<FistsActivity> activities = new List<FistsActivity>();
             for (int year = firstYear; year <= lastCalendarYear; year++)
             {
                 if (year <= lastYear || (resumeYear > 0 && year >= resumeYear))
                 {
-                    activities.Add(activity(year, year >= 2025 ? title + " " + year.ToString() : title));
+                    activities.Add(activity(year, year >= 2025 && key != ActivityGroup.EucwSnakesAndLaddersKey ? title + " " + year.ToString() : title));
                 }
             }
             return new ActivityGroup(key, title, activities.ToArray(), "There are no QSOs in the log for " + title + " in {month} {year}.");
