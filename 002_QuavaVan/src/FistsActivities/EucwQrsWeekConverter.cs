@@ -63,7 +63,8 @@ namespace QuavaVan.FistsActivities
         public virtual void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, MessageReporting reporter, 
                                      FistsActivity activity, out FistsActivityResultSet results)
         {
-            // The years before 2025 override the month overload: the month is the first session's
+            // The years before 2025 override only the month overload, so this hands on to it with the month
+            // and year of the activity's first session.
             DateTime start = activity.Sessions[0].Start, next = start.AddMonths(1);
             Convert(entrantCallsign, tbl, reporter, start.Month, next.Month, Utilities.MonthNameEnglishLocal(start), start.Year, next.Year, false, activity, out results);
         }

@@ -248,7 +248,8 @@ namespace QuavaVan.FistsActivities
             FistsActivity activity,
             out FistsActivityResultSet results)
         {
-            // The older years override the month overload: the month is the first session's
+            // The older years override only the month overload, so this hands on to it with the month and
+            // year of the activity's first session.
             DateTime start = activity.Sessions[0].Start, next = start.AddMonths(1);
             Convert(entrantCallsign, tbl, sourceDetails, reporter, start.Month, next.Month, Utilities.MonthNameEnglishLocal(start), start.Year, next.Year, false, activity, out results);
         }
