@@ -108,6 +108,34 @@ public class MainFormTests
     }
 
     [Fact]
+    public void RsgbVhfTabOpensOnTheFirstModeWhenTheSavedModeIsEmpty()
+    {
+        PrepareUser(newUser: false);
+        Settings["Development"] = true;
+        Settings["cboRsgbVhfContestMode"] = "";   // as Mono saves a mode that was only read
+        Settings.Save();
+        FieldInfo development = typeof(Utilities).GetField("development", BindingFlags.NonPublic | BindingFlags.Static);
+        development.SetValue(null, null);
+        try
+        {
+            using (FISTSLogConv form = new FISTSLogConv())
+            {
+                form.Show();
+                Application.DoEvents();
+                Find<TabControl>(form, "tcConverter").SelectedTab = Find<TabPage>(form, "tabRsgbVhfContests");
+                Application.DoEvents();
+                // Convert reads the mode from SelectedItem
+                Assert.Equal("All", Find<ComboBox>(form, "cboRsgbVhfContestMode").SelectedItem);
+                form.Close();
+            }
+        }
+        finally
+        {
+            development.SetValue(null, null);
+        }
+    }
+
+    [Fact]
     public void ResetLayoutInTheSettingsDialogRestoresTheMainWindowsDefaultSize()
     {
         PrepareUser(newUser: false);

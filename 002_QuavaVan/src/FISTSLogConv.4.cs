@@ -631,8 +631,11 @@ namespace QuavaVan
                             try
                             {
                                 // It's not the end of the world if this fails
-                                // But it will throw an exception if what is set isn't one of the options
-                                cboRsgbVhfContestMode.SelectedItem = settings.cboRsgbVhfContestMode;
+                                // A value that isn't one of the options would clear the selection, so it is left on the first item
+                                if (cboRsgbVhfContestMode.Items.Contains(settings.cboRsgbVhfContestMode))
+                                {
+                                    cboRsgbVhfContestMode.SelectedItem = settings.cboRsgbVhfContestMode;
+                                }
                             }
                             catch { }
                             Control[] chidren = {
