@@ -131,6 +131,8 @@ public class MainFormTests
         }
         finally
         {
+            Settings["Development"] = false;   // the other test classes run without it
+            Settings.Save();
             development.SetValue(null, null);
         }
     }
