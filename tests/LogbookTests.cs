@@ -209,18 +209,21 @@ public class LogbookTests
         string file = NewLogbook(false);
         Sql(file, "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_AGE LONG, COL_BAND TEXT, COL_CALL TEXT, COL_COMMENT TEXT, COL_FREQ LONG, COL_GRIDSQUARE TEXT, COL_MODE TEXT, COL_NAME TEXT, COL_NOTES TEXT, COL_QTH TEXT, COL_RST_RCVD TEXT, COL_RST_SENT TEXT, COL_RX_PWR DOUBLE, COL_SRX LONG, COL_SRX_STRING TEXT, COL_STATE TEXT, COL_STATION_CALLSIGN TEXT, COL_STX LONG, COL_TIME_OFF DATETIME, COL_TIME_ON DATETIME, COL_TX_PWR DOUBLE, COL_DXCC TEXT, COL_MY_COUNTRY TEXT, COL_OPERATOR TEXT, COL_OWNER_CALLSIGN TEXT, COL_MY_GRIDSQUARE TEXT, COL_COUNTRY TEXT, COL_STX_STRING TEXT, COL_CNTY TEXT, COL_USER_DEFINED_1 TEXT)");
         Sql(file, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY, COL_BAND, COL_CALL, COL_FREQ, COL_MODE, COL_TIME_ON, COL_DXCC, COL_TX_PWR) VALUES "
-            + "(7, '20m', 'G0AAA', 14025000, 'CW', '2020-05-01 12:00:00', '223', 5), (8, '', 'G0BBB', 7030000, 'CW', '1986-05-01 12:00:00', '', 5), (9, '20m', 'G0CCC', 14250000, 'SSB', '2020-05-01 13:00:00', '223', 100)");
+            + "(7, '20m', 'G0AAA', 14025000, 'CW', '2020-05-01 12:00:00', '223', 5), (8, '', 'G0BBB', 7030000, 'CW', '1986-05-01 12:00:00', '', 5), (9, '20m', 'G0CCC', 14250000, 'SSB', '2020-05-01 13:00:00', '223', 100), "
+            + "(10, NULL, 'G0DDD', 3560000, 'CW', '1986-05-01 13:00:00', '', 5), (11, NULL, 'G0EEE', NULL, 'CW', '1986-05-01 14:00:00', '', 5)");
         object loader = Activator.CreateInstance(App.GetType("QuavaVan.HrdV5MdbLoader"), true);
         MethodInfo fill = loader.GetType().GetMethod("Fill", new[] { typeof(string), typeof(string), typeof(bool), typeof(LogbookDataSet.LOGBOOKDataTable).MakeByRefType() });
 
         object[] args = { file, file + ".txt", false, null };
         Assert.True((bool)fill.Invoke(loader, args));
         LogbookDataSet.LOGBOOKDataTable all = (LogbookDataSet.LOGBOOKDataTable)args[3];
-        Assert.Equal(3, all.Rows.Count);
+        Assert.Equal(5, all.Rows.Count);
         LogbookDataSet.LOGBOOKRow bbb = (LogbookDataSet.LOGBOOKRow)all.Select("COL_CALL = 'G0BBB'")[0];
         Assert.Equal(7.03, bbb.COL_FREQ, 6);
         Assert.Equal("40m", bbb.COL_BAND.ToLower());
         Assert.Equal(8, bbb.COL_PRIMARY_KEY);
+        // A QSO without a band takes it from its frequency; one with neither loads too.
+        Assert.Equal("80m", ((LogbookDataSet.LOGBOOKRow)all.Select("COL_CALL = 'G0DDD'")[0]).COL_BAND.ToLower());
 
         args = new object[] { file, file + ".txt", true, null };
         Assert.True((bool)fill.Invoke(loader, args));

@@ -144,6 +144,10 @@ namespace QuavaVan
                 this.TableName = "LOGBOOK";
                 this.BeginInit();
                 InitColumns(this, ColumnSpecs);
+                // The HRD loaders read a new row's band and frequency to derive the band, also
+                // when the database gave neither.
+                this.Columns["COL_BAND"].DefaultValue = string.Empty;
+                this.Columns["COL_FREQ"].DefaultValue = 0.0;
                 this.EndInit();
             }
 
