@@ -107,7 +107,7 @@ public class LogbookTests
     private static readonly string[] Upgrades = { "Upgrade_2_6_0", "Upgrade_3_4_2", "Upgrade_4_1_1", "Upgrade_4_2_3", "Upgrade_4_8_0", "Upgrade_4_8_4", "Upgrade_4_8_7" };
 
     [Fact]
-    public void Job5_TemplateLogbookTakesEveryUpgradeOfAFreshInstall()
+    public void TemplateLogbookTakesEveryUpgradeOfAFreshInstall()
     {
         string file = NewLogbook(true);
         foreach (string upgrade in Upgrades)
@@ -161,7 +161,7 @@ public class LogbookTests
     }
 
     [Fact]
-    public void Job7_QsoIsAddedEditedAndDeletedAndTheFileKeepsIt()
+    public void QsoIsAddedEditedAndDeletedAndTheFileKeepsIt()
     {
         NewLogbook(true);
         LogbookDataSet.LOGBOOKRow first = AddQso("G0AAA", new DateTime(2024, 1, 2, 3, 4, 0), "CW");
@@ -180,7 +180,7 @@ public class LogbookTests
     }
 
     [Fact]
-    public void Job8_AdifBackupRestoresIntoAnEmptyLogbookOnce()
+    public void AdifBackupRestoresIntoAnEmptyLogbookOnce()
     {
         NewLogbook(true);
         AddQso("G0AAA", new DateTime(2024, 1, 2, 3, 4, 0), "CW");
@@ -204,7 +204,7 @@ public class LogbookTests
     }
 
     [Fact]
-    public void Job9_HrdV5DatabaseLoadsAndTheClubFilterKeepsCwFrom1987()
+    public void HrdV5DatabaseLoadsAndTheClubFilterKeepsCwFrom1987()
     {
         string file = NewLogbook(false);
         Sql(file, "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_AGE LONG, COL_BAND TEXT, COL_CALL TEXT, COL_COMMENT TEXT, COL_FREQ LONG, COL_GRIDSQUARE TEXT, COL_MODE TEXT, COL_NAME TEXT, COL_NOTES TEXT, COL_QTH TEXT, COL_RST_RCVD TEXT, COL_RST_SENT TEXT, COL_RX_PWR DOUBLE, COL_SRX LONG, COL_SRX_STRING TEXT, COL_STATE TEXT, COL_STATION_CALLSIGN TEXT, COL_STX LONG, COL_TIME_OFF DATETIME, COL_TIME_ON DATETIME, COL_TX_PWR DOUBLE, COL_DXCC TEXT, COL_MY_COUNTRY TEXT, COL_OPERATOR TEXT, COL_OWNER_CALLSIGN TEXT, COL_MY_GRIDSQUARE TEXT, COL_COUNTRY TEXT, COL_STX_STRING TEXT, COL_CNTY TEXT, COL_USER_DEFINED_1 TEXT)");
@@ -236,7 +236,7 @@ public class LogbookTests
     }
 
     [Fact]
-    public void Job10_DxccReviewListsOnlyTheQsoWhoseDxccDiffersFromTheCallsignLookup()
+    public void DxccReviewListsOnlyTheQsoWhoseDxccDiffersFromTheCallsignLookup()
     {
         NewLogbook(true);
         LogbookDataSet.LOGBOOKRow german = AddQso("DL1ABC", new DateTime(2024, 1, 2, 3, 4, 0), "CW");

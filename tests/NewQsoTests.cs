@@ -63,7 +63,7 @@ public class NewQsoTests
     }
 
     [Fact]
-    public void Job6_QsoFromTheDialogAndTwoFromTheLogSheetAreInTheLogbookAfterRestart()
+    public void QsoFromTheDialogAndTwoFromTheLogSheetAreInTheLogbookAfterRestart()
     {
         NewLogbook();
         List<string> boxes = new List<string>();
@@ -101,7 +101,7 @@ public class NewQsoTests
     }
 
     [Fact]
-    public void Job7_EditKeepsTheOtherStationsKeyAndTakesMyKeyFromTheComment()
+    public void EditKeepsTheOtherStationsKeyAndTakesMyKeyFromTheComment()
     {
         NewLogbook();
         LogbookDataSet.LOGBOOKRow row = (LogbookDataSet.LOGBOOKRow)typeof(LogbookTests).GetMethod("AddQso", Any)
