@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace QuavaVan
@@ -8,9 +7,8 @@ namespace QuavaVan
     /// Settings dialog's Diagnostics tab: "Always use Secure Networking" for the club web services,
     /// and where the log file is.
     /// </summary>
-    public class UserSettingsDiagnostics : UserControl
+    public partial class UserSettingsDiagnostics : UserControl
     {
-        private readonly CheckBox chkUseHttpsWebServices = new CheckBox();
         private bool loading;
 
         public event EventHandler SettingChanged;
@@ -19,11 +17,8 @@ namespace QuavaVan
 
         public UserSettingsDiagnostics()
         {
-            chkUseHttpsWebServices.Text = "Always use Secure Networking";
-            chkUseHttpsWebServices.SetBounds(12, 12, 400, 24);
-            chkUseHttpsWebServices.CheckedChanged += ChkUseHttpsWebServices_CheckedChanged;
-            Label lblLog = new Label { Text = "Log file: " + Utilities.ProductNameAppPath + "\\" + Application.ProductName + ".log", Bounds = new Rectangle(12, 48, 500, 40) };
-            Controls.AddRange(new Control[] { chkUseHttpsWebServices, lblLog });
+            InitializeComponent();
+            lblLog.Text = "Log file: " + Utilities.ProductNameAppPath + "\\" + Application.ProductName + ".log";
         }
 
         protected override void OnLoad(EventArgs e)
