@@ -11,7 +11,7 @@ namespace QuavaVan
     /// Lists the QSOs counted toward a USA Worked All States award (overall or band) and the 50
     /// states with the QSO that worked each, and remembers its layout.
     /// </summary>
-    public class FistsAwardDetailsUsaWas : Form
+    public partial class FistsAwardDetailsUsaWas : Form
     {
         private readonly FistsAward award;
         private readonly Callsign callsign;
@@ -32,133 +32,23 @@ namespace QuavaVan
             | FistsAwardQsosListColumnId.Member | FistsAwardQsosListColumnId.Cc | FistsAwardQsosListColumnId.State
             | FistsAwardQsosListColumnId.Points;
 
-        private SplitContainer scoStates;
-        private ListView lvwQsos;
-        private ListView lvwStates;
-        private Label lblNumberOfQsos;
-        private Label lblPercentageComplete;
-        private LinkLabel lblAwardRules;
-        private Button btnQsosNeeded;
-        private Button btnViewQsoDetails;
-        private Button btnCreateApplication;
-        private Button btnClose;
         private Control lastList = null;
 
         public FistsAwardDetailsUsaWas(FistsAward award, Callsign callsign, FISTSLogConv.SourceDetails sourceDetails)
         {
             InitializeComponent();
+            colQsosDate.Tag = FistsAwardQsosListColumnId.Date;
+            colQsosStartTime.Tag = FistsAwardQsosListColumnId.Start;
+            colQsosEndTime.Tag = FistsAwardQsosListColumnId.End;
+            colQsosCallsign.Tag = FistsAwardQsosListColumnId.Callsign;
+            colQsosBand.Tag = FistsAwardQsosListColumnId.Band;
+            colQsosMemberNo.Tag = FistsAwardQsosListColumnId.Member;
+            colQsosCc.Tag = FistsAwardQsosListColumnId.Cc;
+            colQsosState.Tag = FistsAwardQsosListColumnId.State;
+            colQsosPoints.Tag = FistsAwardQsosListColumnId.Points;
             this.award = award;
             this.callsign = callsign;
             this.sourceDetails = sourceDetails;
-        }
-
-        private void InitializeComponent()
-        {
-            scoStates = new SplitContainer();
-            lvwQsos = new ListView();
-            lvwStates = new ListView();
-            lblNumberOfQsos = new Label();
-            lblPercentageComplete = new Label();
-            lblAwardRules = new LinkLabel();
-            btnQsosNeeded = new Button();
-            btnViewQsoDetails = new Button();
-            btnCreateApplication = new Button();
-            btnClose = new Button();
-            scoStates.BeginInit();
-            scoStates.Panel1.SuspendLayout();
-            scoStates.Panel2.SuspendLayout();
-            scoStates.SuspendLayout();
-            SuspendLayout();
-
-            scoStates.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            scoStates.Location = new Point(0, 0);
-            scoStates.Name = "scoStates";
-            scoStates.Orientation = Orientation.Horizontal;
-            scoStates.Size = new Size(643, 404);
-            scoStates.SplitterDistance = 200;
-            scoStates.Panel1.Controls.Add(lvwQsos);
-            scoStates.Panel2.Controls.Add(lvwStates);
-            scoStates.SplitterMoved += ScoStates_SplitterMoved;
-
-            foreach (ListView lv in new ListView[] { lvwQsos, lvwStates })
-            {
-                lv.Dock = DockStyle.Fill;
-                lv.FullRowSelect = true;
-                lv.HideSelection = false;
-                lv.View = View.Details;
-                lv.Enter += (s, e) => { lastList = (Control)s; EnableControls(true); };
-                lv.SelectedIndexChanged += (s, e) => EnableControls(true);
-                lv.DoubleClick += BtnViewQsoDetails_Click;
-            }
-            lvwQsos.Name = "lvwQsos";
-            lvwQsos.Columns.Add("Date", 79).Tag = FistsAwardQsosListColumnId.Date;
-            lvwQsos.Columns.Add("Start", 48).Tag = FistsAwardQsosListColumnId.Start;
-            lvwQsos.Columns.Add("End", 48).Tag = FistsAwardQsosListColumnId.End;
-            lvwQsos.Columns.Add("Callsign", 99).Tag = FistsAwardQsosListColumnId.Callsign;
-            lvwQsos.Columns.Add("Band", 48).Tag = FistsAwardQsosListColumnId.Band;
-            lvwQsos.Columns.Add("Member", 56).Tag = FistsAwardQsosListColumnId.Member;
-            lvwQsos.Columns.Add("CC", 42).Tag = FistsAwardQsosListColumnId.Cc;
-            lvwQsos.Columns.Add("State", 110).Tag = FistsAwardQsosListColumnId.State;
-            lvwQsos.Columns.Add("Points", 55).Tag = FistsAwardQsosListColumnId.Points;
-            lvwQsos.ColumnClick += LvwQsos_ColumnClick;
-            lvwStates.Name = "lvwStates";
-            lvwStates.Columns.Add("State", 140);
-            lvwStates.Columns.Add("Callsign", 99);
-            lvwStates.Columns.Add("Date", 79);
-            lvwStates.Columns.Add("Band", 48);
-            lvwStates.ColumnClick += LvwStates_ColumnClick;
-
-            lblNumberOfQsos.AutoSize = true;
-            lblNumberOfQsos.Location = new Point(12, 414);
-            lblNumberOfQsos.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            lblPercentageComplete.AutoSize = true;
-            lblPercentageComplete.Location = new Point(12, 434);
-            lblPercentageComplete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            lblAwardRules.AutoSize = true;
-            lblAwardRules.Location = new Point(12, 454);
-            lblAwardRules.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            lblAwardRules.Text = "Award rules";
-            lblAwardRules.LinkClicked += (s, e) => Utilities.OpenBrowserWindow(award.Group.WebUrl);
-
-            int x = 230;
-            foreach (Button b in new Button[] { btnQsosNeeded, btnViewQsoDetails, btnCreateApplication, btnClose })
-            {
-                b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-                b.Location = new Point(x, 440);
-                b.Size = new Size(98, 23);
-                x += 103;
-                Controls.Add(b);
-            }
-            btnQsosNeeded.Text = "QSOs &Needed";
-            btnQsosNeeded.Enabled = false;
-            btnQsosNeeded.Click += (s, e) => MessageBox.Show(wantedSummary, "QSOs needed to complete the " + award.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
-            btnViewQsoDetails.Text = "&View QSO Details";
-            btnViewQsoDetails.Click += BtnViewQsoDetails_Click;
-            btnCreateApplication.Text = "Create &Application";
-            btnCreateApplication.Click += BtnCreateApplication_Click;
-            btnClose.Text = "&Close";
-            btnClose.DialogResult = DialogResult.Cancel;
-
-            AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = btnClose;
-            ClientSize = new Size(643, 475);
-            Controls.Add(scoStates);
-            Controls.Add(lblNumberOfQsos);
-            Controls.Add(lblPercentageComplete);
-            Controls.Add(lblAwardRules);
-            MinimizeBox = false;
-            Name = "FistsAwardDetailsUsaWas";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Load += FistsAwardDetailsUsaWas_Load;
-            ResizeEnd += (s, e) => { if (initialized && WindowState == FormWindowState.Normal) { normalSize = Size; normalLocation = Location; } };
-            FormClosed += (s, e) => { if (initialized) SaveLayout(); };
-            scoStates.Panel1.ResumeLayout(false);
-            scoStates.Panel2.ResumeLayout(false);
-            scoStates.EndInit();
-            scoStates.ResumeLayout(false);
-            ResumeLayout(false);
-            PerformLayout();
         }
 
         private Size normalSize;
@@ -225,6 +115,44 @@ namespace QuavaVan
             catch (Exception ex)
             {
                 Logger.Log2Box(ex);
+            }
+        }
+
+        private void Lvw_Enter(object sender, EventArgs e)
+        {
+            lastList = (Control)sender;
+            EnableControls(true);
+        }
+
+        private void Lvw_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            EnableControls(true);
+        }
+
+        private void LblAwardRules_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Utilities.OpenBrowserWindow(award.Group.WebUrl);
+        }
+
+        private void BtnQsosNeeded_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(wantedSummary, "QSOs needed to complete the " + award.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void FistsAwardDetailsUsaWas_ResizeEnd(object sender, EventArgs e)
+        {
+            if (initialized && WindowState == FormWindowState.Normal)
+            {
+                normalSize = Size;
+                normalLocation = Location;
+            }
+        }
+
+        private void FistsAwardDetailsUsaWas_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (initialized)
+            {
+                SaveLayout();
             }
         }
 
