@@ -188,30 +188,11 @@ namespace QuavaVan
         }
 
         /// <summary>
-        /// Keeps each word's first character and lower-cases the rest, so "PRINCE EDWARD ISLAND"
-        /// becomes "Prince Edward Island". Empty input is returned as is, because indexing its
-        /// single empty word would throw.
+        /// "NEW HAMPSHIRE" becomes "New Hampshire", as for the Canadian provinces.
         /// </summary>
         public static string GetDisplayState(string state)
         {
-            string[] words = state.Split(new char[] { ' ' });
-            string displayState;
-
-            if (state.Length > 0)
-            {
-                for (int n=0; n<words.Length; n++)
-                {
-                    words[n] = words[n][0] + words[n].Substring(1).ToLowerInvariant();
-                }
-
-                displayState = string.Join(" ", words);
-            }
-            else
-            {
-                displayState = state;
-            }
-
-            return displayState;
+            return CanadianStates.GetDisplayState(state);
         }
     }
 }
