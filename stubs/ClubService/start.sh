@@ -43,5 +43,11 @@ if [ ! -f "$certs/cert.pem" ]; then
         -subj "/CN=localhost/O=ClubService stand-in" -addext "subjectAltName=DNS:localhost,IP:127.0.0.1" \
         -addext "basicConstraints=critical,CA:TRUE" 2>/dev/null
 fi
+# Mono's user stores keep the stand-in's earlier certificates (same subject) beside a new one and then fail the
+# chain: drop them before trusting this one.
+for f in "${XDG_CONFIG_HOME:-$HOME/.config}"/.mono/certs/Trust/* "${XDG_CONFIG_HOME:-$HOME/.config}"/.mono/new-certs/Trust/*; do
+    { openssl x509 -inform DER -in "$f" -noout -subject || openssl x509 -in "$f" -noout -subject; } 2>/dev/null \
+        | grep -q "ClubService stand-in" && rm -f "$f"
+done
 cert-sync --quiet --user "$certs/cert.pem"
 exec python3 "$here/server.py" "${1:-$here/data}" "$certs/cert.pem" "$certs/key.pem"
