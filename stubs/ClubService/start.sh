@@ -45,7 +45,8 @@ if [ ! -f "$certs/cert.pem" ]; then
 fi
 # Mono's user stores keep the stand-in's earlier certificates (same subject) beside a new one and then fail the
 # chain: drop them before trusting this one.
-for f in "${XDG_CONFIG_HOME:-$HOME/.config}"/.mono/certs/Trust/* "${XDG_CONFIG_HOME:-$HOME/.config}"/.mono/new-certs/Trust/*; do
+mono=${XDG_CONFIG_HOME:-$HOME/.config}/.mono
+for f in "$mono"/certs/Trust/* "$mono"/new-certs/Trust/*; do
     { openssl x509 -inform DER -in "$f" -noout -subject || openssl x509 -in "$f" -noout -subject; } 2>/dev/null \
         | grep -q "ClubService stand-in" && rm -f "$f"
 done
