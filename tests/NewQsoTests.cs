@@ -189,10 +189,12 @@ public class NewQsoTests
     }
 
     [Fact]
-    public void Sheet_FirstValueTypedIntoTheNewRowStaysWithTheRowDefaults()
+    public void Sheet_FirstValueTypedIntoTheNewRowStaysWithTheRowDefaultsAndAFirstUseLogsAsTheEntrant()
     {
         NewLogbook();
-        NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.OK, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
+        LoggingSettings.Default.lastStationCallsign = LoggingSettings.Default.lastOwnerCallsign = LoggingSettings.Default.lastOperator = string.Empty;
+        LoggingSettings.Default.lastMyDxcc = -1;
+        NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.Yes, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
         DataGridView grid = Get<DataGridView>(sheet, "dgvQsos");
         grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["colDate"];
         grid.BeginEdit(true);
@@ -201,6 +203,11 @@ public class NewQsoTests
         Application.DoEvents();
         Assert.Equal(new DateTime(2026, 12, 13).ToString("dd MMM yyyy"), grid.Rows[0].Cells["colDate"].Value);
         Assert.Equal(AdifQsoComplete.GetDisplayValue("Y"), grid.Rows[0].Cells["colQsoComplete"].Value);
+
+        Cells(grid.Rows[0], "Start=10:00|End=10:05|Callsign=M0XAI");
+        Assert.True((bool)Call(sheet, "Save"));
+        LogbookDataSet.LOGBOOKRow saved = Reread().Single();
+        Assert.Equal(new[] { "G4AAA", "G4AAA", "G4AAA", "England" }, new[] { saved.COL_STATION_CALLSIGN, saved.COL_OWNER_CALLSIGN, saved.COL_OPERATOR, saved.COL_MY_COUNTRY });
         sheet.Close();
     }
 }

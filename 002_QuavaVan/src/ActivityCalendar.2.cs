@@ -92,7 +92,8 @@ namespace QuavaVan
         // Exchanges: the fields each converter passes to ActivityCore.ValidateExchange
         private const FistsActivity.ExchangeDetails nameRstExchange = FistsActivity.ExchangeDetails.Name | FistsActivity.ExchangeDetails.RstRcvd;
         private const FistsActivity.ExchangeDetails stdExchange = nameRstExchange | FistsActivity.ExchangeDetails.RstSent;
-        private const string fistsHeader = "{0}\r\nCallsign: {1}\r\nName: {2}\r\nE-mail: {3}\r\nMember number: {5}\r\nStart: {9}\r\nLog: {6}\r\nComments: {4}\r\n\r\nDate,Time,Callsign,Name,QTH,Frequency,RST received,RST sent,Member,Points,Explanation\r\n";
+        private const string fistsHeader = "{0}\r\nCallsign: {1}\r\nName: {2}\r\nE-mail: {3}\r\nMember number: {5}\r\nStart: {9}\r\nLog: {6}\r\nComments: {4}\r\n\r\n";
+        private const string fistsColumns = "Date,Time,Callsign,Name,QTH,Frequency,RST received,RST sent,Member,Points,Explanation\r\n";
         private const string fistsRecord = "{0},{6},{1},{2},{3},{4},{5},{16},{7},{8},{9}\r\n";
         private const string fistsFooter = "\r\nQSOs: {0}\r\nPoints: {3}\r\n";
 
@@ -156,10 +157,11 @@ namespace QuavaVan
         }
 
         private static FistsActivity Fists(int year, string title, string displayDates, string fileName, ActivitySession[] sessions,
-            FistsActivity.ExchangeDetails exchange = stdExchange, string footer = "", FistsActivity.BandSetType bandSet = FistsActivity.BandSetType.AllBands, string[] bands = null)
+            FistsActivity.ExchangeDetails exchange = stdExchange, string footer = "", FistsActivity.BandSetType bandSet = FistsActivity.BandSetType.AllBands, string[] bands = null,
+            string columns = fistsColumns)
         {
             // One header per result: activities with several results per entry (one per day or session) take the next one
-            string header = string.Join("&", new string[] { fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader, fistsHeader });
+            string header = string.Join("&", Enumerable.Repeat(fistsHeader + columns, 8));
             return new FistsActivity(year, title, displayDates, fistsWebUrl, fistsEntryUrl, fileName + " {month} {year}.txt",
                 FistsActivity.ReportingInterval.Monthly, bandSet, bands, header, fistsRecord, fistsFooter + footer, exchange, sessions);
         }
@@ -235,7 +237,8 @@ namespace QuavaVan
                     footer: "Ski jump QRP {11} Open {12}\r\nAlpine skiing QRP {13} Open {14}\r\nCross-country skiing QRP {15} Open {16}\r\nBobsleigh QRP {17} Open {18}\r\nSpeed skating QRP {19} Open {20}\r\n")),
                 Group(ActivityGroup.FistsDunkirkMemorialKey, "FISTS Dunkirk Memorial", 2020, last, (y, t) => Fists(y, t, week, "FISTS Dunkirk Memorial", new[] { Once(0, new DateTime(y, 5, 26), 24 * 10) }, FistsActivity.ExchangeDetails.Locator4)),
                 Group(ActivityGroup.FistsAnniversaryKey, "FISTS Anniversary", 2022, last, (y, t) => Fists(y, t, week, "FISTS Anniversary", new[] { Once(0, new DateTime(y, 4, 1), 24 * 30) })),
-                Group(ActivityGroup.FistsChadburnCupKey, "FISTS Chadburn Cup", 2022, last, (y, t) => Fists(y, t, week, "FISTS Chadburn Cup", new[] { Once(0, NthDay(y, 3, sat, 2), 48) })),
+                Group(ActivityGroup.FistsChadburnCupKey, "FISTS Chadburn Cup", 2022, last, (y, t) => Fists(y, t, week, "FISTS Chadburn Cup", new[] { Once(0, NthDay(y, 3, sat, 2), 48) },
+                    columns: "Date,Time,Callsign,Station callsign,Operator,Frequency,RST received,RST sent,Member,Points,Explanation\r\n")),
                 Group(ActivityGroup.FistsRoyalPlatinumJubileeKey, "FISTS Royal Platinum Jubilee", 2022, last, (y, t) => Fists(y, t, week, "FISTS Royal Platinum Jubilee", new[] { Once(0, new DateTime(y, 6, 2), 24 * 4) })),
                 Group(ActivityGroup.FistsWinterWarmerKey, "FISTS Winter Warmer", 2023, 2023, (y, t) => Fists(y, t, week, "FISTS Winter Warmer", new[] { Once(0, new DateTime(y, 1, 9), 24 * 7) })),
                 Group(ActivityGroup.FistsBigBenKey, "FISTS Big Ben", 2023, 2023, (y, t) => Fists(y, t, week, "FISTS Big Ben", new[] { Once(0, new DateTime(y, 7, 10), 24 * 7) })),
@@ -243,7 +246,7 @@ namespace QuavaVan
                 Group(ActivityGroup.FistsWinRogerSoFarKey, "FISTS Win Roger So Far", 2024, 2024, (y, t) => Fists(y, t, week, "FISTS Win Roger So Far", new[] { Once(0, new DateTime(y, 3, 4), 24 * 7) })),
                 Group(ActivityGroup.FistsCallThatAnAerialKey, "FISTS Call That An Aerial", 2024, last, (y, t) => Fists(y, t, week, "FISTS Call That An Aerial", new[] { Once(0, NthDay(y, 8, DayOfWeek.Monday, 3), 24 * 7) })),
                 Group(ActivityGroup.FistsWordSearchCrosswordKey, "FISTS Word Search Crossword", 2025, last, (y, t) => Fists(y, t, week, "FISTS Word Search Crossword", new[] { Once(0, new DateTime(y, 1, 1), 24 * 31) },
-                    footer: "Crossword words: {35}\r\nCrossword time: {36}\r\n")),
+                    footer: "Crossword words: {35}\r\nCrossword time: {36}\r\n", columns: "Date,Callsign,Band,Time,Mode,Points,Comment\r\n")),
                 Group(ActivityGroup.FistsWhat3WordsKey, "FISTS What3Words", 2021, last, (y, t) => Fists(y, t, week, "FISTS What3Words", new[] { Once(0, new DateTime(y, 10, 1), 24 * 31) })),
                 Group(ActivityGroup.FistsSprintKey, "Sprint", firstCalendarYear, last, (y, t) => Fists(y, t, "[s:0] and [s:1]", "FISTS Sprint",
                     new[] { Once(0, NthDay(y, 4, sat, 2, 17), 4), Once(1, NthDay(y, 10, sat, 2, 17), 4) })),

@@ -158,9 +158,13 @@ namespace QuavaVan.QsoLogging
 				string band = string.IsNullOrEmpty(loggingSettings.lastBand)
 					? LoggingDefaults.DefaultBand
 					: loggingSettings.lastBand;
-				string cs = loggingSettings.lastStationCallsign;
-				string ownerCs = loggingSettings.lastOwnerCallsign;
-				string who = loggingSettings.lastOperator;
+				// An empty station, owner or operator callsign takes the entrant callsign, as on New QSO.
+				string cs = string.IsNullOrEmpty(loggingSettings.lastStationCallsign)
+					? entrantCallsign.ToString() : loggingSettings.lastStationCallsign;
+				string ownerCs = string.IsNullOrEmpty(loggingSettings.lastOwnerCallsign)
+					? entrantCallsign.ToString() : loggingSettings.lastOwnerCallsign;
+				string who = string.IsNullOrEmpty(loggingSettings.lastOperator)
+					? entrantCallsign.ToString() : loggingSettings.lastOperator;
 				string power = (loggingSettings.lastTxPwr > 0)
 					? loggingSettings.lastTxPwr.ToString() : string.Empty;
 				string myCountry = CountryList.GetCountryList(CountryList.ListType.Cl2b, true)

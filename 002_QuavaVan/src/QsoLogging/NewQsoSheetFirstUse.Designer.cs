@@ -42,7 +42,7 @@ namespace QuavaVan.QsoLogging
                 "- Type a field and press Tab to move to the next field; Enter moves to the start of the next row.\r\n" +
                 "- Fields such as the date, frequency and mode are copied from the row above into a new row.\r\n" +
                 "- Any problems with a field are listed below the sheet.\r\n" +
-                "- Click Save to store the QSOs in your logbook.  QSOs not yet saved are kept until the next time the sheet is opened.\r\n" +
+                "- Click Log to store the QSOs in your logbook.  QSOs not yet saved are kept until the next time the sheet is opened.\r\n" +
                 "- To show or hide columns, right-click on the column titles.";
             // 
             // btnOk
