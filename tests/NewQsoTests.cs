@@ -194,6 +194,8 @@ public class NewQsoTests
         NewLogbook();
         LoggingSettings.Default.lastStationCallsign = LoggingSettings.Default.lastOwnerCallsign = LoggingSettings.Default.lastOperator = string.Empty;
         LoggingSettings.Default.lastMyDxcc = -1;
+        LoggingSettings.Default.lastBand = string.Empty;
+        LoggingSettings.Default.lastFreq = 0;
         NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.Yes, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
         DataGridView grid = Get<DataGridView>(sheet, "dgvQsos");
         grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["colDate"];
@@ -204,7 +206,7 @@ public class NewQsoTests
         Assert.Equal(new DateTime(2026, 12, 13).ToString("dd MMM yyyy"), grid.Rows[0].Cells["colDate"].Value);
         Assert.Equal(AdifQsoComplete.GetDisplayValue("Y"), grid.Rows[0].Cells["colQsoComplete"].Value);
 
-        Cells(grid.Rows[0], "Start=10:00|End=10:05|Callsign=M0XAI");
+        Cells(grid.Rows[0], "Start=10:00|End=10:05|Freq=3.558|Callsign=M0XAI");
         Assert.True((bool)Call(sheet, "Save"));
         LogbookDataSet.LOGBOOKRow saved = Reread().Single();
         Assert.Equal(new[] { "G4AAA", "G4AAA", "G4AAA", "England" }, new[] { saved.COL_STATION_CALLSIGN, saved.COL_OWNER_CALLSIGN, saved.COL_OPERATOR, saved.COL_MY_COUNTRY });
