@@ -103,20 +103,23 @@ namespace AdifUtilities
             // positions as we do so.
             // Also, we need to work out whether we're in header or data, based on whether this
             // first row contains left field names which are header-only or not.
-            readLineIntoCells(rowList);
             // Moves to the first non-empty cell of the first data row so ReadField starts on real
-            // data.
-            skipToNoneBlankCell();
+            // data; blank lines are skipped.
+            do
+            {
+                readLineIntoCells(rowList);
+            } while (!skipToNoneBlankCell() && !internalEof);
             inHeader = false;
             int rowOffset = 0;
             // The first non-empty cell with a known field name decides the starting mode: a
             // header-only field means the first row is a header.
             foreach (string cell in rowList)
             {
+                if (rowOffset >= fieldNameList.Count)
+                    break;
                 if (cell != null && cell.Trim().Length > 0)
                 {
-                    // Indexed by cell position, which assumes the data row has no more cells than
-                    // the heading row; a longer row throws here.
+                    // Indexed by cell position; cells beyond the heading row are not examined.
                     string fieldName = fieldNameList[rowOffset].fieldNameLC;
                     AdifField fieldInformation = rules.GetField(fieldName, "", "");
                     if (fieldInformation != null)
@@ -147,8 +150,8 @@ namespace AdifUtilities
         public override bool ReadHeaderStartComment(out string comment)
         {
             comment = "";
-            // Returns false only when the input ran out while reading the first two lines.
-            return (!internalEof);
+            // Returns false only when the input ran out before any data cell was found.
+            return (!internalEof || rowList.Count > 0);
         }
 
         /// <summary>
@@ -167,7 +170,10 @@ namespace AdifUtilities
                 // We need to read a further line of input data.
                 // Wind the offset pointer back to start again at the start of this line.
                 charPositionInLineVar = 0;
-                readLineIntoCells(rowList);
+                do
+                {
+                    readLineIntoCells(rowList);
+                } while (!skipToNoneBlankCell() && !internalEof);
                 // End of input is reported only after any pending EOH or EOR for the last data
                 // line has been returned.
                 if (internalEof && rowList.Count == 0 && !pendingEohEor)
@@ -233,7 +239,7 @@ namespace AdifUtilities
                         {
                             //2012/10/22
                             data = DateTime.ParseExact(data.ToString(),
-                                "yyyy/MM/dd", null).ToString("yyyyMMdd");
+                                "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                     catch { }
@@ -249,7 +255,7 @@ namespace AdifUtilities
 
                             data = DateTime.ParseExact(data, new string[]
                                 { "HH:mm:ss", "HH:mm" },
-                                    null,
+                                    System.Globalization.CultureInfo.InvariantCulture,
                                     System.Globalization.DateTimeStyles.None).ToString("HHmmss");
 
 
@@ -419,9 +425,15 @@ namespace AdifUtilities
                                     else
                                         break;
                                 }
+                                else if (item < lengthOfLine)
+                                    ++item;
                                 break;
                             }
                             fieldBuilder.Append('"');
+                            if (item < lengthOfLine)
+                                c = l[item++];
+                            else
+                                break;
                         }
                     }
                     else if (c == ',' && !isQuoted)
