@@ -206,14 +206,14 @@ namespace AdifUtilities
                 case WriterDataType.dateType:
                     // A slash date such as 2012/10/22 is the form the CSV reader turns back into
                     // 20121022.
-                    data = dateData.ToString("yyyy/MM/dd");
+                    data = dateData.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case WriterDataType.timeType:
                     DateTime tempDT = DateTime.Now;
                     // Only the time of day is used; a TimeSpan of a day or more rolls over, for
                     // example 25 hours prints as 01:00:00.
                     tempDT = tempDT.Date + timeData;
-                    data = tempDT.ToString("HH:mm:ss");
+                    data = tempDT.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case WriterDataType.stringType:
                     // Use data as given.
