@@ -263,9 +263,8 @@ namespace AdifUtilities
 			if (s.Length == 1)
 			{
 				char c= s[0];
-				// Without accents the limit is 136, not '~' (126), so the characters from 127 to
-				// 136 also pass here, unlike in IsString.
-				isCharacter= allowAccentedCharacters || (c >= ' ' && c <= 136);
+				// Without accents only space through '~' (32 to 126) pass, as in IsString.
+				isCharacter= allowAccentedCharacters || (c >= ' ' && c <= '~');
 			}
 			return isCharacter;
 		}
