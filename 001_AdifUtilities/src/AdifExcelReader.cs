@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -37,6 +38,8 @@ namespace AdifUtilities
       {
          this.inFileName = inFileName;
 
+         try
+         {
          excelApp = new Excel.Application();
          excelApp.SheetsInNewWorkbook = 1;
          excelWorkbook = excelApp.Workbooks.Open(inFileName, missing, missing, missing, missing, missing, missing,
@@ -79,7 +82,7 @@ namespace AdifUtilities
          rangeLastCell = excelWorksheet.Cells[1, 1];
          rangeLastCell = rangeLastCell.Resize[1, numberOfColumns];
 
-         object[,] cellValueArray = (object[,])rangeLastCell.get_Value(missing);
+         object[,] cellValueArray = toCellArray(rangeLastCell.get_Value(missing));
 
          for (int i = cellValueArray.GetLowerBound(0), rowLimit = cellValueArray.GetUpperBound(0); i <= rowLimit; i++)
          {
@@ -146,6 +149,12 @@ namespace AdifUtilities
          }
 
          headerPresent = inHeader;
+         }
+         catch
+         {
+            CloseExcel(true);
+            throw;
+         }
       }
 
       public override void Close()
@@ -202,6 +211,11 @@ namespace AdifUtilities
 
             skipToNoneBlankCell();
 
+            if (!pendingEohEor)
+            {
+               return ReadField(out theField);
+            }
+
             pendingEohEor = false;
 
             // The first row break after header fields ends the header rather than a record.
@@ -244,7 +258,7 @@ namespace AdifUtilities
                if (val is DateTime)
                {
                   DateTime dt = (DateTime)val;
-                  fieldVal = dt.ToString("yyyyMMdd");
+                  fieldVal = dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                }
                else if (val is String)
                {
@@ -252,8 +266,8 @@ namespace AdifUtilities
                   {
                      // A text date must match yyyy/MM/dd exactly. On failure the raw text is
                      // passed on unchanged for later validation.
-                     DateTime dt = DateTime.ParseExact(val.ToString(), "yyyy/MM/dd", null);
-                     fieldVal = dt.ToString("yyyyMMdd");
+                     DateTime dt = DateTime.ParseExact(val.ToString(), "yyyy/MM/dd", CultureInfo.InvariantCulture);
+                     fieldVal = dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                   }
                   catch
                   {
@@ -297,7 +311,7 @@ namespace AdifUtilities
                   {
                      // A text time must match HH:mm:ss exactly. Otherwise the raw text is passed
                      // on.
-                     DateTime dt = DateTime.ParseExact(val.ToString(), "HH:mm:ss", null);
+                     DateTime dt = DateTime.ParseExact(val.ToString(), "HH:mm:ss", CultureInfo.InvariantCulture);
                      fieldVal = dt.ToString("HHmmss");
                   }
                   catch
@@ -396,7 +410,7 @@ namespace AdifUtilities
 
          Excel.Range rng = excelWorksheet.Cells[lineNumberVar, 1].Resize[1, numberOfColumns];
 
-         object[,] cellValueArray = (object[,])rng.get_Value(missing);
+         object[,] cellValueArray = toCellArray(rng.get_Value(missing));
 
          int lineStart = 0;
          int cellCounter = cellValueArray.Length;
@@ -408,7 +422,7 @@ namespace AdifUtilities
 
             // Line breaks within a multi-line cell are widened to CRLF to match the line ends used
             // for eoh and eor.
-            if (val is String && val.ToString().IndexOf('\n') > 0)
+            if (val is String && val.ToString().IndexOf('\n') >= 0)
             {
                emptyRow = false;
                row.Add(val.ToString().Replace("\n", "\r\n"));
@@ -451,6 +465,18 @@ namespace AdifUtilities
          {
             numberofConsecutiveBlankRows = 0;
          }
+      }
+
+      private static object[,] toCellArray(object value)
+      {
+         object[,] cells = value as object[,];
+         if (cells != null)
+         {
+            return cells;
+         }
+         cells = (object[,])Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
+         cells[1, 1] = value;
+         return cells;
       }
 
       private struct fieldInfo
