@@ -130,7 +130,7 @@ namespace AdifUtilities
 
             // For example, "C:\logs\mylog.adi" gives "C:\logs\mylogOut.adi" for output and
             // "C:\logs\mylogReport.txt" for the report.
-            result = folder + Path.DirectorySeparatorChar + shortName;
+            result = (string.IsNullOrEmpty(folder) ? string.Empty : folder + Path.DirectorySeparatorChar) + shortName;
 
             switch (use)
             {
@@ -251,9 +251,10 @@ namespace AdifUtilities
         public bool ReadAdif(string inFileName, AdifContainerType inContainerType, Encoding inEncoding, string reportFileName)
         {
             bool completed = false;
-            // Only the error count is reset here. NumberOfQsoRecordsRead keeps accumulating across
-            // calls.
+            // Only the error count and the cancel request are reset here. NumberOfQsoRecordsRead
+            // keeps accumulating across calls.
             numberOfErrors = 0;
+            requestCancelProcessing = false;
             StreamReader reader = null;
 
             rules.Initialize();
