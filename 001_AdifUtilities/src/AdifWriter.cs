@@ -172,7 +172,7 @@ namespace AdifUtilities {
         }
 
         public void WriteField(string name, DateTime data, AdifField adifField) {
-            WriteField(name, true, string.Empty, data.ToString("yyyyMMdd"), DefaultFieldComment, adifField);
+            WriteField(name, true, string.Empty, data.ToString("yyyyMMdd", CultureInfo.InvariantCulture), DefaultFieldComment, adifField);
         }
 
         public void WriteField(string name, TimeSpan data, AdifField adifField) {
@@ -224,7 +224,7 @@ namespace AdifUtilities {
         }
 
         public virtual void WriteFieldFlc(string name, DateTime data) {
-            WriteField(name, true, string.Empty, data.ToString("yyyyMMdd"), DefaultFieldComment, null);
+            WriteField(name, true, string.Empty, data.ToString("yyyyMMdd", CultureInfo.InvariantCulture), DefaultFieldComment, null);
         }
 
         public virtual void WriteFieldFlc(string name, TimeSpan data) {
