@@ -137,7 +137,7 @@ namespace AdifUtilities
                     // For example, the input "C:\logs\my.adi" gives "C:\logs\myOut.adi" for output
                     // and "C:\logs\myReport.txt" for the report. Input use asserts and returns the
                     // path without an extension.
-                    string retval = pathPart + Path.DirectorySeparatorChar + filePart;
+                    string retval = (string.IsNullOrEmpty(pathPart) ? string.Empty : pathPart + Path.DirectorySeparatorChar) + filePart;
                     switch (use)
                         {
                             case FileUse.Output:
@@ -300,8 +300,10 @@ namespace AdifUtilities
             {
                 bool retval = false;
 
-                // The error count is per run and is reset at the start of each analysis.
+                // The error count and the cancel request are per run and are reset at the start
+                // of each analysis.
                 numberOfErrors = 0;   
+                requestCancelProcessing = false;
                 StreamReader reader = null;
                 StreamWriter writer = null;
                 rules.Initialize();
@@ -491,8 +493,7 @@ namespace AdifUtilities
                     recordCount++;
                     clientProgressHandler?.Invoke(adifReader.Position, adifReader.Size, recordCount);
                     // Cancellation is checked only between records, and the run still returns
-                    // true. The flag is never cleared, so once it is set, any later run on this
-                    // instance stops after its first record.
+                    // true. The flag is cleared at the start of each run.
                     if (requestCancelProcessing)
                     {
                         break;
@@ -639,11 +640,11 @@ namespace AdifUtilities
                             if (f.Name.Equals("QSO_DATE", StringComparison.InvariantCultureIgnoreCase))
                                 qsoDateVal = f.Data;
 
-                            // The QSL names are matched case-sensitively, unlike QSO_DATE above. A
-                            // field spelled in lower case is not seen, so a default is added
+                            // The QSL names are matched case-insensitively, like QSO_DATE above, so
+                            // a field spelled in any case is seen and no default is added
                             // alongside it.
                             if (writeQslDefaults)
-                                switch (f.Name)
+                                switch (f.Name.ToUpperInvariant())
                                 {
                                     case "QSLRDATE":
                                         qslRdateSpecified = true;
