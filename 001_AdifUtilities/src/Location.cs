@@ -82,7 +82,12 @@ namespace AdifUtilities
                     // For example, 20.5 gives degrees 20 and minutes 30. The output is "N020
                     // 30.000", and the "000" format zero-pads the degrees to three digits.
                     int deg = (int)Math.Floor(value);
-                    double min = (value - deg) * 60;
+                    double min = Math.Round((value - deg) * 60, 3, MidpointRounding.AwayFromZero);
+                    if (min >= 60)
+                    {
+                        deg++;
+                        min = 0;
+                    }
                     return compass.ToString() + deg.ToString("000") + " " + min.ToString("00.000", NumberFormatInfo.InvariantInfo);
                 }
             }
