@@ -92,7 +92,7 @@ namespace QuavaVan
                 if (_activityDisables == null)
                 {
                     Properties.Settings settings = Properties.Settings.Default;
-                    _activityDisables = new Dictionary<string, int>();
+                    Dictionary<string, int> disables = new Dictionary<string, int>();
 
                     if (!string.IsNullOrEmpty(settings.ActivityDisables))
                     {
@@ -101,11 +101,13 @@ namespace QuavaVan
                         foreach (string sa in settings.ActivityDisables.Split(new char[] { ',' }))
                         {
                             string[] sb = sa.Split(new char[] { '&' });
-                            _activityDisables.Add(  //activity key, year to disable FROM
+                            disables.Add(  //activity key, year to disable FROM
                                 sb[0],
                                 int.Parse(sb[1]));
                         }
                     }
+
+                    _activityDisables = disables;
                 }
 
                 return _activityDisables;
