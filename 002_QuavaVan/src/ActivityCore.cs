@@ -255,9 +255,9 @@ namespace QuavaVan
 
         public static bool IsMultipartName(string name)
         {
-            // Split() with no arguments splits on whitespace, so "Jo Ann" gives two parts and
+            // Splits on whitespace and ignores empty parts, so "Jo Ann" gives two parts and
             // returns true. A null name throws.
-            return name.Split().Length > 1;
+            return name.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Length > 1;
         }
 
         #endregion
