@@ -176,7 +176,7 @@ namespace QuavaVan {
             writer.WriteField(ADIF_ADIF_VER, true, string.Empty, Adif.AdifVersion, "\r\n", null);
 
             // Creation time is taken in UTC, as an eight-digit date, a space and a six-digit time.
-            writer.WriteField(ADIF_CREATED_TIMESTAMP, true, string.Empty, DateTime.UtcNow.ToString("yyyyMMdd HHmmss"), "\r\n", null);
+            writer.WriteField(ADIF_CREATED_TIMESTAMP, true, string.Empty, DateTime.UtcNow.ToString("yyyyMMdd HHmmss", System.Globalization.CultureInfo.InvariantCulture), "\r\n", null);
 
             writer.WriteHeaderEnd("\r\n\r\n");
             writer.StartBody();
@@ -463,7 +463,7 @@ namespace QuavaVan {
             }
 
             writer.WriteField(Adif.ADIF_IOTA, AdifIota.DbToString(row.COL_IOTA), null);
-            if (row.COL_IOTA_ISLAND_ID >= 0) {
+            if (row.COL_IOTA_ISLAND_ID > 0) {
                 writer.WriteField(Adif.ADIF_IOTA_ISLAND_ID, AdifIotaIslandId.DbToString(row.COL_IOTA_ISLAND_ID), null);
             }
 
@@ -564,7 +564,7 @@ namespace QuavaVan {
             sb.Append(Adif.AdifField(Adif.ADIF_PROGRAMID, Application.ProductName)).Append(lf);
             sb.Append(Adif.AdifField(Adif.ADIF_PROGRAMVERSION, Application.ProductVersion)).Append(lf);
             sb.Append(Adif.AdifField(Adif.ADIF_ADIF_VER, Adif.AdifVersion)).Append(lf);
-            sb.Append(Adif.AdifField(Adif.ADIF_CREATED_TIMESTAMP, DateTime.UtcNow.ToString("yyyyMMdd HHmmss"))).Append(lf);
+            sb.Append(Adif.AdifField(Adif.ADIF_CREATED_TIMESTAMP, DateTime.UtcNow.ToString("yyyyMMdd HHmmss", System.Globalization.CultureInfo.InvariantCulture))).Append(lf);
 
             sb.Append("<eoh>" + lf + lf);
 
