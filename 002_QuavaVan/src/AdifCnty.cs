@@ -23,9 +23,9 @@ namespace QuavaVan {
         case DxccEntity.Hawaii:
         case DxccEntity.Usa: {
           string name = UsaStates.GetStateName(state);
-          // If the given state is not recognised, the state is looked up from the county value
-          // instead.
-          if(name.Length == 0) state = UsaStates.GetStateAbbreviation(value);
+          // If the given state is not recognised, it is treated as a full state name and its
+          // abbreviation is looked up instead.
+          if(name.Length == 0) state = UsaStates.GetStateAbbreviation(state);
           // An empty county or state gives an empty result rather than a lone comma.
           if(value.Length <= 0 || state.Length <= 0) value = string.Empty;
           else value = string.Format("{0},{1}", state, value);
