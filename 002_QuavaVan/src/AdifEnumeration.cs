@@ -9,7 +9,8 @@ namespace QuavaVan
 	/// </summary>
 	public abstract class AdifEnumeration
 	{
-		private readonly string[] values = null;
+		private readonly string[] values = { "AS", "AUE", "AUR", "BS", "ECH", "EME", "ES", "F2", "FAI", "GWAVE",
+			"INTERNET", "ION", "IRL", "LOS", "MS", "RPT", "RS", "SAT", "TEP", "TR" };
 		/// <summary>
 		/// These are static, so every subclass shares one set of tables.
 		/// </summary>
