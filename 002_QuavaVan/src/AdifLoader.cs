@@ -435,13 +435,12 @@ namespace QuavaVan
                     return;
                 }
                 // An unreadable date comes back below Year1900, so it is retried as a slash date
-                // such as 2015/03/07. The '/' in the pattern is the current culture's date
-                // separator, because the provider is null. A date still unread is clamped to
-                // Year1900 rather than rejecting the record.
+                // such as 2015/03/07, with the invariant culture so the '/' is a plain slash. A
+                // date still unread is clamped to Year1900 rather than rejecting the record.
                 qsoStartDate = field.AdifField.DataType.ToDate(field);
                 if (qsoStartDate < Utilities.Year1900)
                 {
-                    DateTime.TryParseExact(field.Data, "yyyy/MM/dd", null, System.Globalization.DateTimeStyles.None, out qsoStartDate);
+                    DateTime.TryParseExact(field.Data, "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out qsoStartDate);
                     if (qsoStartDate < Utilities.Year1900)
                     {
                         qsoStartDate = Utilities.Year1900;
@@ -463,7 +462,7 @@ namespace QuavaVan
                 if (qsoStartTime.Ticks == 0 && field.Data.Contains(":")) //Handle Maldovan TIME_ON problem
                 {
                     DateTime dt;
-                    if (DateTime.TryParseExact(field.Data, "HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out dt))
+                    if (DateTime.TryParseExact(field.Data, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
                     {
                         qsoStartTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
                     }
@@ -479,7 +478,7 @@ namespace QuavaVan
                     if (qsoEndTime.Ticks == 0 && field.Data.Contains(":")) //Handle Maldovan TIME_ON problem
                     {
                         DateTime dt;
-                        if (DateTime.TryParseExact(field.Data, "HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out dt))
+                        if (DateTime.TryParseExact(field.Data, "HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
                         {
                             qsoEndTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
                         }
@@ -493,7 +492,7 @@ namespace QuavaVan
                     qsoEndDate = field.AdifField.DataType.ToDate(field);
                     if (qsoEndDate < Utilities.Year1900)
                     {
-                        DateTime.TryParseExact(field.Data, "yyyy/MM/dd", null, System.Globalization.DateTimeStyles.None, out qsoEndDate);
+                        DateTime.TryParseExact(field.Data, "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out qsoEndDate);
                         if (qsoEndDate < Utilities.Year1900)
                         {
                             qsoEndDate = Utilities.Year1900;
@@ -1160,13 +1159,13 @@ namespace QuavaVan
                 db_comment = Utilities.ExtractAndRemoveParametersFromCommentForUpgrade(db_comment, db_fists, db_fistsCc, db_rxPwr, db_age, r.COL_TIME_OFF == r.COL_TIME_ON, db_myMorseKeyType, out db_fists, out db_fistsCc, out db_rxPwr, out db_age, out qsoDuration, out db_myMorseKeyType);
                 if (qsoDuration < TimeSpan.MaxValue)
                 {
-                    // The extracted value is laid onto the calendar date of TIME_ON as a time of
-                    // day, not added to the start as a span. The AddDays and range check below
-                    // then keep the end from falling before the start or more than a day after it.
+                    // The extracted TIMEOFF is a time of day, laid onto the calendar date of
+                    // TIME_ON. An end before the start is taken as past midnight, and the range
+                    // check below keeps the end from falling more than a day after the start.
                     r.COL_TIME_OFF = r.COL_TIME_ON.Date.Add(qsoDuration);
                     if (r.COL_TIME_OFF < r.COL_TIME_ON)
                     {
-                        r.COL_TIME_OFF = r.COL_TIME_ON.AddDays(1);
+                        r.COL_TIME_OFF = r.COL_TIME_OFF.AddDays(1);
                     }
                     if (r.COL_TIME_OFF < r.COL_TIME_ON || r.COL_TIME_OFF.Subtract(r.COL_TIME_ON) > oneDay)
                     {// If somehow the time off is earlier than the time on or more than 24 hours ahead drop back to the same time
@@ -1231,7 +1230,7 @@ namespace QuavaVan
                     // number above zero. The remaining tokens are then joined without spaces.
                     // Example: "123 AB CD" gives SRX 123 and SRX_STRING "ABCD", and "123" alone
                     // leaves SRX_STRING null. In any other case, the text is stored unchanged.
-                    if (int.TryParse(stringSplits[0], out temp) && temp > 0 && r.IsCOL_SRXNull())
+                    if (stringSplits.Length > 0 && int.TryParse(stringSplits[0], out temp) && temp > 0 && r.IsCOL_SRXNull())
                     {
                         r.COL_SRX = temp;
                         db_srxString = string.Empty;
