@@ -1227,6 +1227,12 @@ namespace QuavaVan
             foreach (Callsign c in cache.Values)
             {
                 c.fistsLookedUp = false;
+                c.fistsMemberNo = -1;
+                c.fistsName = string.Empty;
+                c.isFistsMember = false;
+                c.fistsChapter = FistsLookup.Chapter.None;
+                c.fistsEarliestDate = Utilities.FistsFormedDate;
+                c.hasKnownEarliestDate = null;
                 c.isFistsInternationalHqClub = false;
                 c.isFistsNationalHqClub = false;
                 c.isFistsAssociatedClub = false;
