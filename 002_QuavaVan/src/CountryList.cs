@@ -173,14 +173,15 @@ namespace QuavaVan
             {
                 Console.WriteLine("CountryList.Asyncloader: _countryList.Initialize() started");
                 _countryList.Initialize();
-                // The event is set only after Initialize returns, so waiters never see a list that
-                // is only partly loaded.
+                // The event is set only after Initialize returns or fails, so waiters never see a
+                // list that is still loading.
                 a = CountryList.loadCompleteEvent.Set();
                 Console.WriteLine("CountryList.Asyncloader: _countryList.Initialize() completed");
             }
             catch (Exception ex)
             {
                 Logger.Log("CountryList.Asyncloader", ex);
+                CountryList.loadCompleteEvent.Set();
             }
         }
 
