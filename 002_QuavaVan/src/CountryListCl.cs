@@ -250,15 +250,17 @@ namespace QuavaVan
             else
             {
                 XmlElement clEntity = this.LookupEntity(dxcc);
-                country = clEntity.SelectSingleNode("name").InnerText;
+                country = clEntity?.SelectSingleNode("name").InnerText;
                 if (string.IsNullOrEmpty(country))
                 {
                     country = string.Empty;
                     rtndxcc = -1;
                 }
-
-                country = CountryList.NormalizeCountryCase(country);
-                rtndxcc = dxcc;
+                else
+                {
+                    country = CountryList.NormalizeCountryCase(country);
+                    rtndxcc = dxcc;
+                }
             }
 
             return rtndxcc;
@@ -378,7 +380,10 @@ namespace QuavaVan
                     int dxcc = int.Parse(clEntity.SelectSingleNode("adif").InnerText);
                     // List.Sort with no comparer relies on DxccEntry's own default comparison to
                     // set the order.
-                    entries.Add(new CountryList.DxccEntry(CountryList.NormalizeCountryCase(name), dxcc));
+                    if (dxcc != 0)
+                    {
+                        entries.Add(new CountryList.DxccEntry(CountryList.NormalizeCountryCase(name), dxcc));
+                    }
                 }
 
                 // Sort it
@@ -420,7 +425,10 @@ namespace QuavaVan
                 // out here. The list is then sorted with the current culture's string comparison.
                 foreach (XmlElement name in names)
                 {
-                    l.Add(CountryList.NormalizeCountryCase(name.InnerText));
+                    if (name.InnerText != NoCountry)
+                    {
+                        l.Add(CountryList.NormalizeCountryCase(name.InnerText));
+                    }
                 }
 
                 // Sort it
