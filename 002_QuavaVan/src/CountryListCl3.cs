@@ -376,6 +376,9 @@ namespace QuavaVan
                             case "whitelist_start":
                                 entity.ClWhitelistStart = XmlConvert.ToDateTime(eXmlEntChild.InnerText, XmlDateTimeSerializationMode.Utc);
                                 break;
+                            case "whitelist_end":
+                                // Not kept: the tsv record has no field for it.
+                                break;
                             default:
                                 throw new ArgumentException("CountryListCl3.AddToDictionaries: Unexpected entity child element " + eXmlEntChild.Name + "=" + eXmlEntChild.InnerXml);
                         }
@@ -613,17 +616,19 @@ namespace QuavaVan
             }
             else
             {
-                // The indexer lookup throws KeyNotFoundException for a number not in the table.
+                // A number not in the table gives -1 and an empty country.
                 ClEntity entity = LookupEntity(dxcc);
-                country = entity.ClName;
+                country = entity?.ClName;
                 if (String.IsNullOrEmpty(country))
                 {
                     country = string.Empty;
                     dxcc1 = -1;
                 }
-
-                country = NormalizeCountryCase(country);
-                dxcc1 = dxcc;
+                else
+                {
+                    country = NormalizeCountryCase(country);
+                    dxcc1 = dxcc;
+                }
             }
 
             return dxcc1;
@@ -1052,7 +1057,7 @@ namespace QuavaVan
 
         private ClEntity LookupEntity(int dxcc)
         {
-            ClEntity clEntity = _entities[dxcc];
+            _entities.TryGetValue(dxcc, out ClEntity clEntity);
             return clEntity;
         }
 
