@@ -179,6 +179,9 @@ namespace QuavaVan
                             case "whitelist_start":
                                 clEntity.ClWhitelistStart = XmlConvert.ToDateTime(element.InnerText, XmlDateTimeSerializationMode.Utc);
                                 break;
+                            case "whitelist_end":
+                                clEntity.ClWhitelistEnd = XmlConvert.ToDateTime(element.InnerText, XmlDateTimeSerializationMode.Utc);
+                                break;
                             default:
                                 throw new ArgumentException("CountryListCl3b.AddToDictionaries: Unexpected entity child element " + element.Name + "=" + element.InnerXml);
                         }
@@ -369,8 +372,7 @@ namespace QuavaVan
             if (clException != null)
             {
                 dxcc = clException.ClAdif;
-                // The exception's number must exist in the entity list, or the dictionary indexer
-                // in LookupEntity throws KeyNotFoundException.
+                // If the exception's number is not in the entity list, the country is empty.
                 country = CountryList.NormalizeCountryCase(GetDxccCountryByNumber(dxcc));
 
                 return;
@@ -440,14 +442,17 @@ namespace QuavaVan
 			else
 			{
 				ClEntity value = LookupEntity(dxcc);
-				country = value.ClName;
+				country = (value != null) ? value.ClName : null;
 				if (string.IsNullOrEmpty(country))
 				{
 					country = string.Empty;
 					returnValue = -1; // If it's not in the list, we won't know
 				}
-				country = CountryList.NormalizeCountryCase(country);
-				returnValue = dxcc;
+				else
+				{
+					country = CountryList.NormalizeCountryCase(country);
+					returnValue = dxcc;
+				}
 			}
 			return returnValue;
 		}
@@ -469,7 +474,7 @@ namespace QuavaVan
                 return continent;
             }
 
-            // An unknown non-zero number throws here, before the null check.
+            // An unknown non-zero number gives null here.
             ClEntity value = LookupEntity(dxcc);
             if (value == null)
             {
@@ -594,6 +599,7 @@ namespace QuavaVan
 			{
 				File.Delete(CountriesAppPath);
 			}
+			File.Copy(countriesDstPath, CountriesAppPath);
 
 			// The counts are taken before reloading, so that the asserts compare the file contents
 			// with what was just written. The asserts run only in debug builds.
@@ -662,7 +668,7 @@ namespace QuavaVan
 
 				// The file is scanned as raw bytes for '\r'. This works because Windows-1252 is
 				// one byte per character, so byte 13 is always a carriage return.
-				int start = 3;
+				int start = (read >= 3 && buffer[0] == 0xEF && buffer[1] == 0xBB && buffer[2] == 0xBF) ? 3 : 0;
 				int end = 0;
 
 				for (int i = start; i < read; i++)
@@ -967,9 +973,9 @@ namespace QuavaVan
 
         private ClEntity LookupEntity(int dxcc)
         {
-            // The indexer throws KeyNotFoundException for a number that is not loaded. It never
-            // returns null.
-            ClEntity clEntity = _entities[dxcc];
+            // Returns null for a number that is not loaded.
+            ClEntity clEntity;
+            _entities.TryGetValue(dxcc, out clEntity);
 
             return clEntity;
         }
