@@ -137,6 +137,12 @@ namespace QuavaVan
                                                                         XmlDateTimeSerializationMode.Utc);
                                 break;
                             }
+                            case "whitelist_end":
+                            {
+                                clEntity.ClWhitelistEnd = XmlConvert.ToDateTime(xmlChild.InnerText,
+                                                                        XmlDateTimeSerializationMode.Utc);
+                                break;
+                            }
                             default:
                                 throw new ArgumentException("CountryListCl3d.AddToDictionaries: " +
                                                             "Unexpected entity child element " +
@@ -444,10 +450,10 @@ namespace QuavaVan
             }
             else
             {
-                // An unknown number throws from the lookup.
+                // An unknown number gives -1 and an empty country.
                 ClEntity clEntity = LookupEntity(dxcc);
 
-                country = clEntity.ClName;
+                country = clEntity?.ClName;
 
                 if (String.IsNullOrEmpty(country))
                 {
@@ -455,7 +461,7 @@ namespace QuavaVan
                 }
 
                 country = NormalizeCountryCase(country);
-                result = dxcc;
+                result = (clEntity is null) ? -1 : dxcc;
             }
             return result;
         }
@@ -475,7 +481,7 @@ namespace QuavaVan
             }
             else
             {
-                ClEntity clEntity = LookupEntity(dxcc);
+                _entities.TryGetValue(dxcc, out ClEntity clEntity);
 
                 if (clEntity is null) { }
                 else
@@ -804,6 +810,7 @@ namespace QuavaVan
                                                     "CountryListCl3d.DeSerialize",
                                                     nextRecordType);
                         Logger.Log2(msg);
+                        nextRecordType = RecordTypeImport.Footer;
                         break;
                 }
                 // Only a Footer look-ahead ends the loop.
@@ -990,9 +997,8 @@ namespace QuavaVan
 
         private ClEntity LookupEntity(int dxcc)
         {
-            // The indexer throws KeyNotFoundException for an unknown number. It never returns
-            // null.
-            var clEntity = _entities[dxcc];
+            // An unknown number gives null.
+            _entities.TryGetValue(dxcc, out var clEntity);
             return clEntity;
         }
 
