@@ -382,6 +382,9 @@ namespace QuavaVan
                             case "whitelist_start":
                                 entity.ClWhitelistStart = XmlConvert.ToDateTime(entityChildElement.InnerText, XmlDateTimeSerializationMode.Utc);
                                 break;
+                            case "whitelist_end":
+                                entity.ClWhitelistEnd = XmlConvert.ToDateTime(entityChildElement.InnerText, XmlDateTimeSerializationMode.Utc);
+                                break;
                             default:
                                 throw new ArgumentException("CountryListCl3e.AddToDictionaries: Unexpected entity child element " + entityChildElement.Name + "=" + entityChildElement.InnerXml);
                         }
@@ -644,7 +647,7 @@ namespace QuavaVan
 
             int result;
             // 0 is answered with NoCountry without touching the entity list. Any other number
-            // missing from the list throws in LookupEntity.
+            // missing from the list gives -1 and an empty country.
             if (dxcc == 0)
             {
                 country = NoCountry;
@@ -653,14 +656,14 @@ namespace QuavaVan
             else
             {
                 ClEntity entity = this.LookupEntity(dxcc);
-                country = entity.ClName;
+                country = entity?.ClName;
                 if (string.IsNullOrEmpty(country))
                 {
                     country = string.Empty;
                 }
 
                 country = NormalizeCountryCase(country);
-                result = dxcc;
+                result = (entity == null) ? -1 : dxcc;
             }
 
             return result;
@@ -682,7 +685,7 @@ namespace QuavaVan
             continent = string.Empty;
             if (dxcc != 0)
             {
-                ClEntity entity = this.LookupEntity(dxcc);
+                this._entities.TryGetValue(dxcc, out ClEntity entity);
                 if (entity != null)
                 {
                     continent = entity.ClCont;
@@ -1400,9 +1403,8 @@ namespace QuavaVan
 
         private ClEntity LookupEntity(int dxcc)
         {
-            // The indexer throws KeyNotFoundException for an unknown number, so callers get an
-            // exception, not null.
-            ClEntity cl = this._entities[dxcc];
+            // An unknown number gives null.
+            this._entities.TryGetValue(dxcc, out ClEntity cl);
             return cl;
         }
 
