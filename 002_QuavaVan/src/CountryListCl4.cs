@@ -53,12 +53,18 @@ namespace QuavaVan
         /// </summary>
         private bool initialized = false;
 
+        /// <summary>
+        /// Number of live instances sharing the static adapters.
+        /// </summary>
+        private static int instanceCount = 0;
+
         #endregion Private Fields
 
         #region Internal Constructors
 
         internal CountryListCl4()
         {
+            System.Threading.Interlocked.Increment(ref instanceCount);
         }
 
         #endregion Internal Constructors
@@ -66,11 +72,16 @@ namespace QuavaVan
         #region Destructors
 
         /// <summary>
-        /// The adapters are static, so finalizing any instance disposes the ones every instance
-        /// uses. Resetting the fields to null lets the getters build fresh ones on next use.
+        /// The adapters are static, so they are disposed only when the last live instance is
+        /// finalized. Resetting the fields to null lets the getters build fresh ones on next use.
         /// </summary>
         ~CountryListCl4()
         {
+            if (System.Threading.Interlocked.Decrement(ref instanceCount) > 0)
+            {
+                return;
+            }
+
             // Each adapter is disposed in its own try, so a failure with one does not stop the
             // others from being released.
             try
@@ -79,6 +90,7 @@ namespace QuavaVan
                 {
                     if (_ctyEntitiesDataAdapter.Connection.State == System.Data.ConnectionState.Open)
                     {
+                        _ctyEntitiesDataAdapter.Connection.Close();
                     }
 
                     _ctyEntitiesDataAdapter.Dispose();
@@ -95,6 +107,7 @@ namespace QuavaVan
                 {
                     if (_ctyExceptionsDataAdapter.Connection.State == System.Data.ConnectionState.Open)
                     {
+                        _ctyExceptionsDataAdapter.Connection.Close();
                     }
 
                     _ctyExceptionsDataAdapter.Dispose();
@@ -111,6 +124,7 @@ namespace QuavaVan
                 {
                     if (_ctyPrefixesDataAdapter.Connection.State == System.Data.ConnectionState.Open)
                     {
+                        _ctyPrefixesDataAdapter.Connection.Close();
                     }
 
                     _ctyPrefixesDataAdapter.Dispose();
@@ -679,7 +693,7 @@ namespace QuavaVan
                 // Look up call in prefixes
                 prefixRow = LookupCallsign(lookupCallsign,
                                            qsoDate,
-                                           callsignSuffix);
+                                           callsignMmPortableOperationSuffix);
                 // No matching prefix means no country: -1 and an empty name.
                 if (prefixRow == null)
                 {
