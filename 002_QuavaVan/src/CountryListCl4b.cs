@@ -709,6 +709,9 @@ namespace QuavaVan {
             using (ctyEntitiesDataSet.entitiesDataTable table = CtyEntitiesDataAdapter.GetDataByAdif(prefixesRow.adif)) {
                 entitiesRow = (table.Count > 0) ? table[0] : null;
             }
+            if (entitiesRow == null) {
+                return null;
+            }
             entityStartDate = entitiesRow.start;
             entityEndDate = entitiesRow.end;
             // Even when the prefix matched, an entity outside its own start to end range gives no
