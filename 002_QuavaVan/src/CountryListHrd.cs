@@ -77,7 +77,7 @@ namespace QuavaVan
         {
             DateTime st = DateTime.Now;
 
-            dsCountries = new CountriesDataSet();
+            CountriesDataSet ds = new CountriesDataSet();
 
             // Set up the HRD countries file
             try
@@ -103,7 +103,8 @@ namespace QuavaVan
             }
 
             // Load the data
-            dsCountries.ReadXml(CountriesAppPath);
+            ds.ReadXml(CountriesAppPath);
+            dsCountries = ds;
         }
 
         /// <summary>
@@ -433,12 +434,12 @@ namespace QuavaVan
 
                 // We must take the No Country row and stick it at the start
                 // as a) it's no country b) it's entry makes the array 1 entry too long
-                comboArrayNewLogSheet = new string[dv.Count];
+                string[] names = new string[dv.Count];
                 // Same rule as GetComboArray: the names fill the array exactly only when Rows[0]
                 // is the single DXCC 0 row.
                 int e = 0;
                 CountriesDataSet.CountriesRow countryrow = (CountriesDataSet.CountriesRow)dsCountries.Countries.Rows[0];   // The No Country entry
-                comboArrayNewLogSheet[e++] = countryrow.Country;
+                names[e++] = countryrow.Country;
 
                 foreach (DataRowView row in dv)
                 {
@@ -446,9 +447,11 @@ namespace QuavaVan
                     if (countryrow.DXCC != 0)
                     {
                         // Only add if not "No Country"
-                        comboArrayNewLogSheet[e++] = countryrow.Country;
+                        names[e++] = countryrow.Country;
                     }
                 }
+
+                comboArrayNewLogSheet = names;
             }
 
             // Return it
