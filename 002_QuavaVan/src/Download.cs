@@ -191,6 +191,8 @@ namespace QuavaVan
 						// The list is serialized to a temp file and then copied over the entries
 						// file rather than written to it in place.
 						string tempFile = Path.GetTempFileName();
+						try
+						{
 
 						int initialCount = entriesList.Count;
 						int count = entriesList.DeSerialize(ba, true);
@@ -200,15 +202,18 @@ namespace QuavaVan
 
 						Logger.Log2(string.Format("{0}: entriesList updated from {1:0} to {2:0} entries", "Download.DownloadEntriesList", initialCount, count));
 
-						// Failing to delete the temp file is only logged; the update itself has
-						// already succeeded.
-						try
-						{
-							File.Delete(tempFile);
 						}
-						catch (Exception ex)
+						finally
 						{
-							Logger.Log2("Download.DownloadEntriesList: Exception deleting temporary file '" + tempFile + "'", ex);
+							// Failing to delete the temp file is only logged.
+							try
+							{
+								File.Delete(tempFile);
+							}
+							catch (Exception ex)
+							{
+								Logger.Log2("Download.DownloadEntriesList: Exception deleting temporary file '" + tempFile + "'", ex);
+							}
 						}
 					}
 				}
