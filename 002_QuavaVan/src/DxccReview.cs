@@ -128,9 +128,8 @@ namespace QuavaVan
 
                 Visible = true;                         // Needed for ListView BeginUpdate & EndUpdate to appear smooth
 
-                // An exception inside LoadQSOs is logged there and the item count is still
-                // returned, so a failure before any row is added also reaches this branch and
-                // closes the dialog.
+                // An exception inside LoadQSOs is reported there and -1 is returned, so a
+                // failure does not reach this branch.
                 if (LoadQSOs() == 0)
                 {
                     MessageBox.Show(this, @"No differences were found between the logbook DXCC / Country values and those indicated by Club Log data.", @"No DXCC Country Differences Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -203,7 +202,7 @@ namespace QuavaVan
                             new ListViewItem.ListViewSubItem(item, row.COL_CALL.ToString()),
                             new ListViewItem.ListViewSubItem(item, row.COL_BAND.ToString()),
                             new ListViewItem.ListViewSubItem(item, row.COL_FREQ > 0d ? row.COL_FREQ.ToString() : string.Empty),
-                            new ListViewItem.ListViewSubItem(item, CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(row.COL_DXCC)),
+                            new ListViewItem.ListViewSubItem(item, row.COL_COUNTRY),
                             new ListViewItem.ListViewSubItem(item, logDxcc >= 0 ? logDxcc.ToString() : string.Empty),
                             new ListViewItem.ListViewSubItem(item, clCountry),
                             new ListViewItem.ListViewSubItem(item, clDxcc >= 0 ? clDxcc.ToString() : string.Empty),
@@ -240,7 +239,8 @@ namespace QuavaVan
             }
             catch (Exception ex)
             {
-                Logger.Log2(ex);
+                Logger.Log2Box(ex);
+                return -1;
             }
             finally
             {
@@ -322,7 +322,7 @@ namespace QuavaVan
             }
             catch (Exception ex)
             {
-                Logger.Log2(ex);
+                Logger.Log2Box(ex);
             }
             finally
             {
