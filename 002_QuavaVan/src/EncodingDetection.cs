@@ -44,9 +44,10 @@ namespace QuavaVan {
             // Analyze the BOM
             if (byteOrderMark[0] == 0x2b && byteOrderMark[1] == 0x2f && byteOrderMark[2] == 0x76) return Encoding.UTF7;
             if (byteOrderMark[0] == 0xef && byteOrderMark[1] == 0xbb && byteOrderMark[2] == 0xbf) return Encoding.UTF8;
+            if (byteOrderMark[0] == 0xff && byteOrderMark[1] == 0xfe && byteOrderMark[2] == 0 && byteOrderMark[3] == 0) return Encoding.UTF32; //UTF-32LE
             if (byteOrderMark[0] == 0xff && byteOrderMark[1] == 0xfe) return Encoding.Unicode; //UTF-16LE
             if (byteOrderMark[0] == 0xfe && byteOrderMark[1] == 0xff) return Encoding.BigEndianUnicode; //UTF-16BE
-            if (byteOrderMark[0] == 0 && byteOrderMark[1] == 0 && byteOrderMark[2] == 0xfe && byteOrderMark[3] == 0xff) return Encoding.UTF32;
+            if (byteOrderMark[0] == 0 && byteOrderMark[1] == 0 && byteOrderMark[2] == 0xfe && byteOrderMark[3] == 0xff) return new UTF32Encoding(true, true); //UTF-32BE
             return null;    // no BOM found
         }
 
