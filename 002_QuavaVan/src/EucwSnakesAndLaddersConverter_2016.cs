@@ -319,6 +319,12 @@ namespace QuavaVan
                     exclude = true;
 
                 } 
+                else if (!highScoringFreqs.ContainsKey(band))
+                {
+                    reporter.AddGeneral(startTime, callsign,
+                        String.Format("QSO ignored: Band '{0}' has no dedicated CW section in this activity", band));
+                    exclude = true;
+                }
                 else if (freq > highScoringFreqs[band].highFreq)
                 {
                     reporter.AddGeneral(startTime, callsign,
