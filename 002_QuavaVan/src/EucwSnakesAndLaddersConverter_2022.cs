@@ -505,7 +505,7 @@ namespace QuavaVan
                         call);
                 }
 
-                callsignRegex = new Regex(expr);
+                callsignRegex = new Regex((expr.Length == 0) ? "(?!)" : expr);
                 loaded = true;
             }
             catch (Exception e)
