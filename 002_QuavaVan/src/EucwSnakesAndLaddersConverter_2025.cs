@@ -274,7 +274,11 @@ namespace QuavaVan {
         // Is the QSO in the dedicated frequency range?
         if (!invalid) {
           // NOTE: Band is updated by the ValidateBandWithMessage, so we can just use it.
-          if (freq > highScoringFreqs[band].highFreq) {
+          if (!highScoringFreqs.ContainsKey(band)) {
+            reporter.AddGeneral(startTime, callsign,
+                                string.Format("QSO ignored: Band '{0}' has no dedicated CW section", band));
+            invalid = true;
+          } else if (freq > highScoringFreqs[band].highFreq) {
             reporter.AddGeneral(startTime, callsign,
                                 string.Format("QSO ignored: Frequency '{0} MHz' is above the dedicated CW section upper frequency '{1} MHz' for band '{2}'",
                                               freq.ToString(),
