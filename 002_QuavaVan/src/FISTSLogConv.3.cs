@@ -251,6 +251,7 @@ namespace QuavaVan
 				switch (default_extension)
 				{
 					case "adi":
+					case "adif":
 					case "adx":
 						fileSelectorBox1.FilterIndex = 1;
 						break;
@@ -261,6 +262,7 @@ namespace QuavaVan
 						fileSelectorBox1.FilterIndex = 3;
 						break;
 					case "xls":
+					case "xlsx":
 						fileSelectorBox1.FilterIndex = 4;
 						break;
 					default:
