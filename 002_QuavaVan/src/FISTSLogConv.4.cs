@@ -342,7 +342,8 @@ namespace QuavaVan
         {
             try
             {
-                UserSettings dialog = new UserSettings(this, rbLogbookInternal.Checked);
+                using (UserSettings dialog = new UserSettings(this, rbLogbookInternal.Checked))
+                {
                 dialog.ShowDialog();
                 if (dialog.LoggingTimeSettingChanged && qlLogging.Created)
                 {
@@ -373,6 +374,7 @@ namespace QuavaVan
                         qlLogging.ResetFindQsos();
                     }
                     LoadLayout();
+                }
                 }
             }
             catch (Exception x)
