@@ -24,7 +24,7 @@ namespace QuavaVan
             try
             {
                 long size = new FileInfo(CoversheetsPath).Length;
-                if (size > 1000000)
+                if (size > Int32.MaxValue)
                 {
                     size = Int32.MaxValue;
                 }
@@ -582,7 +582,7 @@ namespace QuavaVan
                 DateTime lastUpdated = Callsign.LoadFistsLookup();
                 if (lastUpdated == DateTime.MinValue)
                 {
-                    statusBar.Text = "";
+                    statusDate.Text = "";
                 }
                 else
                 {
@@ -855,7 +855,10 @@ namespace QuavaVan
                                 values = new FistsAwardDetails(a, GetCallsign(), sourceDetails);
                                 break;
                         }
-                        values.ShowDialog();
+                        using (values)
+                        {
+                            values.ShowDialog();
+                        }
                     }
                     finally
                     {
@@ -881,8 +884,10 @@ namespace QuavaVan
                     // is compared with <=.
                     if (DateTime.UtcNow.Date <= award.Group.LastSubmission)
                     {
-                        FistsAwardCreateApplication fdp = new FistsAwardCreateApplication(award, GetCallsign(), sourceDetails);
-                        fdp.ShowDialog();
+                        using (FistsAwardCreateApplication fdp = new FistsAwardCreateApplication(award, GetCallsign(), sourceDetails))
+                        {
+                            fdp.ShowDialog();
+                        }
                     }
                     else
                     {
