@@ -466,7 +466,7 @@ namespace QuavaVan
             // made current first. Refresh and DoEvents let the tab paint before the award check
             // runs on the UI thread.
             this.tcConverter.SelectedTab = tabFISTSAwards;
-            this.tabFISTSActivities.Refresh();
+            this.tabFISTSAwards.Refresh();
             Application.DoEvents();
             this.btnFistsAwardsCheckAwards.PerformClick();
         }
