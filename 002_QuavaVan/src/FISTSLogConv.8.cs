@@ -90,7 +90,10 @@ namespace QuavaVan
 		{
 			try
 			{
-				new ChadburnCupCallsignDetails().ShowDialog();
+				using (ChadburnCupCallsignDetails chadburnCupCallsignDetails = new ChadburnCupCallsignDetails())
+				{
+					chadburnCupCallsignDetails.ShowDialog();
+				}
 			}
 			catch (Exception ex)
 			{
