@@ -716,7 +716,7 @@ namespace QuavaVan
                         v5Tbl = adifTable;
                         break;
                     // The table is still returned when the file had ADIF errors. The errors go to
-                    // the report file, not to the caller.
+                    // the report file, and its start is shown to the user.
                     case AdifLoader.ResultValue.SuccessWithAdifErrors:
                         string result = string.Empty;
                         try
@@ -744,6 +744,8 @@ namespace QuavaVan
                             Logger.Log2("Unable to read ADIF Report File " + reportFile, ex);
                             result = "See this file for details:\r\n" + reportFile;
                         }
+                        MessageBox.Show("The ADIF file was read, but some records contain errors." + "\r\n\r\n" + result,
+                            "ADIF file errors", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         v5Tbl = adifTable;
                         break;
                     // v5Tbl stays null here and in the failure case below.
