@@ -118,9 +118,8 @@ namespace QuavaVan.FistsActivities
             // Only the first matching session sets the time window.
             startTime = sessionsForMonth[0].Start;
             endTime = sessionsForMonth[0].End;
-            // The entry deadline always comes from the activity's first session, even when the
-            // window came from a session chosen for the month.
-            lastEntryDate = activity.Sessions[0].GetLastEntryDate();
+            // The entry deadline comes from the same session that set the time window.
+            lastEntryDate = sessionsForMonth[0].GetLastEntryDate();
 
             reporter.Title = "Report on " + activity.Title;
 
@@ -473,9 +472,8 @@ namespace QuavaVan.FistsActivities
                     {
                         //this must always work, since we have just confirmed it does not exist
                         workedDxccs.Add(dxcc, dxccCountry);
+                        newMultiplier = true;
                     }
-
-                    newMultiplier = true;
                 }
 
                 // Each first-worked State, Province or DXCC adds one to the running multiplier.
