@@ -103,6 +103,7 @@ namespace QuavaVan.FistsActivities
             {
                 Logger.Log2Box(e2);
                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                return;
             }
 
             DialogResult = System.Windows.Forms.DialogResult.OK;
