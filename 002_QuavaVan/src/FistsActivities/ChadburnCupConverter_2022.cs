@@ -56,6 +56,7 @@ namespace QuavaVan.FistsActivities
                 ChadburnCupCallsignDetails callsignDetails = new ChadburnCupCallsignDetails();
 
                 DialogResult dr = callsignDetails.ShowDialog();
+                callsignDetails.Dispose();
 
                 if (dr != DialogResult.OK)
                 {
