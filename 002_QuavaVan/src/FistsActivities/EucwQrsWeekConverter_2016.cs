@@ -168,16 +168,8 @@ namespace QuavaVan.FistsActivities
                 ignoreQso = true;
             }
 
-            // Don't count dup per band QSO
-            if (!ignoreQso)
-            {
-                // Uses the band as logged, before band validation may replace it.
-                if (utils.WorkedMaxOncePerBandPerDay(callsign, band, startTime))
-                {
-                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + band + " on " + startTime.ToString("yyyy/MM/dd"));
-                    ignoreQso = true;
-                }
-            }
+            // Band as logged, before band validation may replace it.
+            string loggedBand = band;
 
             // Don't count this QSO if band frequencey mismatch!
             if (!ignoreQso)
@@ -232,6 +224,16 @@ namespace QuavaVan.FistsActivities
                     ignoreQso = true;
                 }
 
+            }
+            // Don't count dup per band QSO
+            if (!ignoreQso)
+            {
+                // Uses the band as logged, before band validation may replace it.
+                if (utils.WorkedMaxOncePerBandPerDay(callsign, loggedBand, startTime))
+                {
+                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + loggedBand + " on " + startTime.ToString("yyyy/MM/dd"));
+                    ignoreQso = true;
+                }
             }
             // Only consider this QSO if we are not ignoring it
             if (!ignoreQso)
