@@ -58,15 +58,20 @@ namespace QuavaVan.FistsActivities
 
 					// Results must hold at least one entry here, and only the first result's QSOs
 					// go to the answers control.
-					WordSearchCrosswordAnswersControl = new WordSearchCrosswordAnswers(WordSearchCrosswordAnswers.WordSearchPuzzle.PuzzleId.Live2025, activityResultSet.Results[0].QsoList);
-					pnlQsoList.Controls.Add(WordSearchCrosswordAnswersControl);
-					// The answers control covers the QSO list panel and sits in front. The list
-					// view is hidden but is still filled and measured below.
-					WordSearchCrosswordAnswersControl.Size = pnlQsoList.Size;
-					WordSearchCrosswordAnswersControl.BringToFront();
-					lvwQsos.Visible = false;
-
-					preparingForm.Close();
+					try
+					{
+						WordSearchCrosswordAnswersControl = new WordSearchCrosswordAnswers(WordSearchCrosswordAnswers.WordSearchPuzzle.PuzzleId.Live2025, activityResultSet.Results[0].QsoList);
+						pnlQsoList.Controls.Add(WordSearchCrosswordAnswersControl);
+						// The answers control covers the QSO list panel and sits in front. The list
+						// view is hidden but is still filled and measured below.
+						WordSearchCrosswordAnswersControl.Size = pnlQsoList.Size;
+						WordSearchCrosswordAnswersControl.BringToFront();
+						lvwQsos.Visible = false;
+					}
+					finally
+					{
+						preparingForm.Close();
+					}
 				}
 
 				// Help for the form's controls is read from the application's help file path.
@@ -811,7 +816,7 @@ namespace QuavaVan.FistsActivities
 							}
 							else
 							{
-								double tmp = (double)activityResultSet.GetDetail(AmericasContestConverter.Details.MaxTxPwr);
+								double tmp = activityResultSet.GetDetail(AmericasContestConverter.Details.MaxTxPwr, 0d);
 
 								if (tmp > 0)
 									fistsNumber = tmp.ToString();
@@ -857,10 +862,11 @@ namespace QuavaVan.FistsActivities
 								}
 								else
 								{
-									// If this detail is not a boxed double, the cast throws. The
-									// finally block below still runs, but the exception then
-									// reaches the outer handler and the form closes.
-									double tmp = (double)activityResultSet.GetDetail(AmericasContestConverter.Details.MaxTxPwr);
+									// A missing detail counts as 0. If the stored detail is not a
+									// boxed double, the cast throws. The finally block below still
+									// runs, but the exception then reaches the outer handler and the
+									// form closes.
+									double tmp = activityResultSet.GetDetail(AmericasContestConverter.Details.MaxTxPwr, 0d);
 
 									if (tmp > 0)
 										selectClass = tmp <= 5 ? FistsAmClassType.FistsAmClassQrp : FistsAmClassType.FistsAmClassQro;
