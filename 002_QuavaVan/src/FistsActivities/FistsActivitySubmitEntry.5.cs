@@ -344,6 +344,11 @@ namespace QuavaVan.FistsActivities
                         proceed = MessageBox.Show("Do you really want to send this?", "Really send?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
                     }
 
+                    if (!proceed)
+                    {
+                        return;
+                    }
+
                     // The body uses the Manager format, the same text that goes to the clipboard.
                     // It is sent as UTF-16 little-endian bytes from Encoding.Unicode, and GetBytes
                     // adds no byte order mark.
