@@ -144,8 +144,8 @@ namespace QuavaVan.FistsActivities
                                 EscapeSemicolons(qso.Mode),
                                 EscapeSemicolons(qso.RstSent),
                                 EscapeSemicolons(qso.RstRcvd),
-                                EscapeSemicolons(qso.Name),
-                                EscapeSemicolons(qso.Qth)
+                                Utilities.EscapeCsvField(qso.Name),
+                                Utilities.EscapeCsvField(qso.Qth)
                                 )
                             );
                             }
@@ -248,7 +248,7 @@ namespace QuavaVan.FistsActivities
                             {
                                 submit.Append(
                                     string.Format(
-                                        "{0},{1},{2},{3},{4},{5},{6},{7},{8}\r\n",
+                                        "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}\r\n",
                                         qso.StartTime.ToString("yyyy\\/MM\\/dd"),
                                         qso.StartTime.ToString("HH\\:mm"),
                                         qso.EndTime.ToString("HH\\:mm"),
@@ -475,8 +475,8 @@ namespace QuavaVan.FistsActivities
                             int openNumberOfLetters = 0;
                             // Word search reads its final QSO times with DateTime.MinValue as the
                             // default, while every other activity prints this Year1900 value in
-                            // footer {8} and {10}. Those footer formats are unescaped, so their
-                            // '/' and ':' follow the current culture.
+                            // footer {8} and {10}. Those footer formats escape '/' and ':', so the
+                            // separators stay fixed under any culture.
                             DateTime openFinalQsoStartTime = Utilities.Year1900;
                             int qrpNumberOfLetters = 0;
                             DateTime qrpFinalQsoStartTime = Utilities.Year1900;
@@ -546,9 +546,9 @@ namespace QuavaVan.FistsActivities
                                                 bonusPoints.ToString(Utilities.AdifNumberFormatInfo),
                                                 bonusQsos,
                                                 openNumberOfLetters.ToString(Utilities.AdifNumberFormatInfo),
-                                                openFinalQsoStartTime.ToString("yyyy/MM/dd HH:mm:ss"),
+                                                openFinalQsoStartTime.ToString("yyyy\\/MM\\/dd HH\\:mm\\:ss"),
                                                 qrpNumberOfLetters.ToString(Utilities.AdifNumberFormatInfo),
-                                                qrpFinalQsoStartTime.ToString("yyyy/MM/dd HH:mm:ss"),
+                                                qrpFinalQsoStartTime.ToString("yyyy\\/MM\\/dd HH\\:mm\\:ss"),
                                                 skiJumpQrpPoints.ToString(Utilities.AdifNumberFormatInfo),
                                                 skiJumpOpenPoints.ToString(Utilities.AdifNumberFormatInfo),
                                                 alpineSkiingQrpPoints.ToString(Utilities.AdifNumberFormatInfo),
@@ -581,7 +581,7 @@ namespace QuavaVan.FistsActivities
                             // Crossword answers follow the footer, one row per word in the
                             // SortedList's key order. The five commas put each answer in the sixth
                             // column.
-                            if (activityType == ActivityType.FistsWordSearchCrossword)
+                            if (activityType == ActivityType.FistsWordSearchCrossword && WordSearchCrosswordAnswersControl != null)
                             {
                                 SortedList<string, string> wordList = WordSearchCrosswordAnswersControl.WordsToList();
                                 foreach (string wordKey in wordList.Keys)
@@ -643,7 +643,7 @@ namespace QuavaVan.FistsActivities
                                     qso.Callsign.ToString() + "\t" +
                                     qso.Band + "\t" +
                                     Utilities.EscapeTsvField(qso.RstRcvd) + "\t" +
-                                    Utilities.EscapeCsvField(qso.Name) + "\t" +
+                                    Utilities.EscapeTsvField(qso.Name) + "\t" +
                                     fistsNumberOrRxPwr + "\t" +
                                     Utilities.EscapeTsvField(details.StateProvinceCountry) + "\t" +
                                     multiplierCount.ToString() + "\t" +
