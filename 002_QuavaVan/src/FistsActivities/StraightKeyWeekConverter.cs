@@ -395,11 +395,12 @@ namespace QuavaVan.FistsActivities
                         age = commentAge;
                     }
                 }
-                // An invalid age only produces a message; the contact is still accepted. A value
+                // An invalid age produces a message and is set to 0; the contact is still accepted. A value
                 // of -1 is reported as not provided.
                 if (!Utilities.IsValidAge(age))
                 {
                     reporter.AddGeneral(startTime, callsign, (age == -1) ? "Age not provided" : "Age " + age.ToString() + " is invalid");
+                    age = 0;
                 }
                 // A negative age is set to 0 so it adds nothing to the points. For example, -1
                 // scores the base points only.
