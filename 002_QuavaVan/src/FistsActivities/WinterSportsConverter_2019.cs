@@ -1677,6 +1677,21 @@ namespace QuavaVan.FistsActivities {
 
           AddReport(this.ReportTitle);
 
+          // The highest scoring day is chosen from each day's final score.
+          this.HighestScoringPoints = 0;
+          this.HighestScoringDate = DateTime.MinValue;
+          foreach (SortedDictionary<int, FistsAwardQso> day in days.Values) {
+            if (day.Count >= 2) {
+              List<FistsAwardQso> daySorted = sortQsosByStartTime(day);
+              int dayPoints = calculateDayPoints(daySorted.Count, daySorted[0], daySorted[daySorted.Count - 1]);
+              if (dayPoints > this.HighestScoringPoints) {
+                this.HighestScoringQso = daySorted[daySorted.Count - 1];
+                this.HighestScoringPoints = dayPoints;
+                this.HighestScoringDate = daySorted[daySorted.Count - 1].StartTime.Date;
+              }
+            }
+          }
+
           foreach (SortedDictionary<int, FistsAwardQso> day in days.Values) {
             int count = 0;
             List<FistsAwardQso> sorted = sortQsosByStartTime(day);
