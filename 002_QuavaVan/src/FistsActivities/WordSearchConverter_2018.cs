@@ -386,9 +386,8 @@ namespace QuavaVan.FistsActivities {
             DateTime date = DateTime.MinValue;
 
             foreach(FistsAwardQso qso in Qsos.Values) {
-               if(qso.MemberNo == memberNo) {
+               if(qso.MemberNo == memberNo && qso.StartTime.Date > date) {
                   date = qso.StartTime.Date;
-                  break;
                }
             }
 
