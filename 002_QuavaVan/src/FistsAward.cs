@@ -539,8 +539,8 @@ namespace QuavaVan {
             break;
           case FistsAwardGroup.GroupId.Spectrum:
             this.awardId = AwardsConstants.AwardId.Spectrum;
-            // This throws if bands is null.
-            if (this.bands.Length > 0) {
+            // A null or empty bands leaves the award without a band.
+            if (this.bands != null && this.bands.Length > 0) {
               this.awardBand = AwardsConstants.BandToFloat(this.bands[0]);
               this.awardEndorsement = true;
             }
