@@ -103,7 +103,7 @@ namespace QuavaVan
 				this.saveFileDialog.DefaultExt = defaultExt;
 				// FilterIndex is 1-based. Index 1 is the award's own format filter and index 2 is
 				// "All files".
-				if ( defaultExt == "csv" )
+				if ( defaultExt == ( award.EntryFileFormat == AwardEntryFileFormat.Csv ? "csv" : "txt" ) )
 					this.saveFileDialog.FilterIndex = 1;
 				else
 					this.saveFileDialog.FilterIndex = 2;
@@ -518,6 +518,11 @@ namespace QuavaVan
 				}
 				if ( !ValidateTxtCallsign( out errorMessage ) ) {
 					ErrorProviderSetError( this.txtCallsign, errorMessage, ErrorIconAlignment.MiddleLeft );
+					valid = false;
+				}
+				// A blank box is skipped so memberNo keeps the callsign's number as the fallback.
+				if ( this.txtMemberNo.Text.Trim().Length != 0 && !ValidateTxtMemberNo( out errorMessage ) ) {
+					ErrorProviderSetError( this.txtMemberNo, errorMessage, ErrorIconAlignment.MiddleLeft );
 					valid = false;
 				}
 				if ( !ValidateTxtName( out errorMessage ) ) {
