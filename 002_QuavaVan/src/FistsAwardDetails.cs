@@ -427,8 +427,10 @@ namespace QuavaVan
                 if (DateTime.UtcNow.Date <= award.Group.LastSubmission)
                 {
                     // OK to Proceed
-                    FistsAwardCreateApplication awardApplicationForm = new FistsAwardCreateApplication(award, callsign, sourceDetails);
-                    awardApplicationForm.ShowDialog();
+                    using (FistsAwardCreateApplication awardApplicationForm = new FistsAwardCreateApplication(award, callsign, sourceDetails))
+                    {
+                        awardApplicationForm.ShowDialog();
+                    }
                 }
                 else
                 {
