@@ -155,11 +155,14 @@ namespace QuavaVan
                             if (qso.Callsign.NightmareKey == nightmareCallsign)
                             {
                                 int i = digit - '0';
-                                values[(i == 0) ? 10 : i] = qso.Callsign.ToString();
                                 // numberCounts is shifted one left of the grid columns: digit 1
                                 // goes to 0, digit 9 to 8, and digit 0 to 9. That way
                                 // numberCounts[i] describes grid column i + 1 in the loop below.
-                                numberCounts[(i == 0) ? 9 : ((i - 1))]++;
+                                if (values[(i == 0) ? 10 : i] == null)
+                                {
+                                    numberCounts[(i == 0) ? 9 : ((i - 1))]++;
+                                }
+                                values[(i == 0) ? 10 : i] = qso.Callsign.ToString();
                             }
                         }
                     }
@@ -297,8 +300,10 @@ namespace QuavaVan
 
                 Cursor = Cursors.WaitCursor;
 
-                FistsAwardCreateApplication createApplication = new FistsAwardCreateApplication(award, callsign, sourceDetails);
-                createApplication.ShowDialog();
+                using (FistsAwardCreateApplication createApplication = new FistsAwardCreateApplication(award, callsign, sourceDetails))
+                {
+                    createApplication.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -904,7 +909,7 @@ namespace QuavaVan
                     // the Normal state, and the maximized state writes into the existing one.
                     if (this.WindowState == FormWindowState.Normal || this.WindowState == FormWindowState.Maximized)
                     {
-                        if (this.WindowState == FormWindowState.Normal)
+                        if (this.WindowState == FormWindowState.Normal || this.normalLvwQsosColumnWidths == null)
                         {
                             this.normalLvwQsosColumnWidths = new int[this.lvwQsos.Columns.Count];
                         }
