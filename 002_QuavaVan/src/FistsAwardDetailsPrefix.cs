@@ -433,15 +433,16 @@ namespace QuavaVan
                 enableControls(false);
                 Cursor = Cursors.WaitCursor;
 
-                FistsAwardCreateApplication dlg =
+                using (FistsAwardCreateApplication dlg =
                     new FistsAwardCreateApplication(
                         award,
                         callsign,
-                        sourceDetails);
-
-                // The dialog is modal, so this window's controls stay disabled until it closes.
-                // The finally block re-enables them even if the dialog throws.
-                dlg.ShowDialog();
+                        sourceDetails))
+                {
+                    // The dialog is modal, so this window's controls stay disabled until it closes.
+                    // The finally block re-enables them even if the dialog throws.
+                    dlg.ShowDialog();
+                }
             }
             catch(Exception ex)
             {
@@ -1100,7 +1101,7 @@ namespace QuavaVan
                     // Widths are recorded while normal or maximized, but not while minimized.
                     if (WindowState == FormWindowState.Normal || WindowState == FormWindowState.Maximized)
                     {
-                        if (WindowState == FormWindowState.Normal)
+                        if (WindowState == FormWindowState.Normal || normalLvwQsosColumnWidths == null)
                         {
                             normalLvwQsosColumnWidths = new int[lvwQsos.Columns.Count];
                         }
