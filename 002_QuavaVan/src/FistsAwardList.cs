@@ -57,7 +57,7 @@ namespace QuavaVan
 
         /// <summary>
         /// Denominator for progress reports; set from the filtered view count at the start of
-        /// Convert.
+        /// Convert, plus any extra stored records converted after the table.
         /// </summary>
         private int recordCount = 0;
 
@@ -117,8 +117,8 @@ namespace QuavaVan
                 // A null filter means the caller's rows are used as given. Sorting by COL_TIME_ON
                 // makes records reach ConvertRecord in time order.
                 DataView dv = new DataView(tbl, preFiltered? null : filter, sort, DataViewRowState.CurrentRows);
-                // Taken before the loop, so progress is reported as n of the number of rows in the
-                // view.
+                // Taken before the loop as the number of rows in the view; any extra stored
+                // records converted below are added to it when they are loaded.
                 recordCount = dv.Count;
                 recordNumber = 1;
                 
@@ -157,6 +157,7 @@ namespace QuavaVan
                     if (Utilities.FistsAwards.IsBrilavan)
                     {
                         FistsAwards.BrilavanQsoList.LoadBrilavanQsos();
+                        recordCount += FistsAwards.BrilavanQsoList.BrilavanQsos.Count;
                         foreach (var extraBrilavan in FistsAwards.BrilavanQsoList.BrilavanQsos.Values)
                         {
                             // Frequency 0.0 makes ConvertRecord derive the frequency from the
