@@ -232,6 +232,7 @@ namespace QuavaVan
             clone.Multiplier = Multiplier;
             clone.SubPoints = SubPoints;
             clone.Temperature = Temperature;
+            clone.Country = Country;
             clone.PropMode = PropMode;
             clone.Confirmed = Confirmed;
             clone.MyDxcc = MyDxcc;
