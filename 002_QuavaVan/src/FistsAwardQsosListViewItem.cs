@@ -10,7 +10,7 @@ namespace QuavaVan
     class FistsAwardQsosListViewItem : ListViewItem
     {
         /// <summary>
-        /// A Duration cell is added only for spans strictly between zero and this limit; see the
+        /// A Duration cell shows a time only for spans strictly between zero and this limit; see the
         /// Duration case in Refresh.
         /// </summary>
         private static readonly TimeSpan TwelveHours = new TimeSpan(12, 0, 0);
@@ -159,8 +159,8 @@ namespace QuavaVan
 
                         case FistsAwardQsosListColumnId.Duration:
 
-                            // Only a span strictly between zero and twelve hours gets a cell.
-                            // Otherwise nothing is added for this column in this row.
+                            // Only a span strictly between zero and twelve hours shows a time.
+                            // Otherwise an empty cell is added for this column in this row.
                             TimeSpan ts = qso.EndTime - qso.StartTime;
 
                             if ((ts > TimeSpan.Zero) && (ts < TwelveHours))
@@ -169,6 +169,10 @@ namespace QuavaVan
                                 // date part only carries the value into the format.
                                 DateTime dur = new DateTime(DateTime.MinValue.Year, DateTime.MinValue.Month, DateTime.MinValue.Day, ts.Hours, ts.Minutes, 0);
                                 SubItems.Add(dur.ToString("HH:mm:ss"));
+                            }
+                            else
+                            {
+                                SubItems.Add(string.Empty);
                             }
 
                             break;
