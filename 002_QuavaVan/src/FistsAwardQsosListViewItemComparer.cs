@@ -34,9 +34,10 @@ namespace QuavaVan
         /// <param name="ascending">True if ascending order; False if descending order.</param>
         public FistsAwardQsosListViewItemComparer(int column, bool ascending)
         {
-            // colId is not set here and keeps the enum's zero value. Compare picks the field from
-            // colId.
+            // The ids are flags in column order, so column n is bit n: 0 is Date, 1 is Start.
+            // Compare picks the field from colId.
             this.col = column;
+            this.colId = (FistsAwardQsosListColumnId)(1UL << column);
             this.ascending = ascending;
         }
 
