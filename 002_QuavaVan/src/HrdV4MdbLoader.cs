@@ -95,6 +95,7 @@ namespace QuavaVan
             bool success = false;
             LOGBOOKTableAdapter tableAdapter = new LOGBOOKTableAdapter();
             tbl = null;
+            OleDbDataReader dataReader = null;
 
             // Connect to the Microsoft Access database.
             tableAdapter.Connection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + hrdFileName + "\"";
@@ -114,7 +115,7 @@ namespace QuavaVan
 
                 command.Connection.Open();
 
-                OleDbDataReader dataReader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
+                dataReader = command.ExecuteReader(System.Data.CommandBehavior.SingleResult);
                 tbl = new LogbookDataSet.LOGBOOKDataTable();
 
                 while (dataReader.Read())
@@ -330,6 +331,9 @@ namespace QuavaVan
             }
             finally
             {
+                if (dataReader != null)
+                    dataReader.Close();
+                tableAdapter.Connection.Close();
             }
 
             return success;
