@@ -207,8 +207,8 @@ namespace QuavaVan
                                     // COL_USER_DEFINED_1 also targets COL_COMMENT and is told
                                     // apart by its source name. It is last in the map, so it
                                     // already sees a flag set by the same row. With the flag off,
-                                    // a non-null user field replaces the comment read earlier in
-                                    // the row.
+                                    // the user field is skipped, so the comment read earlier in
+                                    // the row stays.
                                     if (HrdV6FistsFieldsImport && entry.DbColumnName == @"COL_USER_DEFINED_1")
                                     {
                                         // The import image has Contactor's club and call string concatenated in this field, with 'CC' & a space being the separator,
@@ -266,7 +266,7 @@ namespace QuavaVan
                                             }
                                         }                                    
                                     }
-                                    else
+                                    else if (entry.DbColumnName != @"COL_USER_DEFINED_1")
                                     {
                                         row.COL_COMMENT = str;
                                     }
@@ -477,6 +477,7 @@ namespace QuavaVan
             }
             finally
             {
+                tableAdapter.Connection.Close();
             }
 
             return success;
