@@ -185,9 +185,12 @@ namespace QuavaVan {
                 }
 
                 if (!logQso) {
-                    // band must be a key of highScoringFreqs here; the dictionary indexer throws
-                    // for any band not in the table.
-                    if (freq > highScoringFreqs[band].highFreq) {
+                    // A band that is not a key of highScoringFreqs has no segment in the table, so
+                    // the contact is left out.
+                    if (!highScoringFreqs.ContainsKey(band)) {
+                        reporter.AddGeneral(startTime, callsign, string.Format("QSO ignored: Band '{0}' has no dedicated CW section", band));
+                        logQso = true;
+                    } else if (freq > highScoringFreqs[band].highFreq) {
                         reporter.AddGeneral(startTime, callsign, string.Format("QSO ignored: Frequency '{0} MHz' is above the dedicated CW section upper frequency '{1} MHz' for band '{2}'", freq.ToString(), highScoringFreqs[band].highFreq.ToString("0.000"), band));
                         logQso = true;
                     }
