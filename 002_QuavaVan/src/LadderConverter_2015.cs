@@ -251,21 +251,21 @@ namespace QuavaVan
 				int points = 0;
 				SessionReport theSession = null;
 
-				// Tested from the latest start backwards, so each contact falls into the last
-				// session that began at or before its start time.
-				if (startTime >= this.fourthSundayDate.AddHours(18))
+				// Tested from the latest session backwards, splitting each Sunday at 16:00, so a
+				// contact that starts just before a window but ends inside it joins that window.
+				if (startTime >= this.fourthSundayDate.AddHours(16))
 				{
 					theSession = this.sessionReports[3];
 				}
-				else if (startTime >= this.fourthSundayDate.AddHours(14))
+				else if (startTime >= this.fourthSundayDate)
 				{
 					theSession = this.sessionReports[2];
 				}
-				else if (startTime >= this.secondSundayDate.AddHours(18))
+				else if (startTime >= this.secondSundayDate.AddHours(16))
 				{
 					theSession = this.sessionReports[1];
 				}
-				else if (startTime >= this.secondSundayDate.AddHours(14))
+				else if (startTime >= this.secondSundayDate)
 				{
 					theSession = this.sessionReports[0];
 				}
