@@ -47,6 +47,7 @@ namespace QuavaVan
                                      out FistsActivityResultSet results)
         {
             this.myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+            qsosWithLocator = 0;
 
             // Repeating activity, so the entry deadline is computed for this year and month.
             DateTime lastEntryDate = activity.Sessions[0].GetLastEntryDateForRepeatingActivity(yearNumber, monthNumber);
