@@ -247,6 +247,7 @@ namespace QuavaVan
                     Text = Title
                 };
                 messageReportForm.ShowDialog();
+                messageReportForm.Dispose();
             }
         }
 
