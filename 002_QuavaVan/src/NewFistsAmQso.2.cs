@@ -165,7 +165,7 @@ namespace QuavaVan
                     {
                         txtOperator.Text = entrantCallsign.ToString();
                     }
-                    txtStationCallsign.Text = txtOwnerCallsign.Text;
+                    txtStationCallsign.Text = txtOperator.Text;
                 }
                 txtOwnerCallsign.Text = txtStationCallsign.Text;
             }
@@ -405,7 +405,7 @@ namespace QuavaVan
             string myCountry;
             if (loggingSettings.lastMyDxcc >= 0)
             {
-                CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(myDxcc, out myCountry);
+                myDxcc = CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(myDxcc, out myCountry);
             }
             else
             {
