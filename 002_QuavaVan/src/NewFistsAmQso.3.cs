@@ -245,12 +245,18 @@ namespace QuavaVan
             }
 
             int memberNo;
+            var blankRow = tbl.NewLOGBOOKRow();
+            Utilities.RemoveNulls(blankRow);
             if (txtFistsMemberNo.Text.Length > 0 && int.TryParse(txtFistsMemberNo.Text, out memberNo))
             {
                 if (row.COL_FISTS != memberNo)
                 {
                     row.COL_FISTS = memberNo;
                 }
+            }
+            else if (row.COL_FISTS != blankRow.COL_FISTS)
+            {
+                row.COL_FISTS = blankRow.COL_FISTS;
             }
 
             if (txtFistsCcNo.Text.Length > 0 && int.TryParse(txtFistsCcNo.Text, out memberNo))
@@ -259,6 +265,10 @@ namespace QuavaVan
                 {
                     row.COL_FISTS_CC = memberNo;
                 }
+            }
+            else if (row.COL_FISTS_CC != blankRow.COL_FISTS_CC)
+            {
+                row.COL_FISTS_CC = blankRow.COL_FISTS_CC;
             }
 
             if (txtAreaCode.Text.Length > 0 && int.TryParse(txtAreaCode.Text, out memberNo))
@@ -489,11 +499,17 @@ namespace QuavaVan
             if (firstTime)
             {
                 ada.Connection.Open();
-                row.COL_PRIMARY_KEY = 0;
-                tbl.Rows.Add(row);
-                ada.Update(row);
-                row.COL_PRIMARY_KEY = (Int32)ada.GetIdentity().Value;
-                ada.Connection.Close();
+                try
+                {
+                    row.COL_PRIMARY_KEY = 0;
+                    tbl.Rows.Add(row);
+                    ada.Update(row);
+                    row.COL_PRIMARY_KEY = (Int32)ada.GetIdentity().Value;
+                }
+                finally
+                {
+                    ada.Connection.Close();
+                }
                 Utilities.RemoveNulls(row);
                 row.AcceptChanges();
                 tbl.AcceptChanges();
