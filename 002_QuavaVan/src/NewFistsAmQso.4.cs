@@ -282,6 +282,8 @@ namespace QuavaVan
 					else
 						errorProvider.SetError((Control)sender, string.Empty);
 				}
+				else
+					errorProvider.SetError((Control)sender, string.Empty);
 			}
 			catch (Exception ex)
 			{
