@@ -350,6 +350,7 @@ namespace QuavaVan
             {
                 // Some handlers already switch to their own group when they fail, so a hidden
                 // field may have been made visible before this point.
+                problemControlIsVisible = firstControlWithProblem.Visible;
                 if (!problemControlIsVisible)
                 {
                     // The failing control sits either directly in its group box or one container
@@ -428,6 +429,8 @@ namespace QuavaVan
                     else
                         errorProvider.SetError((Control) sender, String.Empty);
                 }
+                else
+                    errorProvider.SetError((Control) sender, String.Empty);
             }
             catch (Exception ex)
             {
