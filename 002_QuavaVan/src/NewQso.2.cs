@@ -410,7 +410,7 @@ namespace QuavaVan
             // callsign at the current UTC time. A failed lookup leaves country and DXCC blank.
             if (loggingSettings.lastMyDxcc >= 0)
             {
-                CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(myDxcc, out myCountry);
+                myDxcc = CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(myDxcc, out myCountry);
             }
             else
             {
