@@ -203,6 +203,7 @@ namespace QuavaVan
 								string country;
 								CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByNumber(currentDxcc, out country);
 								cboCountry.Text = country;
+								txtDxcc.Text = currentDxcc.ToString();
 								// Confirm DXCC for both current & prev QSOs are the same
 								string thatDxcc = cboCountry.Text;
 								string thisDxcc = null;
@@ -214,9 +215,11 @@ namespace QuavaVan
 									if (dxccConflictAction == Utilities.DxccConflictOption.Ask)
 									{
 										// Prompt for resolution                           
-										ChooseDxccForRepeatQso crd = new ChooseDxccForRepeatQso(call, lastQso.COL_TIME_ON, GetDtpStartTimeUtc(), thatDxcc, thisDxcc);
-										crd.ShowDialog();
-										dxccConflictAction = crd.Option;
+										using (ChooseDxccForRepeatQso crd = new ChooseDxccForRepeatQso(call, lastQso.COL_TIME_ON, GetDtpStartTimeUtc(), thatDxcc, thisDxcc))
+										{
+											crd.ShowDialog();
+											dxccConflictAction = crd.Option;
+										}
 									}
 									switch (dxccConflictAction)
 									{
