@@ -903,7 +903,10 @@ namespace QuavaVan
             switch (action)
             {
                 case KeyAction.NewQso:
-                    o = this.tssbNewQsos;
+                    if (this.tssbNewQsos.Enabled)
+                    {
+                        this.tssbNewQsos.PerformButtonClick();
+                    }
                     break;
                 case KeyAction.EditQso:
                     o = this.tsmiEditQso;
@@ -928,8 +931,8 @@ namespace QuavaVan
                     break;
             }
 
-            // ToolStripSplitButton and ToolStripMenuItem both derive from ToolStripDropDownItem,
-            // so the last branch handles all three targets set above.
+            // ToolStripMenuItem derives from ToolStripDropDownItem, so the last branch handles
+            // both targets set above.
             Button b;
             ToolStripButton ts;
             ToolStripDropDownItem tsmi;
@@ -1627,6 +1630,8 @@ namespace QuavaVan
                     }
                     catch (Exception exc)
                     {
+                        this.displayColumns.Clear();
+                        this.displaySortColumn = null;
                         Logger.Log2Box(exc);
                     }
                 }
@@ -2351,7 +2356,7 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
                         if (column.Title == menu.Text)
                         {
 
-                            this.displayColumns.Add(column);
+                            this.displayColumns.Add(column.Copy());
 
                             ColumnHeader colHdr = new ColumnHeader();
                             colHdr.Name      = column.Name;
@@ -2718,7 +2723,10 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
                         e.Bounds.Y + this.listViewItemYOffset,
                         e.Bounds.Width,
                         e.Bounds.Height);
-                    e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, new SolidBrush(e.SubItem.ForeColor), rect, sf);
+                    using (SolidBrush textBrush = new SolidBrush(e.SubItem.ForeColor))
+                    {
+                        e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, textBrush, rect, sf);
+                    }
                 }
                 catch (Exception exc)
                 {
@@ -4138,7 +4146,6 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
             this.cmsLvwQSOs.Name = "cmsLvwQSOs";
             this.cmsLvwQSOs.Size = new System.Drawing.Size(238, 374);
             this.cmsLvwQSOs.Opening += new System.ComponentModel.CancelEventHandler(this.CmsLvwQSOs_Opening);
-            this.cmsLvwQSOs.Click += new System.EventHandler(this.TsmiCopy_Click);
             // 
             // tsmiNewQsoSheet
             // 
