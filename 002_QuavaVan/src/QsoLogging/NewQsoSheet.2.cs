@@ -49,9 +49,9 @@ namespace QuavaVan.QsoLogging
                 }
 
                 // Picked over all typed rows, including ones that fail the checks below. The
-                // comparison is strict, so among equal dates the first row in the grid is kept.
-                // Its values become the defaults for the next entry.
-                if (newest == null || getDateUtc(row) > getDateUtc(newest))
+                // comparison is strict, so among equal dates and start times the first row in the
+                // grid is kept. Its values become the defaults for the next entry.
+                if (newest == null || getDateUtc(row).Date + getStart(row).TimeOfDay > getDateUtc(newest).Date + getStart(newest).TimeOfDay)
                 {
                     newest = row;
                 }
