@@ -358,9 +358,11 @@ namespace QuavaVan.QsoLogging
                                                     // replaces the setting for this call only.
                                                     if (option == Utilities.DxccConflictOption.Ask)
                                                         {
-                                                        ChooseDxccForRepeatQso form = new ChooseDxccForRepeatQso(call, repeatQso.COL_TIME_ON, dateUtc, countryNameFromQso, countryNameFromCall);
-                                                        form.ShowDialog();
-                                                        option = form.Option;
+                                                        using (ChooseDxccForRepeatQso form = new ChooseDxccForRepeatQso(call, repeatQso.COL_TIME_ON, dateUtc, countryNameFromQso, countryNameFromCall))
+                                                            {
+                                                            form.ShowDialog();
+                                                            option = form.Option;
+                                                            }
                                                         }
 
                                                     switch (option)
