@@ -706,7 +706,7 @@ namespace QuavaVan.QsoLogging
         if (countryNumber < 0)
         {
           // Couldn't translate country, which should have already been checked by callsign
-          cell.ErrorText = String.Format("'{0}' Unable to determine country from callsign: '{1}'", getColumnHeaderText(cell), sCountryName);
+          cell.ErrorText = String.Format("'{0}' Unable to determine country from callsign: '{1}'", getColumnHeaderText(cell), callsign);
         }
       }
 
