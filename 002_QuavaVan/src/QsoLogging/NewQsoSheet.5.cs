@@ -224,7 +224,7 @@ namespace QuavaVan.QsoLogging
                 {
                     // e.X and e.Y are screen coordinates and must become client coordinates before
                     // the grid is hit-tested.
-                    Point p = this.PointToClient(new Point(e.X, e.Y));
+                    Point p = dgvQsos.PointToClient(new Point(e.X, e.Y));
                     DataGridView.HitTestInfo h = dgvQsos.HitTest(p.X, p.Y);
                     // Only text dropped on a real cell is accepted; header hits have a negative
                     // row or column index.
@@ -244,7 +244,7 @@ namespace QuavaVan.QsoLogging
                 string data = (string)e.Data.GetData(DataFormats.Text);
                 if (data != null)
                 {
-                    Point p = this.PointToClient(new Point(e.X, e.Y));
+                    Point p = dgvQsos.PointToClient(new Point(e.X, e.Y));
                     DataGridView.HitTestInfo h = dgvQsos.HitTest(p.X, p.Y);
                     if ((h != null) && (h.RowIndex >= 0) && (h.ColumnIndex >= 0))
                     {
