@@ -101,10 +101,11 @@ namespace QuavaVan.QsoLogging
 				{
 					foreach (string colName in colNames)
 					{
-						// Each saved name must match a column. The indexer returns null for an
-						// unknown name, and the load then ends in the catch below, which closes
-						// the form. Display indexes follow the saved order, starting at 0.
-						dgvQsos.Columns["col" + colName].DisplayIndex = idx++;
+						// Saved names with no matching column are ignored. Display indexes
+						// follow the saved order, starting at 0.
+						DataGridViewColumn col = dgvQsos.Columns["col" + colName];
+						if (col != null)
+							col.DisplayIndex = idx++;
 					}
 				}
 				else
