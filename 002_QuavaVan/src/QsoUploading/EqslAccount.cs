@@ -183,13 +183,20 @@ namespace QuavaVan.QsoUploading
       // OleDbConnection.Open throws if the connection is already open, so the adapter's connection
       // must be closed on entry; it is closed again before returning.
       adapter.Connection.Open();
-      OleDbDataReader rdr = command.ExecuteReader();
-      if (rdr.Read())
+      OleDbDataReader rdr = null;
+      try
       {
-        stationCallsign = rdr.GetValue(0) as string;
+        rdr = command.ExecuteReader();
+        if (rdr.Read())
+        {
+          stationCallsign = rdr.GetValue(0) as string;
+        }
       }
-      rdr.Close();
-      adapter.Connection.Close();
+      finally
+      {
+        if (rdr != null) rdr.Close();
+        adapter.Connection.Close();
+      }
 
       // With no matching row in the log, FISTSLogConv.TxtCallsign is tried next, then "?" replaces an
       // empty result.
@@ -213,15 +220,23 @@ namespace QuavaVan.QsoUploading
       // DISTINCT can still return an empty or NULL callsign; those rows are dropped below.
       OleDbCommand command = new OleDbCommand("SELECT DISTINCT COL_STATION_CALLSIGN FROM logbook ORDER BY COL_STATION_CALLSIGN ASC", adapter.Connection);
       adapter.Connection.Open();
-      OleDbDataReader rdr = command.ExecuteReader();
-      while (rdr.Read())
+      OleDbDataReader rdr = null;
+      try
       {
-        Debug.WriteLine(rdr.GetValue(0));
-        string callsign = rdr.GetValue(0) as string;
-        // "as string" turns DBNull into null, so NULL and empty callsigns are both skipped.
-        if (!string.IsNullOrEmpty(callsign)) callsigns.Add(callsign);
+        rdr = command.ExecuteReader();
+        while (rdr.Read())
+        {
+          Debug.WriteLine(rdr.GetValue(0));
+          string callsign = rdr.GetValue(0) as string;
+          // "as string" turns DBNull into null, so NULL and empty callsigns are both skipped.
+          if (!string.IsNullOrEmpty(callsign)) callsigns.Add(callsign);
+        }
       }
-      adapter.Connection.Close();
+      finally
+      {
+        if (rdr != null) rdr.Close();
+        adapter.Connection.Close();
+      }
 
       return callsigns;
     }
@@ -251,8 +266,8 @@ namespace QuavaVan.QsoUploading
       {
         foreach (EqslAccount eqslAccountCandidate in eqslAccounts)
         {
-          if ((eqslAccountCandidate.Start >= Utilities.Year1900 || date >= eqslAccountCandidate.Start)
-          && (eqslAccountCandidate.End >= Utilities.Year1900 || date <= eqslAccountCandidate.End)
+          if ((eqslAccountCandidate.Start <= Utilities.Year1900 || date >= eqslAccountCandidate.Start)
+          && (eqslAccountCandidate.End <= Utilities.Year1900 || date <= eqslAccountCandidate.End)
           && eqslAccountCandidate.stationCallsigns.Contains(stationCallsign))
           {
             eqslAccount = eqslAccountCandidate;
