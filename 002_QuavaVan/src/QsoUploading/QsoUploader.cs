@@ -33,7 +33,7 @@ namespace QuavaVan.QsoUploading
     {
     }
 
-    public QsoUploader GetUploader()
+    public static QsoUploader GetUploader()
     {
       if (uploader == null) uploader = new QsoUploader();
       return uploader;
@@ -45,10 +45,18 @@ namespace QuavaVan.QsoUploading
     /// <param name="row">QSO to add</param>
     public void AddQsoToQueue(LogbookDataSet.LOGBOOKRow row)
     {
-      lock (this)
+      lock (queue)
       {
         // Every entry is queued for Eqsl, whatever the row holds.
         queue.Enqueue(new QueueEntry(row, UploadService.Eqsl));
+      }
+    }
+
+    private int queueCount()
+    {
+      lock (queue)
+      {
+        return queue.Count;
       }
     }
 
@@ -56,7 +64,7 @@ namespace QuavaVan.QsoUploading
     {
       // Entries are peeked, not dequeued, so an entry leaves the queue only when its upload
       // returns true.
-      while (queue.Count > 0)
+      while (queueCount() > 0)
       {
         QueueEntry queueEntry;
         lock (queue)
@@ -84,7 +92,7 @@ namespace QuavaVan.QsoUploading
 
         if (uploaded)
         {
-          lock (queueEntry)
+          lock (queue)
           {
             queue.Dequeue();
           }
@@ -109,7 +117,7 @@ namespace QuavaVan.QsoUploading
           {
             stationCallsign = row.COL_OWNER_CALLSIGN;
           }
-          else
+          if (stationCallsign.Length == 0)
           {
             throw new ApplicationException("No station callsign zqz");
           }
