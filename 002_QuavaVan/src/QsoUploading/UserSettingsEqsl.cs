@@ -81,12 +81,13 @@ namespace QuavaVan.QsoUploading {
 						this.dgvAccounts.Rows[rowIndex].Tag = rt;
 					}
 					this.colEqslCallsign.Items.AddRange(consolidatedStationCallsigns);
-					// This assumes at least one account. With an empty list it throws into the
-					// catch, leaving initialized false and the grid disabled.
-					EqslAccount acc1 = eqslAccounts[0];
-					foreach(string callsign in acc1.StationCallsigns) {
-						// Each callsign is preceded by a space, giving for example " G9ABC M0XYZ".
-						this.txtStationCallsigns.Text += ' ' + callsign;
+					// The first account's station callsigns are shown. With an empty list none are shown.
+					if(eqslAccounts.Count > 0) {
+						EqslAccount acc1 = eqslAccounts[0];
+						foreach(string callsign in acc1.StationCallsigns) {
+							// Each callsign is preceded by a space, giving for example " G9ABC M0XYZ".
+							this.txtStationCallsigns.Text += ' ' + callsign;
+						}
 					}
 					// This must run before initialized is set. Otherwise the SelectedIndexChanged
 					// handler would mark the freshly loaded settings dirty.
