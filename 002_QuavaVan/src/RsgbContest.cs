@@ -346,8 +346,8 @@ namespace QuavaVan
           // Checked in debug builds only.
           System.Diagnostics.Debug.Assert(fourthTuesday.DayOfWeek == DayOfWeek.Tuesday, "Fourth Tuesday date calculation gone wrong");
           DateTime britishSummerTimeStart, britishSummerTimeEnd;
-          // Summer time bounds are listed per year. Any year other than 2010 and 2011 reuses 25
-          // March and 28 October.
+          // Summer time bounds are listed per year. Any year other than 2010 and 2011 takes the
+          // last Sunday of March and the last Sunday of October.
           switch (year)
           {
             case 2010:
@@ -360,8 +360,8 @@ namespace QuavaVan
               break;
             case 2012:
             default:
-              britishSummerTimeStart = new DateTime(year, 3, 25);
-              britishSummerTimeEnd = new DateTime(year, 10, 28);
+              britishSummerTimeStart = new DateTime(year, 3, 31).AddDays(-(int)new DateTime(year, 3, 31).DayOfWeek);
+              britishSummerTimeEnd = new DateTime(year, 10, 31).AddDays(-(int)new DateTime(year, 10, 31).DayOfWeek);
               break;
           }
           // fourthTuesday has a midnight time, so a Tuesday on the start day counts as summer time
@@ -398,8 +398,8 @@ namespace QuavaVan
               break;
             case 2012:
             default:
-              britishSummerTimeStart2 = new DateTime(year2, 3, 25);
-              britishSummerTimeEnd2 = new DateTime(year2, 10, 28);
+              britishSummerTimeStart2 = new DateTime(year2, 3, 31).AddDays(-(int)new DateTime(year2, 3, 31).DayOfWeek);
+              britishSummerTimeEnd2 = new DateTime(year2, 10, 31).AddDays(-(int)new DateTime(year2, 10, 31).DayOfWeek);
               break;
           }
           bool duringBST2 = fourthTuesday2 >= britishSummerTimeStart2 && fourthTuesday2 < britishSummerTimeEnd2;
