@@ -54,7 +54,8 @@ namespace QuavaVan
     public bool AddPostCode(string postCode)
     {
       bool result = false;
-      // Exact, case-sensitive match, so "AB" and "ab" count as two postcodes.
+      // Upper-cased first, so "AB" and "ab" count as one postcode.
+      postCode = postCode.ToUpperInvariant();
       if (!PostCodes.Contains(postCode))
       {
         Console.WriteLine("New postCode: '" + postCode);
@@ -138,8 +139,8 @@ namespace QuavaVan
       sb.Append("PCall=" + CoverSheet.PCall + "\r\n");
       sb.Append("PWWLo=" + CoverSheet.PWWLo + "\r\n");
       sb.Append("PExch=" + locator + "\r\n");
-      sb.Append("PAddr1=" + CoverSheet.PAdr1 + "\r\n");
-      sb.Append("Paddr2=" + CoverSheet.PAdr2 + "\r\n");
+      sb.Append("PAdr1=" + CoverSheet.PAdr1 + "\r\n");
+      sb.Append("PAdr2=" + CoverSheet.PAdr2 + "\r\n");
       sb.Append("PSect=" + CoverSheet.Section.Title + "\r\n");
       sb.Append("PBand=" + CoverSheet.Band.ToString() + "\r\n");
       sb.Append("PClub=" + CoverSheet.PClub + "\r\n");
