@@ -348,7 +348,7 @@ namespace QuavaVan
                         }
                         // The first four characters, e.g. "IO91WM" gives "IO91".
                         // StringCollection.Contains compares case-sensitively.
-                        string largeLocator = gridSquare.Substring(0, 4);
+                        string largeLocator = gridSquare.Substring(0, 4).ToUpperInvariant();
                         if (!largeLocators.Contains(largeLocator))
                         {
                             // M5 only counts this for UK callsigns
