@@ -312,7 +312,16 @@ namespace QuavaVan
 					Chapter chapter;
 					DateTime awardsFrom;
 					byte uactive, uclub, uchapter;
-					DecodeProperties(additional, number, out uactive, out uclub, out uchapter, out awardsFrom);
+					if (additional.Length == 0)
+					{
+						// Lapsed club rows are imported without a packed field, as inactive clubs
+						uactive = 0;
+						uclub = 1;
+						uchapter = (byte)Chapter.None;
+						awardsFrom = Utilities.FistsFormedDate;
+					}
+					else
+						DecodeProperties(additional, number, out uactive, out uclub, out uchapter, out awardsFrom);
 
 					active = (Active)uactive;
 					club = (ClubType)uclub;
@@ -344,7 +353,7 @@ namespace QuavaVan
 					}
 					
 					// These four terms must match the sum added at import (number + line1.Length +
-					// uac + uct). Otherwise every load fails the checksum.
+					// active + club type). Otherwise every load fails the checksum.
 					calculatedChecksum += number;
 					calculatedChecksum += line.Length;
 					calculatedChecksum += (int)active;
@@ -639,7 +648,7 @@ namespace QuavaVan
 								
 								// A later row with an already-listed callsign is dropped without
 								// an error, and it doesn't reach the new file.
-								if (sortedList.ContainsKey(callsign))
+								if (sortedList.ContainsKey(callsign.Length == 0 ? number.ToString() : callsign))
 								{
 									// Callsign already listed: keep the first entry
 								}
@@ -692,7 +701,7 @@ namespace QuavaVan
 										duplicateList.Add(callsign + "\t" + number.ToString(), line1);
 										// Must match the per-row sum that initializeList computes
 										// when reading the file back.
-										checksumHashCodes += number + line1.Length + uac + uct;
+										checksumHashCodes += number + line1.Length + (active.Length != 0 ? active[0] - '0' : uac) + (clubType.Length != 0 ? clubType[0] - '0' : uct);
 									}
 
 									// Only numbers at or above 21982 count. The date stored with
