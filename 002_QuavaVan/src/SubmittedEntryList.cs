@@ -60,7 +60,7 @@ namespace QuavaVan
         {
             // The format is activity/entry/callsign, with dates as yyyyMMdd. The time of EntryDate
             // does not survive a round trip. Fewer than two fields, or a bad date, throws.
-            string[] fields = serial.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] fields = serial.Split(new char[] { '/' }, 3, StringSplitOptions.RemoveEmptyEntries);
             DateTime activityDate = DateTime.ParseExact(fields[0], "yyyyMMdd", null);
             DateTime entryDate = DateTime.ParseExact(fields[1], "yyyyMMdd", null);
             // An empty callsign is dropped by RemoveEmptyEntries, which leaves two fields, so it
