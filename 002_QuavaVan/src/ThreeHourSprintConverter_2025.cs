@@ -106,7 +106,7 @@ namespace QuavaVan
 
                             if (!contactedCallsign && testQso.MemberNo > 0)
                             {
-                                contactedCallsign = contacted.ContainsKey(qso.MemberNo.ToString());
+                                contactedCallsign = contacted.ContainsKey(testQso.MemberNo.ToString());
                             }
 
                             if (contactedCallsign)
@@ -118,6 +118,10 @@ namespace QuavaVan
                             else
                             {
                                 period.ContactedCallsigns.Add(testCallsign, testCallsign);
+                                if (testQso.MemberNo > 0)
+                                {
+                                    contacted[testQso.MemberNo.ToString()] = testCallsign;
+                                }
                                 period.QsoList.Add(testQso);
                                 period.Points += testQso.Points;
                             }
