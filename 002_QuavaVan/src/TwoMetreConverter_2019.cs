@@ -121,9 +121,9 @@ namespace QuavaVan
                qsoList.Add(qso);
 
                int dxcc = qso.Dxcc;
-               // Only DXCC numbers above 1 count as countries. The first QSO with a given country
+               // Only DXCC numbers above 0 count as countries. The first QSO with a given country
                // is the one kept against it.
-               if (dxcc > 1
+               if (dxcc > 0
                &&  !countries.ContainsKey(dxcc))
                   {
                   countries.Add(dxcc, qso);
