@@ -173,6 +173,7 @@ public class UserSettingsGeneral : UserControl
         {
             if (TimeSettingChanged != null)
                 TimeSettingChanged( this, EventArgs.Empty);
+            timeSettingChanged = false;
         }
         
         // The page is clean only once every value above has been written.
@@ -234,7 +235,8 @@ public class UserSettingsGeneral : UserControl
     {
         try
         {
-            this.timeSettingChanged = true;
+            if (this.initialized)
+                this.timeSettingChanged = true;
 
             setDirty();
         }
@@ -407,7 +409,8 @@ public class UserSettingsGeneral : UserControl
             // The preview is refreshed immediately rather than waiting up to 500 ms for the next
             // clock tick.
             this.UpdateLblShowTimesIn24HourFormat( DateTime.UtcNow, DateTime.Now);
-            this.timeSettingChanged = true;
+            if (this.initialized)
+                this.timeSettingChanged = true;
             this.setDirty();
         }
         catch (Exception ex)
