@@ -2212,7 +2212,7 @@ namespace QuavaVan
                     {
                         // XXX takes no value; only the keyword itself is marked for removal.
                         fistsActivitiesInclusion = Utilities.QsoInclusion.Exclude;
-                        keywords[wordCount++].Remove = true;
+                        keywords[wordCount].Remove = true;
                     }
                     else if ((word == COMMENT_FISTS_AWARDS) || (word == COMMENT_FIST_AWARDS))
                     {
@@ -3232,7 +3232,7 @@ namespace QuavaVan
                     {
                         value += "." + decimalDigits;
                     }
-                    if (double.TryParse(value, out watts))
+                    if (double.TryParse(value, AdifNumberStyle, AdifNumberFormatInfo, out watts))
                     {
                         if (units.Length > 0)
                         {
@@ -3825,7 +3825,7 @@ namespace QuavaVan
 
         public static bool IsValidAge(string age)
         {
-            return IsValidInteger(age, 1, MaxAge);
+            return IsValidInteger(age, MinAge - 1, MaxAge);
         }
 
         public static bool IsValidAge(int age)
