@@ -56,6 +56,7 @@ namespace QuavaVan
         private Label label1;
         private RadioButton rbAdifDialectEqsl;
         private bool idle = false;
+        private string overwriteConfirmedFileName = null;
         private IContainer components = null;
 
         internal ExportQsos2()
@@ -226,6 +227,7 @@ namespace QuavaVan
             {
                 // The finally block restores the cursor and re-enables the form after a cancel, a
                 // failure or a declined prompt.
+                this.overwriteConfirmedFileName = null;
                 this.Cursor = Cursors.Default;
                 this.idle = true;
                 this.enableControls();
@@ -340,14 +342,15 @@ namespace QuavaVan
                 // disk only through Save in exportToFile.
                 this.loggingSettings.lastExportFilterIndex = this.saveFileDialog.FilterIndex;
                 this.loggingSettings.lastExportFileName = this.saveFileDialog.FileName;
+                this.overwriteConfirmedFileName = null;
                 try
                 {
                     if (File.Exists(this.saveFileDialog.FileName) == true)
                     {
-                        // The user has already confirmed the overwrite in this dialog. Removing
-                        // the file here means the File.Exists check in exportToFile finds nothing,
-                        // so the user is not asked a second time.
-                        File.Delete(this.saveFileDialog.FileName);
+                        // The user has already confirmed the overwrite in this dialog. Recording
+                        // the name here lets exportToFile skip its own prompt for this file, so
+                        // the user is not asked a second time.
+                        this.overwriteConfirmedFileName = this.saveFileDialog.FileName;
                     }
                 }
                 catch
@@ -386,11 +389,13 @@ namespace QuavaVan
                 }
                 if (allItemsSelected)
                 {
-                    QsoLogging.MessageBoxConfirmExportAllQsos dialog = new QsoLogging.MessageBoxConfirmExportAllQsos();
-                    if (dialog.ShowDialog() == DialogResult.No)
+                    using (QsoLogging.MessageBoxConfirmExportAllQsos dialog = new QsoLogging.MessageBoxConfirmExportAllQsos())
                     {
-                        // Declining returns before any file or setting is touched.
-                        return false;
+                        if (dialog.ShowDialog() == DialogResult.No)
+                        {
+                            // Declining returns before any file or setting is touched.
+                            return false;
+                        }
                     }
                 }
             }
@@ -460,6 +465,7 @@ namespace QuavaVan
             try
             {
                 bool fileExists = false;
+                bool overwriteConfirmed = this.overwriteConfirmedFileName != null && string.Equals(fileName, this.overwriteConfirmedFileName, StringComparison.OrdinalIgnoreCase);
 
                 // Excel output is named without an extension. The "already exists" check covers
                 // both .xls and .xlsx, and no StreamWriter is opened for it, so sw stays null when
@@ -474,7 +480,7 @@ namespace QuavaVan
                     fileExists = File.Exists(fileName);
                 }
 
-                if (fileExists)
+                if (fileExists && !overwriteConfirmed)
                 {
                     // No is the default button, so pressing Enter does not replace an existing
                     // file.
