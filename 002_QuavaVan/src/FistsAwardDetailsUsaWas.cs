@@ -196,7 +196,10 @@ namespace QuavaVan
             try
             {
                 EnableControls(false);
-                new FistsAwardCreateApplication(award, callsign, sourceDetails).ShowDialog();
+                using (FistsAwardCreateApplication dlg = new FistsAwardCreateApplication(award, callsign, sourceDetails))
+                {
+                    dlg.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
