@@ -183,6 +183,15 @@ public class AwardsTests
     }
 
     [Fact]
+    public void RsgbUkacAfterSummerTimeEndsStartsAnHourLater()
+    {
+        // October 2026: summer time ends on Sunday the 25th, so the UKAC on Tuesday the 27th runs 20:00 to 22:30
+        RsgbContest.GetUKACDates(new DateTime(2026, 10, 1), RsgbContestBandId.B50MHz, out DateTime start, out DateTime end);
+        Assert.Equal(new DateTime(2026, 10, 27, 20, 0, 0), start);
+        Assert.Equal(new DateTime(2026, 10, 27, 22, 30, 0), end);
+    }
+
+    [Fact]
     public void Rsgb80mCabrilloFileScoresOnePointPerStation()
     {
         RsgbHfContestInstance instance = new RsgbHfContestInstance
