@@ -242,9 +242,13 @@ namespace QuavaVan
         }
         if (!exclude)
         {
-          // The validated band must be a key of highScoringFreqs, such as "40m". The band may have
-          // been rewritten by ValidateBandWithMessage.
-          if (freq > highScoringFreqs[band].highFreq)
+          // The band may have been rewritten by ValidateBandWithMessage.
+          if (!highScoringFreqs.ContainsKey(band))
+          {
+            reporter.AddGeneral(startTime, callsign, string.Format("QSO ignored: Band '{0}' has no dedicated CW section", band));
+            exclude = true;
+          }
+          else if (freq > highScoringFreqs[band].highFreq)
           {
             reporter.AddGeneral(startTime, callsign, string.Format("QSO ignored: Frequency '{0} MHz' is above the dedicated CW section upper frequency '{1} MHz' for band '{2}'", freq, highScoringFreqs[band].highFreq.ToString("0.000"), band));
             exclude = true;
