@@ -174,10 +174,15 @@ namespace QuavaVan
 
                 if (!splitFile)
                 {
-                    // The indexer throws KeyNotFoundException for a band not in the table, so the
-                    // validated band must be one of its keys. Anything above highFreq is rejected,
+                    // A band not in the table is rejected. Anything above highFreq is rejected,
                     // e.g. 7.045 MHz on 40m.
-                    if (freq > highScoringFreqs[band].highFreq)
+                    if (!highScoringFreqs.ContainsKey(band))
+                    {
+                        reporter.AddGeneral(startTime, callsign,
+                            String.Format("QSO ignored: Band '{0}' has no dedicated CW section", band));
+                        splitFile = true;
+                    }
+                    else if (freq > highScoringFreqs[band].highFreq)
                     {
                         reporter.AddGeneral(startTime, callsign, 
                             String.Format("QSO ignored: Frequency '{0} MHz' is above the dedicated CW section upper frequency '{1} MHz' for band '{2}'",
