@@ -184,9 +184,14 @@ namespace QuavaVan
                 }
                 if (!ignore)
                 {
-                    // Anything above the section top is rejected outright, e.g. 7.045 MHz on 40m
-                    // against 7.040. Here band must be one of the keys of highScoringFreqs.
-                    if (freq > highScoringFreqs[band].highFreq)
+                    // A band not in highScoringFreqs is rejected. Anything above the section top is
+                    // rejected outright, e.g. 7.045 MHz on 40m against 7.040.
+                    if (!highScoringFreqs.ContainsKey(band))
+                    {
+                        reporter.AddGeneral(startTime, callsign, $"QSO ignored: Band '{band}' has no dedicated CW section");
+                        ignore = true;
+                    }
+                    else if (freq > highScoringFreqs[band].highFreq)
                     {
                             reporter.AddGeneral(startTime, callsign, $"QSO ignored: Frequency '{freq} MHz' is above the dedicated CW section upper frequency '{highScoringFreqs[band].highFreq.ToString("0.000")} MHz' for band '{band}'");
                         ignore = true;
