@@ -563,12 +563,12 @@ namespace QuavaVan
                 {
                     // Each entry is anchored at the start and joined as alternatives, e.g. "G M"
                     // gives "(^G)|(^M)". Entries are used as regex text, so they act as prefix
-                    // patterns. With no entries the pattern is empty and matches every callsign.
+                    // patterns. With no entries the pattern matches no callsign.
                     regexString += string.Format("{0}(^{1})",
                         (regexString.Length == 0 ? "" : "|"), call);
                 }
 
-                callsignRegex = new Regex(regexString);
+                callsignRegex = new Regex((regexString.Length == 0) ? "(?!)" : regexString);
                 retcode = true;
             }
             catch (Exception err)
