@@ -597,7 +597,7 @@ namespace QuavaVan
           pattern += string.Format("{0}(^{1})", pattern.Length == 0 ? "" : "|", item);
 
         // Construct the reg exp
-        callsignRegex = new Regex(pattern);
+        callsignRegex = new Regex((pattern.Length == 0) ? "(?!)" : pattern);
         success = true;
       }
       catch (Exception e)
