@@ -708,7 +708,7 @@ namespace QuavaVan
                         regEx.Length == 0 ? "" : "|",
                         callSign);
                 }
-                callsignRegex = new Regex(regEx);
+                callsignRegex = new Regex((regEx.Length == 0) ? "(?!)" : regEx);
 
                 loaded = true;
             }
