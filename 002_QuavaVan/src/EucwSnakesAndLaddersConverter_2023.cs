@@ -498,11 +498,10 @@ namespace QuavaVan
                 {
                     // Each whitespace-separated token becomes a start-anchored alternative, e.g.
                     // "AB CD" gives "(^AB)|(^CD)". Tokens are inserted unescaped, so they are read
-                    // as regex syntax. An empty list gives an empty pattern, which matches every
-                    // callsign.
+                    // as regex syntax. An empty list gives a pattern that matches no callsign.
                     oneRegex += string.Format("{0}(^{1})", oneRegex.Length == 0 ? "" : "|", aCallsignOnly);
                 }
-                callsignRegex = new Regex(oneRegex);
+                callsignRegex = new Regex((oneRegex.Length == 0) ? "(?!)" : oneRegex);
                 success = true;
 
             }
