@@ -172,17 +172,8 @@ namespace QuavaVan.FistsActivities
                 ignoreQso = true;
             }
 
-            // Don't count dup per band QSO
-            if (!ignoreQso)
-            {
-                // Judged on the logged band, before ValidateBandWithMessage may change band
-                // through ref.
-                if (utils.WorkedMaxOncePerBandPerDay(callsign, band, startTime))
-                {
-                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + band + " on " + startTime.ToString("yyyy/MM/dd"));
-                    ignoreQso = true;
-                }
-            }
+            // Band as logged, before ValidateBandWithMessage may change band through ref.
+            string loggedBand = band;
 
             // Don't count this QSO if band frequencey mismatch!
             if (!ignoreQso)
@@ -241,6 +232,17 @@ namespace QuavaVan.FistsActivities
                     reporter.AddGeneral(startTime, callsign, "QSO comment: duration is less than the recommended 5 minutes");
                 }
 
+            }
+            // Don't count dup per band QSO
+            if (!ignoreQso)
+            {
+                // Judged on the logged band, before ValidateBandWithMessage may change band
+                // through ref.
+                if (utils.WorkedMaxOncePerBandPerDay(callsign, loggedBand, startTime))
+                {
+                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + loggedBand + " on " + startTime.ToString("yyyy/MM/dd"));
+                    ignoreQso = true;
+                }
             }
             // Only consider this QSO if we are not ignoring it
             if (!ignoreQso)
