@@ -176,16 +176,8 @@ namespace QuavaVan.FistsActivities
                 prop_ignore = true;
             }
 
-            if (!prop_ignore)
-			{
-				// This check runs on the band as logged, before ValidateBandWithMessage may change
-				// it.
-				if (utils.WorkedMaxOncePerBandPerDay2022(callsign, band, startTime))
-				{
-					reporter.AddGeneral(startTime, callsign, @"QSO ignored: Already worked once on " + band + @" on " + startTime.ToString("yyyy/MM/dd"));
-					prop_ignore = true;
-				}
-			}
+			// Band as logged, before ValidateBandWithMessage may change it.
+			string loggedBand = band;
 
             if (!prop_ignore)
             {
@@ -239,6 +231,17 @@ namespace QuavaVan.FistsActivities
 						reporter.AddGeneral(startTime, callsign, @"QSO ignored: duration is less than 5 minutes");
 						prop_ignore = true;
 					}
+				}
+			}
+
+            if (!prop_ignore)
+			{
+				// This check runs on the band as logged, before ValidateBandWithMessage may change
+				// it, and after the other checks, so a rejected QSO is not recorded as worked.
+				if (utils.WorkedMaxOncePerBandPerDay2022(callsign, loggedBand, startTime))
+				{
+					reporter.AddGeneral(startTime, callsign, @"QSO ignored: Already worked once on " + loggedBand + @" on " + startTime.ToString("yyyy/MM/dd"));
+					prop_ignore = true;
 				}
 			}
 
