@@ -147,4 +147,18 @@ public class ConvertersTests
         Assert.Contains("DL1BBB: QSO ignored: ", reporter.Messages);
         Assert.Contains("F5CCC: QSO ignored: duration is less than 5 minutes", reporter.Messages);
     }
+
+    [Fact]
+    public void SnakesAndLaddersIgnoresAQsoOnABandWithNoDedicatedSectionAndScoresTheRest()
+    {
+        FistsActivity activity = Calendar.GetActivity("EucwSnakesAndLadders", 2025, false);
+        LogbookDataSet.LOGBOOKDataTable log = Log(activity.GetActivitySessionsForMonth(3).First().Start.AddMinutes(10), "40m", "", "G3AAA", "DL1BBB");
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[1]).COL_BAND = "60m";
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[1]).COL_FREQ = 5.355;
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry = Convert("EucwSnakesAndLadders", 2025, 3, log, reporter);
+        Assert.Equal(new[] { "G3AAA" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
+        Assert.Contains("DL1BBB: QSO ignored: Band '60m' has no dedicated CW section", reporter.Messages);
+    }
 }
