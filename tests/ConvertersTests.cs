@@ -161,4 +161,18 @@ public class ConvertersTests
         Assert.Equal(new[] { "G3AAA" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
         Assert.Contains("DL1BBB: QSO ignored: Band '60m' has no dedicated CW section", reporter.Messages);
     }
+
+    [Fact]
+    public void QrsWeekCountsAValidQsoAfterARejectedOneWithTheSameCallBandAndDay()
+    {
+        FistsActivity activity = Calendar.GetActivity("EucwQrsWeek", 2016, false);
+        DateTime day = activity.Sessions[0].Start.AddHours(10);
+        LogbookDataSet.LOGBOOKDataTable log = Log(day, "40m", "", "G3AAA", "G3AAA");
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_RST_RCVD = "";
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry = Convert("EucwQrsWeek", 2016, activity.Sessions[0].Start.Month, log, reporter);
+        Assert.Equal(new[] { day.AddMinutes(10) }, entry.FirstResult.QsoList.Select(q => q.StartTime));
+        Assert.DoesNotContain("Already worked once", reporter.Messages);
+    }
 }
