@@ -83,6 +83,26 @@ public class ClubServiceTests : IClassFixture<ClubServiceFixture>
         Assert.True(File.Exists(Utilities.FistsEntriesPath));
     }
 
+    // A member list with lapsed club rows (four fields, no callsign; here one listed twice) is imported and loads
+    [Fact]
+    public void MemberListWithLapsedClubRowsIsImportedAndLoads()
+    {
+        string list = Path.Combine(service.Data, "memberlist.csv");
+        string original = File.ReadAllText(list);
+        try
+        {
+            File.AppendAllText(list, "1010,,Lapsed Club,Hull\r\n1010,,Lapsed Club,Hull\r\n");
+            Assert.True(new Download().DownloadFile("G0XAA", out string message), message);
+            Assert.Equal("Success", message);
+            Callsign.ResetFistsLookup();
+            Assert.Equal(22002, Callsign.GetCallsign("M0XAI").FistsMemberNo);
+        }
+        finally
+        {
+            File.WriteAllText(list, original);
+        }
+    }
+
     // Once the entries file is installed, a download adds only the records the server has beyond the local count
     [Fact]
     public void LaterDownloadsAddOnlyTheNewEntries()
