@@ -242,6 +242,27 @@ public class AwardsTests
     }
 
     [Fact]
+    public void CountryListThatFailsToLoadDoesNotBlockLaterCalls()
+    {
+        CountryList list = CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+        try
+        {
+            // Cl3b reads cty.tsv, which is not shipped, so its background load fails
+            list.Reset();
+            Assert.False(File.Exists(new CountryListCl3b().CountriesAppPath));
+            CountryList.GetCountryList(CountryList.ListType.Cl3b, true);
+            var second = System.Threading.Tasks.Task.Run(() => CountryList.GetCountryList(CountryList.ListType.Cl3b, true));
+            Assert.True(second.Wait(TimeSpan.FromSeconds(30)));
+        }
+        finally
+        {
+            list.Reset();
+            CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+            CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
+        }
+    }
+
+    [Fact]
     public void LocatorDistancesAreGreatCircleKilometres()
     {
         // IO91WM (London) to JN18EU (Paris), about 340 km; one square apart is a few km
