@@ -242,6 +242,28 @@ public class AwardsTests
     }
 
     [Fact]
+    public void AMemberLeftOutOfANewMemberListIsNoLongerAMember()
+    {
+        string full = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "e", "memberlist.csv");
+        string shorter = Path.Combine(Path.GetTempPath(), "e1-" + Guid.NewGuid().ToString("N") + ".csv");
+        File.WriteAllLines(shorter, File.ReadAllLines(full).Where(l => !l.Contains(",JA1XAF,")));
+        Assert.Equal(1006, Callsign.GetCallsign("JA1XAF").FistsMemberNo);
+        try
+        {
+            FistsLookup.CreateMemberList(shorter);
+            Callsign.ResetFistsLookup();   // what the main form does for MemberListUpdated
+            Assert.Equal(-1, Callsign.GetCallsign("JA1XAF").FistsMemberNo);
+            Assert.False(Callsign.GetCallsign("JA1XAF").IsCurrentFistsMember);
+        }
+        finally
+        {
+            FistsLookup.CreateMemberList(full);
+            Callsign.ResetFistsLookup();
+            File.Delete(shorter);
+        }
+    }
+
+    [Fact]
     public void CountryListThatFailsToLoadDoesNotBlockLaterCalls()
     {
         CountryList list = CountryList.GetCountryList(CountryList.ListType.Cl2b, true);
