@@ -157,6 +157,40 @@ namespace QuavaVan.Tests
             Assert.Throws<ArgumentException>(() => new AdifRules("9.9.9", null));
         }
 
+        // CSV: a blank line or a line of empty cells between QSOs ends no extra record, and a quote inside a plain cell is kept once.
+        [Fact]
+        public void CsvBlankLinesAndAQuoteInsideACellGiveEachQsoOnce()
+        {
+            List<Dictionary<string, Field>> records = new List<Dictionary<string, Field>>();
+            int[] counts = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                string file = WriteFile("log" + i + ".csv", "CALL,QSO_DATE,TIME_ON,MODE,NAME\r\n" +
+                    "G3AB,2024/01/05,14:30:00,CW,O\"Neil\r\n" + (i == 0 ? "" : "\r\n,,,,\r\n") + "DL1XY,20240106,080500,CW,Udo\r\n");
+                records.Clear();
+                using (AdifRecordReader reader = new AdifRecordReader("2.2.3", AdifRecordReader.AnalyzeOptions.FormatAndRepair, (m, l, p) => { }, null, records.Add))
+                {
+                    Assert.True(reader.ReadAdif(file, AdifContainerType.Csv, Encoding.UTF8, file + ".report.txt"));
+                    counts[i] = reader.NumberOfQsoRecordsRead;
+                }
+            }
+            Assert.Equal(counts[0], counts[1]);
+            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105 TIME_ON=143000 MODE=CW   NAME=O\"Neil", "CALL=DL1XY QSO_DATE=20240106 TIME_ON=080500 MODE=CW   NAME=Udo" },
+                Qsos(records));
+        }
+
+        // A TIMEOFF in the comment is the end's time of day: one before TIME_ON ends the QSO after midnight.
+        [Fact]
+        public void CommentTimeOffBeforeTimeOnEndsTheQsoAfterMidnight()
+        {
+            string file = WriteFile("late.adi", "<ADIF_VER:5>2.2.3<EOH>\r\n" +
+                "<CALL:4>G3AB<QSO_DATE:8>20240105<TIME_ON:6>235000<MODE:2>CW<FREQ:5>14.06<COMMENT:12>TIMEOFF 0005<EOR>\r\n");
+            LogbookDataSet.LOGBOOKDataTable loaded;
+            string details;
+            Assert.NotEqual(AdifLoader.ResultValue.Failed, new AdifLoader(null).Fill(file, Path.Combine(dir, "report.txt"), false, "", out loaded, out details));
+            Assert.Equal(new DateTime(2024, 1, 6, 0, 5, 0), ((LogbookDataSet.LOGBOOKRow)loaded.Rows[0]).COL_TIME_OFF);
+        }
+
         // Export and source log: the program's export in each container type is loaded back as the source log.
         [Fact]
         public void ProgramExportLoadsBackFromAdxCsvAndExcel()
