@@ -212,4 +212,19 @@ public class NewQsoTests
         Assert.Equal(new[] { "G4AAA", "G4AAA", "G4AAA", "England" }, new[] { saved.COL_STATION_CALLSIGN, saved.COL_OWNER_CALLSIGN, saved.COL_OPERATOR, saved.COL_MY_COUNTRY });
         sheet.Close();
     }
+
+    [Fact]
+    public void Sheet_LaterQsoOfTheSameDayGivesTheDefaultsForTheNextEntry()
+    {
+        NewLogbook();
+        NewQsoSheet sheet = Open<NewQsoSheet>(new List<string>(), DialogResult.Yes, Callsign.GetCallsign("G4AAA"), QsoLogbook.DbTable.Table);
+        DataGridView grid = Get<DataGridView>(sheet, "dgvQsos");
+        string day = "Date=" + DateTime.UtcNow.AddDays(-1).ToString("dd MMM yyyy") + "|Mode=CW|StationCallsign=G4AAA|";
+        Cells(grid.Rows[grid.Rows.Add()], day + "Start=10:00|End=10:05|Freq=7.028|Callsign=F5XYZ");
+        Cells(grid.Rows[grid.Rows.Add()], day + "Start=11:00|End=11:05|Freq=14.06|Callsign=I2ABC");
+        Assert.True((bool)Call(sheet, "Save"));
+        Assert.Equal(new TimeSpan(11, 5, 0), LoggingSettings.Default.lastEndTime.TimeOfDay);
+        Assert.Equal(14.06, LoggingSettings.Default.lastFreq, 3);
+        sheet.Close();
+    }
 }
