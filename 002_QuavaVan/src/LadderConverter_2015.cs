@@ -92,6 +92,7 @@ namespace QuavaVan
 			FistsActivity activity, out FistsActivityResultSet results)
 		{
 			this.myCalls = new  ActivityCore.TransmittedCallsignList(entrantCallsign);
+			this.qsosWithLocator = 0;
 
 			reporter.Title = "Report on " + activity.Title;
 
