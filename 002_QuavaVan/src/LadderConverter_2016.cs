@@ -135,6 +135,7 @@ namespace QuavaVan
             out FistsActivityResultSet results)
         {
 			myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+			qsosWithLocator = 0;
             // The last entry date comes from the first session definition of the activity, for the
             // given month.
             DateTime lastEntryDate = activity.Sessions[0].GetLastEntryDateForRepeatingActivity(yearNumber, monthNumber);
