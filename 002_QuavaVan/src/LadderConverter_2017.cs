@@ -109,6 +109,7 @@ namespace QuavaVan
 		int yearNumber, int yearNumberNext, FistsActivity activity, out FistsActivityResultSet results)
 	   {
 		myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+		qsosWithLocator = 0;
 		// 7 days inset from end of day for last entry date, not whole days
 		DateTime lastEntryDate = activity.Sessions[0].GetLastEntryDateForRepeatingActivity(yearNumber, monthNumber);
 
