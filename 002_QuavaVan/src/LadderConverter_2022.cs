@@ -20,6 +20,7 @@ namespace QuavaVan
         public override void Convert(Callsign entrantCallsign, LogbookDataSet.LOGBOOKDataTable tbl, FISTSLogConv.SourceDetails sourceDetails, MessageReporting reporter, int monthNumber, int monthNumberNext, string monthName, int yearNumber, int yearNumberNext, FistsActivity activity, out FistsActivityResultSet results)
         {
             myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+            qsosWithLocator = 0;
             DateTime lastEntryTime = activity.Sessions[0].GetLastEntryDateForRepeatingActivity(yearNumber, monthNumber);
 
             reporter.Title = "Report on " + activity.Title;
