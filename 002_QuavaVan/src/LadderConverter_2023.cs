@@ -115,6 +115,7 @@ namespace QuavaVan
             FistsActivity activity, out FistsActivityResultSet results)
 		{
             myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+            qsosWithLocator = 0;
 
 			DateTime lastEntryDate = activity.Sessions[0].GetLastEntryDateForRepeatingActivity(yearNumber, monthNumber);
 			reporter.Title = "Report on " + activity.Title;
