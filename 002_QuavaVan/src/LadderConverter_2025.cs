@@ -50,6 +50,7 @@ namespace QuavaVan
             reporter.DisplayMissingMemberNumberList = false;
 
             this.myCalls = new ActivityCore.TransmittedCallsignList(entrantCallsign);
+            qsosWithLocator = 0;
 
             // This is a repeating activity, so the entry deadline is worked out for the given year
             // and month rather than read from a session.
