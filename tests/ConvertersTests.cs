@@ -175,4 +175,31 @@ public class ConvertersTests
         Assert.Equal(new[] { day.AddMinutes(10) }, entry.FirstResult.QsoList.Select(q => q.StartTime));
         Assert.DoesNotContain("Already worked once", reporter.Messages);
     }
+
+    [Fact]
+    public void Ladder2015ScoresAQsoThatEndsInsideASessionInThatSession()
+    {
+        // March 2015: the second Sunday is the 8th and the fourth the 22nd
+        FistsActivity activity = Calendar.GetActivity("FistsLadder", 2015, false);
+        LogbookDataSet.LOGBOOKDataTable log = Log(new DateTime(2015, 3, 8, 18, 10, 0), "40m", "", "G3AAA", "G3AAA");
+        Move(log, 1, new DateTime(2015, 3, 22, 13, 58, 0), 5);   // ends inside the fourth Sunday's 14:00 session
+
+        FistsActivityResultSet entry;
+        LadderConverter.Create(2015).Convert(Me, log, new FISTSLogConv.SourceDetails(), Reporter(), 3, 4, "March", 2015, 2015, activity, out entry);
+        Assert.Equal(2, entry.FirstResult.QsoList.Count);
+    }
+
+    [Fact]
+    public void ThreeHourSprintScoresAMemberOnceInThePeriodUnderEitherCall()
+    {
+        FistsActivity activity = Calendar.GetActivity("FistsThreeHourSprint", 2025, false);
+        LogbookDataSet.LOGBOOKDataTable log = Log(activity.Sessions[0].Start.AddMinutes(10), "40m", "", "G3AAA", "M0AAA", "F5CCC");
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_FISTS = 1234;
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[1]).COL_FISTS = 1234;
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry = Convert("FistsThreeHourSprint", 2025, 2, log, reporter);
+        Assert.Equal(new[] { "G3AAA", "F5CCC" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
+        Assert.Contains("M0AAA: QSO ignored: Only one QSO with an operator", reporter.Messages);
+    }
 }
