@@ -220,11 +220,11 @@ namespace QuavaVan.FistsActivities
 				foreach (string prefix in callsignPrefixes)
 				{
 					// Each prefix is anchored at the start, giving "(^G)|(^M)" for prefixes G and
-					// M. Prefixes are inserted as regex text. With no prefixes the pattern is
-					// empty and matches every callsign.
+					// M. Prefixes are inserted as regex text. With no prefixes the pattern
+					// matches no callsign.
 					pat += string.Format("{0}(^{1})", (pat.Length == 0 ? "" : "|"), prefix);
 				}
-				callsignRegex = new Regex(pat);
+				callsignRegex = new Regex((pat.Length == 0) ? "(?!)" : pat);
 
 				result = true;
 			}
