@@ -433,7 +433,7 @@ namespace QuavaVan {
                         // pattern as regex text.
                         callsignPattern += string.Format("{0}(^{1})", callsignPattern.Length == 0 ? "" : "|", callsign);
                     }
-                    callsignRegex = new Regex(callsignPattern);
+                    callsignRegex = new Regex((callsignPattern.Length == 0) ? "(?!)" : callsignPattern);
                     success = true;
                 }
             } catch (Exception ex) {
