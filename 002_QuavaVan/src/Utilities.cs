@@ -1726,10 +1726,10 @@ namespace QuavaVan
         }
 
         /// <summary>
-        /// Despite the name, true means the contact is to be dropped. That is when it is excluded,
+        /// True means the contact is to be dropped. That is when it is excluded,
         /// not complete, made by an unacceptable propagation mode, or the callsign is a CQ call.
         /// </summary>
-        public static bool IsValidQso(bool excludeContact, bool qsoComplete, string propMode, Callsign callsign)
+        public static bool IsQsoToIgnore(bool excludeContact, bool qsoComplete, string propMode, Callsign callsign)
         {
             return excludeContact || !qsoComplete || !IsAcceptablePropMode(propMode) || callsign.IsCallsignCQ;
         }

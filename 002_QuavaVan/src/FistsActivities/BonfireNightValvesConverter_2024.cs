@@ -101,7 +101,7 @@ namespace QuavaVan.FistsActivities
 
             // A true result here marks the record as skipped, and none of the later checks then
             // run.
-            var ignoreQso = Utilities.IsValidQso(commentValues.FistsActivitiesExclude, qsoComplete, propMode, callsign);
+            var ignoreQso = Utilities.IsQsoToIgnore(commentValues.FistsActivitiesExclude, qsoComplete, propMode, callsign);
 
             if (!ignoreQso)
             {

@@ -114,7 +114,7 @@ namespace QuavaVan.FistsActivities
 			QsoCommentValues qsoCommentValues = new QsoCommentValues(comment, true);
 
 			// The result acts as the exclude flag. True drops the contact without a message.
-			bool extractedCQ = Utilities.IsValidQso(qsoCommentValues.FistsActivitiesExclude, 
+			bool extractedCQ = Utilities.IsQsoToIgnore(qsoCommentValues.FistsActivitiesExclude, 
 				qsoComplete, propMode, callsign);
 
 			if (!extractedCQ)

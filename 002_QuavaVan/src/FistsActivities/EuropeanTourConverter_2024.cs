@@ -118,10 +118,10 @@ namespace QuavaVan.FistsActivities
             // Get the FISTS member number of the worked station
             int memNo;
             bool eliminated;
-            // IsValidQso takes the extraction result and returns the combined eliminated flag.
+            // IsQsoToIgnore takes the extraction result and returns the combined eliminated flag.
             Utilities.ExtractFistsFromComment2016(cmt, fistsMemberNo, out memNo, out eliminated);
             // Is the QSO valid?
-            eliminated = Utilities.IsValidQso(eliminated, qsoComplete, propMode, callsign);
+            eliminated = Utilities.IsQsoToIgnore(eliminated, qsoComplete, propMode, callsign);
 
             if (!eliminated)
             {

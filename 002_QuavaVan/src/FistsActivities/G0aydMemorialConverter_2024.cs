@@ -172,7 +172,7 @@ namespace QuavaVan.FistsActivities
         {
             QsoCommentValues qcv = new QsoCommentValues(comment, true);
 
-            bool excludeRecord = Utilities.IsValidQso(qcv.FistsActivitiesExclude, qsoComplete, propMode, callsign);
+            bool excludeRecord = Utilities.IsQsoToIgnore(qcv.FistsActivitiesExclude, qsoComplete, propMode, callsign);
 
             if (!excludeRecord)
             {

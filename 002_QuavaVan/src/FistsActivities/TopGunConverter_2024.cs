@@ -194,7 +194,7 @@ namespace QuavaVan.FistsActivities {
 
             // The result is stored as the rejection flag, so true here means the QSO is dropped.
             // The flag from the member-number extraction is passed in so it is not lost.
-            invalidQso = Utilities.IsValidQso(invalidQso, qsoComplete, propMode, callsign);
+            invalidQso = Utilities.IsQsoToIgnore(invalidQso, qsoComplete, propMode, callsign);
 
             if (!invalidQso)
             {

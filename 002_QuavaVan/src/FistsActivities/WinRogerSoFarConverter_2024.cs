@@ -135,7 +135,7 @@ namespace QuavaVan.FistsActivities {
             QsoCommentValues commentDetails = new QsoCommentValues(comment, false);
 
             // True means the QSO is dropped, with no message.
-            invalidQso = Utilities.IsValidQso(invalidQso, qsoComplete, propMode, callsign);
+            invalidQso = Utilities.IsQsoToIgnore(invalidQso, qsoComplete, propMode, callsign);
 
             if (!invalidQso)
             {
