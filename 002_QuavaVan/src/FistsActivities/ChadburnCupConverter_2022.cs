@@ -303,28 +303,28 @@ namespace QuavaVan.FistsActivities
         // Returns whether have done for this day
         private bool GetWorkedClubMax(int memberNo, DateTime startTime, Callsign callsign, string band)
         {
-            bool bbool1 = false;
-            bool bbool2 = false;
+            bool callsignWorked = false;
+            bool bandWorked = false;
 
             // Both keys start with the member number and the calendar date of the logged time,
             // e.g. "123|20220115|", then add the callsign hash or the band. A contact is refused
             // if either key exists. Keys are added only when both are new, so a refused contact
             // blocks nothing later. Example: club 123 worked as A on 20m, then A on 40m is refused
             // (callsign), B on 20m is refused (band), and B on 40m counts.
-            string str1 = memberNo.ToString() + "|" + startTime.ToString("yyyyMMdd") + "|";
-            string strKeyCS = str1 + callsign.BaseHash;
-            string strKeyBand = str1 + band;
+            string strKeyPrefix = memberNo.ToString() + "|" + startTime.ToString("yyyyMMdd") + "|";
+            string strKeyCS = strKeyPrefix + callsign.BaseHash;
+            string strKeyBand = strKeyPrefix + band;
 
-            bbool1 = workedClubCallCounts.ContainsKey(strKeyCS);
-            bbool2 = workedClubBandCounts.ContainsKey(strKeyBand);
+            callsignWorked = workedClubCallCounts.ContainsKey(strKeyCS);
+            bandWorked = workedClubBandCounts.ContainsKey(strKeyBand);
         
-            if (!bbool1 && !bbool2)
+            if (!callsignWorked && !bandWorked)
             {
                 workedClubCallCounts[strKeyCS] = 1;
                 workedClubBandCounts[strKeyBand] = 1;
             }
 
-            return (bbool1||bbool2);
+            return (callsignWorked||bandWorked);
         }
 
         // Returns whether have done for this day
