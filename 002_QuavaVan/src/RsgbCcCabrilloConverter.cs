@@ -89,16 +89,16 @@ namespace QuavaVan
                         Utilities.ExtractSxxSxxInfoV5(q.COL_SRX_STRING, out srx, out sxxInfo);
                     if (srx <= 0)
                     {
-                        string[] sxxs = rstRcvd.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
-                        if (sxxs.Length >= 2)
+                        string[] rstWords = rstRcvd.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
+                        if (rstWords.Length >= 2)
                         {
-                            rstRcvd = sxxs[0];
+                            rstRcvd = rstWords[0];
                             // A second word that is not a number leaves srx at 0, which
                             // ConvertRecord reports as a missing serial.
-                            int.TryParse(sxxs[1], out srx);
-                            if (sxxs.Length >= 3 && postCode.Length == 0)
+                            int.TryParse(rstWords[1], out srx);
+                            if (rstWords.Length >= 3 && postCode.Length == 0)
                             {
-                                postCode = string.Join(" ", sxxs, 2, sxxs.Length - 2);
+                                postCode = string.Join(" ", rstWords, 2, rstWords.Length - 2);
                             }
                         }
                     }
@@ -107,11 +107,11 @@ namespace QuavaVan
                         Utilities.ExtractSxxSxxInfoV5(q.COL_STX_STRING, out stx, out sxxInfo);
                     if (stx <= 0)
                     {
-                        string[] sxxs = rstSent.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
-                        if (sxxs.Length >= 2)
+                        string[] rstWords = rstSent.Split(Utilities.SPACE_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
+                        if (rstWords.Length >= 2)
                         {
-                            rstSent = sxxs[0];
-                            int.TryParse(sxxs[1], out stx);
+                            rstSent = rstWords[0];
+                            int.TryParse(rstWords[1], out stx);
                         }
                     }
                     ConvertRecord(
