@@ -65,8 +65,8 @@ namespace QuavaVan
 					};
 
 					highScoringFreqs = new Dictionary<string,HighScoringFreqPair>(freqPairs.Length);
-					foreach (HighScoringFreqPair hsfp in freqPairs)
-						highScoringFreqs.Add(hsfp.band, hsfp);
+					foreach (HighScoringFreqPair freqPair in freqPairs)
+						highScoringFreqs.Add(freqPair.band, freqPair);
 				}
 
                 reporter.Title = "Report on " + activity.Title;

@@ -67,8 +67,8 @@ namespace QuavaVan {
             , new HighScoringFreqPair("2m", 144.100, 144.110)
           };
                     highScoringFreqs = new Dictionary<string, HighScoringFreqPair>(arr.Length);
-                    foreach (HighScoringFreqPair hsfp in arr) {
-                        highScoringFreqs.Add(hsfp.band, hsfp);
+                    foreach (HighScoringFreqPair freqPair in arr) {
+                        highScoringFreqs.Add(freqPair.band, freqPair);
                     }
                 }
 
