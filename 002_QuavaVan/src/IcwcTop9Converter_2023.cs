@@ -53,7 +53,7 @@ namespace QuavaVan {
                 this.loadCountriesFile(EucwCountriesPath, yearNumber, monthNumber);
                 // The table is static, so it is built once and shared by every instance.
                 if (highScoringFreqs == null) {
-                    HighScoringFreqPair[] arr = new HighScoringFreqPair[] {
+                    HighScoringFreqPair[] freqPairs = new HighScoringFreqPair[] {
             new HighScoringFreqPair("160m", 1.828, 1.838) ,
             new HighScoringFreqPair("80m", 3.560, 3.570) ,
             new HighScoringFreqPair("40m", 7.030, 7.040) ,
@@ -66,8 +66,8 @@ namespace QuavaVan {
             , new HighScoringFreqPair("6m", 50.090, 50.100)
             , new HighScoringFreqPair("2m", 144.100, 144.110)
           };
-                    highScoringFreqs = new Dictionary<string, HighScoringFreqPair>(arr.Length);
-                    foreach (HighScoringFreqPair freqPair in arr) {
+                    highScoringFreqs = new Dictionary<string, HighScoringFreqPair>(freqPairs.Length);
+                    foreach (HighScoringFreqPair freqPair in freqPairs) {
                         highScoringFreqs.Add(freqPair.band, freqPair);
                     }
                 }
