@@ -29,7 +29,7 @@ namespace QuavaVan
         /// <summary>
         /// Dictionary of worked DXCCs
         /// </summary>
-        private Dictionary<int, int> dxcss = new Dictionary<int, int>(20);
+        private Dictionary<int, int> workedDxccs = new Dictionary<int, int>(20);
 
         /// <summary>
         /// List of transmitted callsigns
@@ -283,9 +283,9 @@ namespace QuavaVan
                     // Countries are tracked per converter instance. Rows come in time order, so
                     // the earliest accepted contact with each country gets the new-country
                     // multiplier.
-                    if (!dxcss.ContainsKey(dxcc))
+                    if (!workedDxccs.ContainsKey(dxcc))
                     {
-                        dxcss.Add(dxcc, dxcc);
+                        workedDxccs.Add(dxcc, dxcc);
                         wkdEuro = 5;
                     }
 
