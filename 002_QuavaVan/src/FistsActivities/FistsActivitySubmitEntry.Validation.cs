@@ -178,8 +178,8 @@ namespace QuavaVan.FistsActivities {
                 #endregion
                 // The entry is prepared in Manager format for display only. The dialog is modal,
                 // so this handler waits until it closes.
-                PreviewActivityEntry peae = new PreviewActivityEntry("Preview "+activityResultSet.Title ,PrepareEntryForSubmission(EntryFormat.Manager), filetype);
-                peae.ShowDialog();
+                PreviewActivityEntry previewWindow = new PreviewActivityEntry("Preview "+activityResultSet.Title ,PrepareEntryForSubmission(EntryFormat.Manager), filetype);
+                previewWindow.ShowDialog();
                 }
             catch (Exception ex) {
                 Logger.Log2Box("Exception while previewing activity log" ,ex);
