@@ -30,9 +30,9 @@ namespace QuavaVan
             using (StreamWriter streamWrtr = new StreamWriter
                 (@"C:\Documents and Settings\Beldatra\My Documents\Visual Studio 2005\Projects\QuavaVan\QuavaVan\" + Utilities.CalendarFileName))
             {
-                ActivityCalendar acal = InitializeCalendar();
+                ActivityCalendar calendar = InitializeCalendar();
                 XmlSerializer serializer = new XmlSerializer(typeof(ActivityCalendar));
-                serializer.Serialize(streamWrtr, acal);
+                serializer.Serialize(streamWrtr, calendar);
             }
         }
 
