@@ -3,7 +3,7 @@ using System.Reflection;
 using QuavaVan;
 
 /// <summary>
-/// What the program's start sets up before any job: its installation folder, where the data files it ships
+/// What the program's start sets up before anything else runs: its installation folder, where the data files it ships
 /// are (under the test host it would be the host's folder), and the country list, whose first call starts
 /// loading it and whose second call waits for it, as the main form's Load and its later users do.
 /// </summary>
