@@ -82,9 +82,9 @@ namespace QuavaVan
 		/// </summary>
 		private readonly Encoding encoding = Encoding.GetEncoding("Windows-1252");
 
-		private Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>((int)CountryList.maxEntities);
-		private Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>((int)CountryList.maxExceptionCalls);
-		private Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>((int)CountryList.maxPrefixCalls);
+		private Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>(CountryList.maxEntities);
+		private Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>(CountryList.maxExceptionCalls);
+		private Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>(CountryList.maxPrefixCalls);
 
 		private readonly char[] tab = new char[] { '\t' };
 
@@ -653,18 +653,18 @@ namespace QuavaVan
 
 				// Everything is built in local collections and assigned to the fields only at the
 				// end. A parse that throws part way leaves the previously loaded data in place.
-				Dictionary<int, ClEntity> temporary = new Dictionary<int, ClEntity>((int)maxEntities);
-				SortedList<string, CountryListCl3b.ClException> exPerCall = new SortedList<string, CountryListCl3b.ClException>((int)maxExceptionPerCall);
-				Dictionary<string, SortedList<string, CountryListCl3b.ClException>> exceptionsTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClException>>((int)maxExceptionCalls);
+				Dictionary<int, ClEntity> temporary = new Dictionary<int, ClEntity>(maxEntities);
+				SortedList<string, CountryListCl3b.ClException> exPerCall = new SortedList<string, CountryListCl3b.ClException>(maxExceptionPerCall);
+				Dictionary<string, SortedList<string, CountryListCl3b.ClException>> exceptionsTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClException>>(maxExceptionCalls);
 
-				SortedList<string, CountryListCl3b.ClPrefix> prePerCall = new SortedList<string, CountryListCl3b.ClPrefix>((int)32);
-				Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>> prefixesTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>>((int)maxPrefixCalls);
+				SortedList<string, CountryListCl3b.ClPrefix> prePerCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
+				Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>> prefixesTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>>(maxPrefixCalls);
 
 				string previousExceptionCall = string.Empty;
-				SortedList<string, CountryListCl3b.ClException> exceptionsForPreviousCall = new SortedList<string, CountryListCl3b.ClException>((int)maxExceptionPerCall);
+				SortedList<string, CountryListCl3b.ClException> exceptionsForPreviousCall = new SortedList<string, CountryListCl3b.ClException>(maxExceptionPerCall);
 
 				string previousPrefixCall = string.Empty;
-				SortedList<string, CountryListCl3b.ClPrefix> prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>((int)32);
+				SortedList<string, CountryListCl3b.ClPrefix> prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
 
 				// The file is scanned as raw bytes for '\r'. This works because Windows-1252 is
 				// one byte per character, so byte 13 is always a carriage return.
@@ -718,7 +718,7 @@ namespace QuavaVan
 							if (exceptionsForPreviousCall.Count > 0)
 							{
 								exceptionsTemp.Add(previousExceptionCall, exceptionsForPreviousCall);
-								exceptionsForPreviousCall = new SortedList<string, CountryListCl3b.ClException>((int)maxExceptionPerCall);
+								exceptionsForPreviousCall = new SortedList<string, CountryListCl3b.ClException>(maxExceptionPerCall);
 							}
 							previousExceptionCall = fields[1];
 							break;
@@ -741,7 +741,7 @@ namespace QuavaVan
 							if (prefixesForPreviousCall.Count > 0)
 							{
 								prefixesTemp.Add(previousPrefixCall, prefixesForPreviousCall);
-								prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>((int)32);
+								prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
 							}
 							previousPrefixCall = fields[1];
 							break;
@@ -809,7 +809,7 @@ namespace QuavaVan
 				{
 					Initialize();
 				}
-				List<DxccEntry> temp = new List<DxccEntry>((int)maxEntities);
+				List<DxccEntry> temp = new List<DxccEntry>(maxEntities);
 
 				DxccEntry notFound = null;
 
@@ -850,7 +850,7 @@ namespace QuavaVan
                 {
                     Initialize();
                 }
-                List<string> temp = new List<string>((int)maxEntities);
+                List<string> temp = new List<string>(maxEntities);
 
                 string notFound = null;
 
