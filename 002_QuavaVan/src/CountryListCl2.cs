@@ -59,14 +59,14 @@ namespace QuavaVan
         private static string _countriesAppPath;
 
         private readonly System.Collections.Generic.Dictionary<int, ClEntity> _entities =
-            new System.Collections.Generic.Dictionary<int, ClEntity>(1024);
+            new System.Collections.Generic.Dictionary<int, ClEntity>(maxEntities);
 
         private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.SortedList<string, ClException>>
-            _exceptionCalls = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.SortedList<string, ClException>>(32768);
+            _exceptionCalls = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.SortedList<string, ClException>>(maxExceptionCalls);
 
         private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.SortedList<string, ClPrefix>>
             _prefixCalls = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.SortedList<string, ClPrefix>>(
-                8192);
+                maxPrefixCalls);
 
         private static DxccEntry[] comboArray;
         private static string[] comboArrayNewLogSheet;
@@ -400,7 +400,7 @@ namespace QuavaVan
                     }
                     else
                     {
-                        _prefixCalls.Add(entry.ClCall, new System.Collections.Generic.SortedList<string, ClPrefix>(32) { { key, entry } });
+                        _prefixCalls.Add(entry.ClCall, new System.Collections.Generic.SortedList<string, ClPrefix>(maxPrefixPerCall) { { key, entry } });
                     }
                 }
             }

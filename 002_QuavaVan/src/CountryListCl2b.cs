@@ -14,9 +14,9 @@ namespace QuavaVan
         private const string CountriesFileName = "country.xml";
         private static DxccEntry[]? comboArray = null;
         private static string[]? comboArrayNewLogSheet = null;
-        private readonly Dictionary<int, ClEntity> _entities = new(1024);
-        private readonly Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new(32768);
-        private readonly Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new(8192);
+        private readonly Dictionary<int, ClEntity> _entities = new(maxEntities);
+        private readonly Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new(maxExceptionCalls);
+        private readonly Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new(maxPrefixCalls);
 
         internal CountryListCl2b() : base()
         {
@@ -303,7 +303,7 @@ namespace QuavaVan
                     }
                     else
                     {
-                        _prefixCalls.Add(clPrefix.ClCall, new SortedList<string, ClPrefix>(32) { { key, clPrefix } });
+                        _prefixCalls.Add(clPrefix.ClCall, new SortedList<string, ClPrefix>(maxPrefixPerCall) { { key, clPrefix } });
                     }
                 }
             }

@@ -266,13 +266,13 @@ namespace QuavaVan
             Count = 3
         }
 
-        Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>(1024);
+        Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>(maxEntities);
         /// <summary>
         /// Keyed by the exact callsign text; each call's SortedList is ordered by
         /// ClException.PrimaryKey.
         /// </summary>
-        Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>(32768);
-        Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>(8192);
+        Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>(maxExceptionCalls);
+        Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>(maxPrefixCalls);
 
         private const string CountriesFileName = "cty.tsv";
         private static string _countriesAppPath;
@@ -815,13 +815,13 @@ namespace QuavaVan
                 Dictionary<int, ClEntity> entities = new Dictionary<int, ClEntity>(CountryList.maxEntities);
                 SortedList<string, ClException> exceptionCalls = new SortedList<string, ClException>(maxExceptionPerCall);
                 Dictionary<string, SortedList<string, ClException>> exceptions = new Dictionary<string, SortedList<string, ClException>>(CountryList.maxExceptionCalls);
-                SortedList<string, ClPrefix> prefixCalls = new SortedList<string, ClPrefix>(32);
+                SortedList<string, ClPrefix> prefixCalls = new SortedList<string, ClPrefix>(maxPrefixPerCall);
                 Dictionary<string, SortedList<string, ClPrefix>> prefixes = new Dictionary<string, SortedList<string, ClPrefix>>(CountryList.maxPrefixCalls);
 
                 string exceptionCall = string.Empty;
                 SortedList<string, ClException> exceptionCallList = new SortedList<string, ClException>(maxExceptionPerCall);
                 string prefixCall = string.Empty;
-                SortedList<string, ClPrefix> prefixCallList = new SortedList<string, ClPrefix>(32);
+                SortedList<string, ClPrefix> prefixCallList = new SortedList<string, ClPrefix>(maxPrefixPerCall);
 
                 string rawLine = fs.ReadLine();
                 RecordTypeImport recordTypePrevious = RecordTypeImport.None;
@@ -871,7 +871,7 @@ namespace QuavaVan
                             if (prefixCallList.Count > 0)
                             {
                                 prefixes.Add(prefixCall, prefixCallList);
-                                prefixCallList = new SortedList<string, ClPrefix>(32);
+                                prefixCallList = new SortedList<string, ClPrefix>(maxPrefixPerCall);
                             }
 
                             prefixCall = fields[1];

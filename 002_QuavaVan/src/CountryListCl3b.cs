@@ -657,14 +657,14 @@ namespace QuavaVan
 				SortedList<string, CountryListCl3b.ClException> exPerCall = new SortedList<string, CountryListCl3b.ClException>(maxExceptionPerCall);
 				Dictionary<string, SortedList<string, CountryListCl3b.ClException>> exceptionsTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClException>>(maxExceptionCalls);
 
-				SortedList<string, CountryListCl3b.ClPrefix> prePerCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
+				SortedList<string, CountryListCl3b.ClPrefix> prePerCall = new SortedList<string, CountryListCl3b.ClPrefix>(maxPrefixPerCall);
 				Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>> prefixesTemp = new Dictionary<string, SortedList<string, CountryListCl3b.ClPrefix>>(maxPrefixCalls);
 
 				string previousExceptionCall = string.Empty;
 				SortedList<string, CountryListCl3b.ClException> exceptionsForPreviousCall = new SortedList<string, CountryListCl3b.ClException>(maxExceptionPerCall);
 
 				string previousPrefixCall = string.Empty;
-				SortedList<string, CountryListCl3b.ClPrefix> prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
+				SortedList<string, CountryListCl3b.ClPrefix> prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(maxPrefixPerCall);
 
 				// The file is scanned as raw bytes for '\r'. This works because Windows-1252 is
 				// one byte per character, so byte 13 is always a carriage return.
@@ -741,7 +741,7 @@ namespace QuavaVan
 							if (prefixesForPreviousCall.Count > 0)
 							{
 								prefixesTemp.Add(previousPrefixCall, prefixesForPreviousCall);
-								prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(32);
+								prefixesForPreviousCall = new SortedList<string, CountryListCl3b.ClPrefix>(maxPrefixPerCall);
 							}
 							previousPrefixCall = fields[1];
 							break;

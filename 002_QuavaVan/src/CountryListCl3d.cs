@@ -731,7 +731,7 @@ namespace QuavaVan
             }
             SortedList<string, ClException> exceptions = new SortedList<string, ClException>(maxExceptionPerCall);
 
-            SortedList<string, ClPrefix> prefixes = new SortedList<string, ClPrefix>(32);
+            SortedList<string, ClPrefix> prefixes = new SortedList<string, ClPrefix>(maxPrefixPerCall);
 
             RecordTypeImport nextRecordType = RecordTypeImport.None;
             string nextCall = string.Empty;
@@ -790,7 +790,7 @@ namespace QuavaVan
                         {
                             _prefixCalls.Add(nextCall, prefixes);
                             // next operation may be "add", so create a new list
-                            prefixes = new SortedList<string, ClPrefix>(32);
+                            prefixes = new SortedList<string, ClPrefix>(maxPrefixPerCall);
                         }
                         prefixes.Add(clPrefix.PrimaryKey, clPrefix);
                         // Same closing step as for exceptions: the final prefix list is stored
@@ -1309,19 +1309,19 @@ namespace QuavaVan
         private static string[] comboArrayNewLogSheet;
 
         private readonly Dictionary<int,                    ClEntity>
-                                                _entities    = new Dictionary<int,    ClEntity>(1024);
+                                                _entities    = new Dictionary<int,    ClEntity>(maxEntities);
 
         // Up to n matching lists by call:
         // [ call, sorted list of exceptions]
         // where sorted list of exceptions are sorted by call + start date + end date
         private readonly Dictionary<string, SortedList<string, ClException>>
                                                 _exceptionCalls
-                                                    = new Dictionary<string, SortedList<string, ClException>>(32768);
+                                                    = new Dictionary<string, SortedList<string, ClException>>(maxExceptionCalls);
 
         // Up to n matching lists by prefix:
         // [ prefix, sorted list of prefixes]
         // where sorted list of prefixes are sorted by prefix + start date + end date
         private readonly Dictionary<string, SortedList<string, ClPrefix>>
-                                                _prefixCalls  = new Dictionary<string, SortedList<string, ClPrefix>>(8192);
+                                                _prefixCalls  = new Dictionary<string, SortedList<string, ClPrefix>>(maxPrefixCalls);
     }
 }

@@ -264,15 +264,15 @@ namespace QuavaVan
         /// This dictionary is keyed by ADIF number. Add throws on a duplicate number, both when
         /// building from XML and when loading the binary file.
         /// </summary>
-        private readonly Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>(1024);
+        private readonly Dictionary<int, ClEntity> _entities = new Dictionary<int, ClEntity>(maxEntities);
 
         /// <summary>
         /// This dictionary is keyed by the exact callsign. Each value holds every dated record for
         /// that call, ordered by PrimaryKey.
         /// </summary>
-        private readonly Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>(32768);
+        private readonly Dictionary<string, SortedList<string, ClException>> _exceptionCalls = new Dictionary<string, SortedList<string, ClException>>(maxExceptionCalls);
         
-        private readonly Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>(8192);
+        private readonly Dictionary<string, SortedList<string, ClPrefix>> _prefixCalls = new Dictionary<string, SortedList<string, ClPrefix>>(maxPrefixCalls);
 
         public override string CountriesAppPath
         {
@@ -1133,7 +1133,7 @@ namespace QuavaVan
             string call = string.Empty;
             SortedList<string, ClException> exColl = new SortedList<string, ClException>(maxExceptionPerCall);
             string keyCall = string.Empty;
-            SortedList<string, ClPrefix> prefColl = new SortedList<string, ClPrefix>(32);
+            SortedList<string, ClPrefix> prefColl = new SortedList<string, ClPrefix>(maxPrefixPerCall);
             var type = RecordTypeImport.None;
             string previouskey = string.Empty;
 
@@ -1190,7 +1190,7 @@ namespace QuavaVan
                         if (prefColl.Count > 0 && prefKey != previouskey)
                         {
                             this._prefixCalls.Add(previouskey, prefColl);
-                            prefColl = new SortedList<string, ClPrefix>(32);
+                            prefColl = new SortedList<string, ClPrefix>(maxPrefixPerCall);
                         }
 
                         prefColl.Add(prefix.PrimaryKey, prefix);
