@@ -126,7 +126,7 @@ namespace QuavaVan
             FistsActivity activity = null;
 
             // Selected year for summary
-            int yearNumber = (int) dateTimePicker.Value.Year;
+            int yearNumber = dateTimePicker.Value.Year;
 
             // Load member list
             try
@@ -827,7 +827,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToBugKeyWeek(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyTypeConverter bkwConverter = FistsActivities.BugKeyWeekConverter.Create(year);
@@ -850,7 +850,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToThreeHourSprint(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.ThreeHourSprintConverter thsConverter = FistsActivities.ThreeHourSprintConverter.Create(year);
@@ -873,7 +873,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToWordSearchCrossword(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.WordSearchCrosswordConverter wscConverter = FistsActivities.WordSearchCrosswordConverter.Create(year);
@@ -896,7 +896,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToMechanicalKeyDays(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyTypeConverter mkdConverter = FistsActivities.MechanicalKeyDaysConverter.Create(year);
@@ -921,7 +921,7 @@ namespace QuavaVan
         private void ConvertToMechanicalKey24HourSprints(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthNumber = dateTimePicker.Value.Month;
-            int yearNumber = (int) dateTimePicker.Value.Year;
+            int yearNumber = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyType24HourSprintsConverter m24hsConverter = FistsActivities.MechanicalKey24HourSprintsConverter.Create(yearNumber);
@@ -945,7 +945,7 @@ namespace QuavaVan
         private void ConvertToStraightKey24HourSprints(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthNumber = dateTimePicker.Value.Month;
-            int yearNumber = (int) dateTimePicker.Value.Year;
+            int yearNumber = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyType24HourSprintsConverter sk24hsConverter = FistsActivities.StraightKey24HourSprintsConverter.Create(yearNumber);
@@ -969,7 +969,7 @@ namespace QuavaVan
         private void ConvertToBugKey24HourSprints(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
             int monthNumber = dateTimePicker.Value.Month;
-            int yearNumber = (int) dateTimePicker.Value.Year;
+            int yearNumber = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyType24HourSprintsConverter bk24hsConverter = FistsActivities.BugKey24HourSprintsConverter.Create(yearNumber);
@@ -997,7 +997,7 @@ namespace QuavaVan
             int reportMonth = dateTimePicker.Value.Month;
             int nextMonth = (reportMonth == 12) ? 1 : reportMonth + 1;
             string monthName = Utilities.MonthNameEnglishLocal(dateTimePicker.Value);
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
             int nextYear = year + (reportMonth == 12 ? 1 : 0);
 
             // Work out the QSO point using the year-specific large QSO point for this year
@@ -1023,7 +1023,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToEucwQrsWeek(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Converter
             FistsActivities.EucwQrsWeekConverter eucwqrsConverter = FistsActivities.EucwQrsWeekConverter.Create(year);
@@ -1050,7 +1050,7 @@ namespace QuavaVan
             int reportMonth = dateTimePicker.Value.Month;
             int nextMonth = (reportMonth == 12) ? 1 : reportMonth + 1;
             string monthName = Utilities.MonthNameEnglishLocal(dateTimePicker.Value);
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
             int nextYear = year + (reportMonth == 12 ? 1 : 0);
 
             // Converter
@@ -1074,7 +1074,7 @@ namespace QuavaVan
         /// </summary>
         private void ConvertToStraightKeyWeek(FistsActivity activity, MessageReporting reporter, out FistsActivityResultSet entry)
         {
-            int year = (int) dateTimePicker.Value.Year;
+            int year = dateTimePicker.Value.Year;
 
             // Work out the QSO point using the year-specific large QSO point for this year
             FistsActivities.KeyTypeConverter skwConverter = FistsActivities.StraightKeyWeekConverter.Create(year);
