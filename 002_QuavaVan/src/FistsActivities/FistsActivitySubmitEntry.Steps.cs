@@ -38,9 +38,9 @@ namespace QuavaVan.FistsActivities
                 CenterToScreen();
                 return;
             }
-            Size normalSizeFromSettings = (Size)settings.Size;
-            Point normalLocationFromSettings = (Point)settings.Location;
-            FormWindowState normalWindowStateFromSettings = (FormWindowState)settings.WindowState;
+            Size normalSizeFromSettings = settings.Size;
+            Point normalLocationFromSettings = settings.Location;
+            FormWindowState normalWindowStateFromSettings = settings.WindowState;
             // A saved size of exactly -1 by -1 means no layout was ever stored. The designer size
             // and location become the normal values, and column widths and sort stay at their
             // defaults. Only one dimension at -1 does not count.
@@ -61,92 +61,92 @@ namespace QuavaVan.FistsActivities
                 case ActivityType.EucwQrsWeek:
                     lvwQsosColumnWidths = settings.EucwQrsWeekLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.EucwQrsWeekLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.EucwQrsWeekLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.EucwQrsWeekLvwQsosSortColumnId;
                     break;
                 case ActivityType.EucwSnakesAndLadders:
                     lvwQsosColumnWidths = settings.EucwSnakesAndLaddersV2LvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.EucwSnakesAndLaddersV2LvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.EucwSnakesAndLaddersV2LvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.EucwSnakesAndLaddersV2LvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsLadder:
                     lvwQsosColumnWidths = settings.FistsLadderLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsLadderLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsLadderLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsLadderLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsFifthSundays:
                     lvwQsosColumnWidths = settings.FistsFifthSundaysLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsFifthSundaysLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsFifthSundaysLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsFifthSundaysLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsInternationalDays:
                     lvwQsosColumnWidths = settings.FistsInternationalDaysLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsInternationalDaysLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsInternationalDaysLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsInternationalDaysLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsExchangeYourAgeWeek:
                     lvwQsosColumnWidths = settings.FistsExchangeYourAgeWeekLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsExchangeYourAgeWeekLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsExchangeYourAgeWeekLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsExchangeYourAgeWeekLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsStraightKeyWeek:
                     lvwQsosColumnWidths = settings.FistsStraightKeyWeekLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsStraightKeyWeekLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsStraightKeyWeekLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsStraightKeyWeekLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWinterWarmer:
                     lvwQsosColumnWidths = settings.FistsWinterWarmerLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWinterWarmerLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWinterWarmerLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWinterWarmerLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsBigBen:
                     lvwQsosColumnWidths = settings.FistsBigBenLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsBigBenLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsBigBenLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsBigBenLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWhat3Words:
                     lvwQsosColumnWidths = settings.FistsWhat3WordsLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWhat3WordsLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWhat3WordsLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWhat3WordsLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsTwoMetre:
                     lvwQsosColumnWidths = settings.FistsTwoMetreLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsTwoMetreLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsTwoMetreLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsTwoMetreLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsDotDotDash:
                     lvwQsosColumnWidths = settings.FistsDotDotDashLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsDotDotDashLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsDotDotDashLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsDotDotDashLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWinYearbook:
                     lvwQsosColumnWidths = settings.FistsWinYearbookLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWinYearbookLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWinYearbookLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWinYearbookLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWinRogerSoFar:
                     lvwQsosColumnWidths = settings.FistsWinRogerSoFarLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWinRogerSoFarLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWinRogerSoFarLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWinRogerSoFarLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsTopGun:
                     lvwQsosColumnWidths = settings.FistsTopGunLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsTopGunLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsTopGunLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsTopGunLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsEuropeanTour:
                     lvwQsosColumnWidths = settings.FistsEuropeanTourLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsEuropeanTourLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsEuropeanTourLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsEuropeanTourLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsG0aydMemorial:
                     lvwQsosColumnWidths = settings.FistsG0aydMemorialLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsG0aydMemorialLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsG0aydMemorialLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsG0aydMemorialLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsCallThatAnAerial:
                     lvwQsosColumnWidths = settings.FistsCallThatAnAerialLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsCallThatAnAerialLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsCallThatAnAerialLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsCallThatAnAerialLvwQsosSortColumnId;
                     // Only a 2024 entry pre-fills the extra text with the saved antenna
                     // description; other years leave the box as it is.
                     if (entryYear == 2024)
@@ -157,100 +157,100 @@ namespace QuavaVan.FistsActivities
                 case ActivityType.FistsBonfireNightValves:
                     lvwQsosColumnWidths = settings.FistsBonfireNightValvesLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsBonfireNightValvesLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsBonfireNightValvesLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsBonfireNightValvesLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsBugKeyWeek:
                     lvwQsosColumnWidths = settings.FistsBugKeyWeekLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsBugKeyWeekLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsBugKeyWeekLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsBugKeyWeekLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsThreeHourSprint:
                     lvwQsosColumnWidths = settings.FistsThreeHourSprintLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsThreeHourSprintLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsThreeHourSprintLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsThreeHourSprintLvwQsosSortColumnId;
                     break;
                 // Reached only when the crossword answers control is null, because the branch at
                 // the top returns whenever it exists.
                 case ActivityType.FistsWordSearchCrossword:
                     lvwQsosColumnWidths = settings.FistsWordSearchCrosswordLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWordSearchCrosswordLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWordSearchCrosswordLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWordSearchCrosswordLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsMechanicalKey24HourSprints:
                     lvwQsosColumnWidths = settings.FistsMechanicalKey24HourSprintsLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsMechanicalKey24HourSprintsLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsMechanicalKey24HourSprintsLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsMechanicalKey24HourSprintsLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsStraightKey24HourSprints:
                     lvwQsosColumnWidths = settings.FistsStraightKey24HourSprintsLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsStraightKey24HourSprintsLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsStraightKey24HourSprintsLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsStraightKey24HourSprintsLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsBugKey24HourSprints:
                     lvwQsosColumnWidths = settings.FistsBugKey24HourSprintsLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsBugKey24HourSprintsLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsBugKey24HourSprintsLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsBugKey24HourSprintsLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsMechanicalKeyDays:
                     lvwQsosColumnWidths = settings.FistsMechanicalKeyDaysLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsMechanicalKeyDaysLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsMechanicalKeyDaysLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsMechanicalKeyDaysLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsAccuracyChallenge:
                     lvwQsosColumnWidths = settings.FistsAccuracyChallengeLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsAccuracyChallengeLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsAccuracyChallengeLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsAccuracyChallengeLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsListenForLearners:
                     lvwQsosColumnWidths = settings.FistsListenForLearnersLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsListenForLearnersLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsListenForLearnersLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsListenForLearnersLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWordSearch:
                     lvwQsosColumnWidths = settings.FistsWordSearchLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWordSearchLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWordSearchLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWordSearchLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsWinterSports:
                     lvwQsosColumnWidths = settings.FistsWinterSportsLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsWinterSportsLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsWinterSportsLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsWinterSportsLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsDunkirkMemorial:
                     lvwQsosColumnWidths = settings.FistsDunkirkMemorialLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsDunkirkMemorialLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsDunkirkMemorialLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsDunkirkMemorialLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsAnniversary:
                     lvwQsosColumnWidths = settings.FistsAnniversaryLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsAnniversaryLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsAnniversaryLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsAnniversaryLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsChadburnCup:
                     lvwQsosColumnWidths = settings.FistsChadburnCupLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsChadburnCupLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsChadburnCupLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsChadburnCupLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsRoyalPlatinumJubilee:
                     lvwQsosColumnWidths = settings.FistsRoyalPlatinumJubileeLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsRoyalPlatinumJubileeLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsRoyalPlatinumJubileeLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsRoyalPlatinumJubileeLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsCumulatives:
                     lvwQsosColumnWidths = settings.FistsCumulativesLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsCumulativesLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsCumulativesLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsCumulativesLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsSprint:
                 case ActivityType.FistsSprintQrs:
                     lvwQsosColumnWidths = settings.FistsSprintLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsSprintLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsSprintLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsSprintLvwQsosSortColumnId;
                     break;
                 case ActivityType.FistsG3zqsStraightKey:
                     lvwQsosColumnWidths = settings.FistsG3zqsStraightKeyLvwQsosColumnWidths;
                     lvwQsosLastSortColumnAscending = settings.FistsG3zqsStraightKeyLvwQsosSortColumnAscending;
-                    lvwQsosLastSortColumnId = (int)settings.FistsG3zqsStraightKeyLvwQsosSortColumnId;
+                    lvwQsosLastSortColumnId = settings.FistsG3zqsStraightKeyLvwQsosSortColumnId;
                     break;
                 default:
                     throw new ApplicationException("Unexpected activityType: " + ((int)activityType).ToString());
