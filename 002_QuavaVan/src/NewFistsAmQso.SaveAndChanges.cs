@@ -504,7 +504,7 @@ namespace QuavaVan
                     row.COL_PRIMARY_KEY = 0;
                     tbl.Rows.Add(row);
                     ada.Update(row);
-                    row.COL_PRIMARY_KEY = (Int32)ada.GetIdentity().Value;
+                    row.COL_PRIMARY_KEY = ada.GetIdentity().Value;
                 }
                 finally
                 {
