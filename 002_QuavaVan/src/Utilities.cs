@@ -1261,7 +1261,7 @@ namespace QuavaVan
         private static bool CleanDbString(string data, out string cleaned)
         {
             bool flag = false;
-            int posn = data.IndexOf((char)('\x0'));
+            int posn = data.IndexOf('\x0');
             if (posn == 0)
             {
                 cleaned = string.Empty;
@@ -3206,7 +3206,7 @@ namespace QuavaVan
             // Stays 0 when there are no leading digits, as with "-5" or "abc".
             double watts = 0;
             // Ø and ø are read as the digit zero.
-            powerString = powerString.Trim().ToLower().Replace((char)oWithStrokeUc, '0').Replace((char)oWithStrokeLc, '0');
+            powerString = powerString.Trim().ToLower().Replace(oWithStrokeUc, '0').Replace(oWithStrokeLc, '0');
 
             // Splits on '.' so the whole and decimal parts arrive as separate chunks. In "40kw."
             // the first chunk already has the unit, giving 40 × 1000 = 40000 W. In "3.5mw" the
@@ -3282,7 +3282,7 @@ namespace QuavaVan
                 for (int i = 0; i < len; i++)
                 {
                     char c = temperatureString[i];
-                    if (c == (char)oWithStrokeUc || c == (char)oWithStrokeLc)
+                    if (c == oWithStrokeUc || c == oWithStrokeLc)
                     {
                         c = '0';
                     }
@@ -3494,7 +3494,7 @@ namespace QuavaVan
                 {
                     destStr += c.ToString();
                 }
-                else if (c == (char)(Utilities.oWithStrokeUc) || c == (char)(Utilities.oWithStrokeLc))
+                else if (c == Utilities.oWithStrokeUc || c == Utilities.oWithStrokeLc)
                 {
                     destStr += "0";
                 }
@@ -3534,7 +3534,7 @@ namespace QuavaVan
                 {
                     destStr += c.ToString();
                 }
-                else if (c == (char)(Utilities.oWithStrokeUc) || c == (char)(Utilities.oWithStrokeLc))
+                else if (c == Utilities.oWithStrokeUc || c == Utilities.oWithStrokeLc)
                 {
                     destStr += "0";
                 }
@@ -3566,7 +3566,7 @@ namespace QuavaVan
                 {
                     destStr += c.ToString();
                 }
-                else if (c == (char)(Utilities.oWithStrokeUc) || c == (char)(Utilities.oWithStrokeLc))
+                else if (c == Utilities.oWithStrokeUc || c == Utilities.oWithStrokeLc)
                 {
                     destStr += "0";
                 }
@@ -3631,7 +3631,7 @@ namespace QuavaVan
                 {
                     destStr += c.ToString();
                 }
-                else if (c == (char)(Utilities.oWithStrokeUc) || c == (char)(Utilities.oWithStrokeLc))
+                else if (c == Utilities.oWithStrokeUc || c == Utilities.oWithStrokeLc)
                 {
                     destStr += "0";
                 }
@@ -3694,7 +3694,7 @@ namespace QuavaVan
                 {
                     destStr += c.ToString();
                 }
-                else if (c == (char)(Utilities.oWithStrokeUc) || c == (char)(Utilities.oWithStrokeLc))
+                else if (c == Utilities.oWithStrokeUc || c == Utilities.oWithStrokeLc)
                 {
                     destStr += "0";
                 }
