@@ -272,7 +272,7 @@ namespace QuavaVan
             if (this.dxcc == -1)
             {
                 string comment;
-                this.dxcc = (int)CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByCallsign(this.fullCallsign, date, out comment);
+                this.dxcc = CountryList.GetCountryList(CountryList.ListType.Cl2b, true).GetDxccCountryByCallsign(this.fullCallsign, date, out comment);
             }
 
             return dxcc;
