@@ -186,7 +186,7 @@ namespace QuavaVan
                     {
                         reporter.AddGeneral(startTime, callsign, 
                             String.Format("QSO ignored: Frequency '{0} MHz' is above the dedicated CW section upper frequency '{1} MHz' for band '{2}'",
-                                freq.ToString(), ((HighScoringFreqPair)highScoringFreqs[band]).highFreq.ToString("0.000"), band));
+                                freq.ToString(), highScoringFreqs[band].highFreq.ToString("0.000"), band));
                         splitFile = true;
                     }
                 }
