@@ -335,7 +335,7 @@ namespace QuavaVan {
         if (this.PointsAchieved >= this.PointsRequired) {
           this.DateAchieved = this.MostRecentQsoDate;
         }
-        FistsAwardQso newQso = qso.Clone() as FistsAwardQso;  // create a record of points earned, no need for everything
+        FistsAwardQso newQso = qso.Clone();  // create a record of points earned, no need for everything
         // Points are stored on the copy so RemoveQso can subtract exactly what this QSO added.
         newQso.Points = points;
         this.QsoList.Add(newQso);       // with the same datetime
