@@ -1639,7 +1639,7 @@ namespace QuavaVan
                 if (!columnsLoaded)
                 {
                     // Any stored value other than the G4yvm layout's number means Standard.
-                    ColumnLayout columnLayout = (ColumnLayout)(this.loggingSettings.DefaultQsoFieldOrder == (int)ColumnLayout.G4yvm ? ColumnLayout.G4yvm : ColumnLayout.Standard);
+                    ColumnLayout columnLayout = this.loggingSettings.DefaultQsoFieldOrder == (int)ColumnLayout.G4yvm ? ColumnLayout.G4yvm : ColumnLayout.Standard;
                     string[] colIds           = (columnLayout == ColumnLayout.G4yvm) ? DefaultColumnsIdsG4yvm : DefaultColumnsIdsStandard;
 
                     foreach (string id in colIds)
@@ -2385,7 +2385,7 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
 
                     for (int i = 0; i < this.displayColumns.Count; i++)
                     {
-                        QsosColumn column = (QsosColumn)this.displayColumns[i];
+                        QsosColumn column = this.displayColumns[i];
                         if (column.Title == menu.Text)
                         {
                             this.displayColumns.Remove(column);
@@ -2461,7 +2461,7 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
 
                 for (int i = 0; i < this.displayColumns.Count; i++)
                 {
-                    QsosColumn column = (QsosColumn)this.displayColumns[i];
+                    QsosColumn column = this.displayColumns[i];
                     if (column.Title == title)
                     {
                         this.displayColumns.Remove(column);
@@ -2716,7 +2716,7 @@ System.Diagnostics.Debug.WriteLine(@"Invalidate " + ((ToolStripItem)sender).Enab
                 {
                     e.DrawBackground();
                     e.Graphics.FillRectangle(this.orangeBrush, e.Bounds);
-                    StringFormat sf = ((HorizontalAlignment)e.Header.TextAlign) == HorizontalAlignment.Left
+                    StringFormat sf = e.Header.TextAlign == HorizontalAlignment.Left
                         ? this.sfLeft : this.sfRight;
                     RectangleF rect = new Rectangle(
                         e.Bounds.X + (sf.Alignment == StringAlignment.Far ? this.listViewItemXOffsetRight : this.listViewItemXOffsetLeft),
