@@ -352,7 +352,7 @@ namespace QuavaVan
                 if (dialog.ResetLayout)
                 {
                     WindowState = FormWindowState.Normal;
-                    ResetSize((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 1 ? QsoLogbook.ColumnLayout.G4yvm : QsoLogbook.ColumnLayout.Standard));
+                    ResetSize(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 1 ? QsoLogbook.ColumnLayout.G4yvm : QsoLogbook.ColumnLayout.Standard);
                     Rectangle workingArea = Screen.GetWorkingArea(this);
                     int newLeft = (workingArea.Width - this.Width) / 2;
                     int newTop = (workingArea.Height - this.Height) / 2;
@@ -370,7 +370,7 @@ namespace QuavaVan
                     if (rbLogbookInternal.Checked)
                     {
                         qlLogging.HideFindQsosDialog();
-                        qlLogging.ResetColumnLayout((QsoLogbook.ColumnLayout)(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 0 ? QsoLogbook.ColumnLayout.Standard : QsoLogbook.ColumnLayout.G4yvm));
+                        qlLogging.ResetColumnLayout(QsoLogging.LoggingSettings.Default.DefaultQsoFieldOrder == 0 ? QsoLogbook.ColumnLayout.Standard : QsoLogbook.ColumnLayout.G4yvm);
                         qlLogging.ResetFindQsos();
                     }
                     LoadLayout();

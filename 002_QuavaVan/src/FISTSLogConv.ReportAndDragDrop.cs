@@ -24,7 +24,7 @@ namespace QuavaVan
 			{
 				// The values are compared as integers, so the saved setting and the button only
 				// need to share the same numbering.
-				if ((int)this.settings.reportType == (int)reportButton)
+				if (this.settings.reportType == (int)reportButton)
 				{
 					flag = true;
 					break;
