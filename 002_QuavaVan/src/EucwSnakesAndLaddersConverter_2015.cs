@@ -372,8 +372,7 @@ namespace QuavaVan
 
     private bool isEuropean(int dxcc, string call)
     {
-      bool european = europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
-      return european;
+      return europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
     }
 
     //

@@ -287,8 +287,7 @@ namespace QuavaVan
 
         private bool isEuropean(int dxcc, string call)
         {
-            bool eu = (europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call));
-            return eu;
+            return europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
         }
 
         public static string EucwCountriesInstallationPath

@@ -297,8 +297,7 @@ namespace QuavaVan
         /// </summary>
         private bool isEuropean(int dxcc, string call)
         {
-            bool europe = europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
-            return europe;
+            return europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
         }
 
         /// <summary>

@@ -273,8 +273,7 @@ namespace QuavaVan {
         private bool isEuropean(int dxcc, string call) {
             // A station is European if its DXCC is listed for the month or its callsign matches
             // one of the listed prefixes. callsignRegex must already be loaded.
-            bool isEuropean = europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
-            return isEuropean;
+            return europeDxccs.ContainsKey(dxcc) || callsignRegex.IsMatch(call);
         }
         #endregion
 
