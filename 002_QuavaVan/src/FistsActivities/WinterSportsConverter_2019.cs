@@ -991,8 +991,7 @@ namespace QuavaVan.FistsActivities {
           // Later bands accept only team callsigns, each once, so equal counts mean every team
           // member joined. The team is built from the first band, so that band always counts as
           // complete.
-          bool complete = bandDetails.BaseCallsigns.Count == Team.Count;
-          return complete;
+          return bandDetails.BaseCallsigns.Count == Team.Count;
         }
         private int CompletedBands() {
           int completedBands = 0;
@@ -1007,14 +1006,12 @@ namespace QuavaVan.FistsActivities {
           return completedBands;
         }
         public bool IsAtLeastThreeCompleteBands() {
-          bool valid = CompletedBands() >= 3;
-          return valid;
+          return CompletedBands() >= 3;
         }
         public int Points() {
           // Example: a team of 4 completing 3 bands scores 12. With only 2 complete bands the day
           // scores 0 whatever the team size.
-          int points = IsAtLeastThreeCompleteBands() ? CompletedBands() * Team.Count : 0;
-          return points;
+          return IsAtLeastThreeCompleteBands() ? CompletedBands() * Team.Count : 0;
         }
       } //DayDetails
 
