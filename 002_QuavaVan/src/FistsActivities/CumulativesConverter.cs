@@ -27,8 +27,7 @@ namespace QuavaVan.FistsActivities
         public static CumulativesConverter Create(int year)
         {
             // The year argument is not read. Every year gets CumulativesConverter_2016.
-            CumulativesConverter converter = new CumulativesConverter_2016();
-            return converter;
+            return new CumulativesConverter_2016();
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace QuavaVan.FistsActivities
 		/// </summary>
 		public static What3WordsConverter Create(int year)
 		{
-			What3WordsConverter converter = new What3WordsConverter_2021();
-			return converter;
+			return new What3WordsConverter_2021();
 		}
 
         /// <summary>
