@@ -222,9 +222,7 @@ namespace QuavaVan.QsoUploading {
 		
 		private string getNickname(DataGridViewCell cell) {
 			// Nickname
-			string text = cell.Value == null ? string.Empty : cell.Value.ToString().Trim();
-			string nickname = text;
-			return nickname;
+			return cell.Value == null ? string.Empty : cell.Value.ToString().Trim();
 		}
 		
 		private DateTime getStartDate(DataGridViewCell cell) {
