@@ -489,7 +489,7 @@ namespace AdifUtilities
                 // as the end marker, so a real U+FFFF character also ends the input.
                 char c = (char)inReader.Read();
                 ++positionVar;
-                isDone = (c == (char)0xffff);
+                isDone = (c == EofCh);
                 if (!isDone)
                 {
                     if (c == '\r')
@@ -499,7 +499,7 @@ namespace AdifUtilities
                         // CRLF, or a CR at the very end of input, ends the line. A CR followed by
                         // anything else is kept in the text, so lines end on CRLF, not on a bare
                         // CR. A bare LF is also kept, so a quoted cell can hold line breaks.
-                        if (cNext == 0xffff || cNext == '\n')
+                        if (cNext == EofCh || cNext == '\n')
                         {
                             // Found CRLF or CR with nothing else left in the buffer.
                             // If CRLF, we need to advance past the \n
