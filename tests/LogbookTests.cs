@@ -30,11 +30,11 @@ public class LogbookTests
         if (fromTemplate)
         {
             string d = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(d, "002_QuavaVan", "data", "logbook.mdb"))) d = Path.GetDirectoryName(d);
-            File.Copy(Path.Combine(d, "002_QuavaVan", "data", "logbook.mdb"), file);
+            while (!File.Exists(Path.Combine(d, "QuavaVan", "data", "logbook.mdb"))) d = Path.GetDirectoryName(d);
+            File.Copy(Path.Combine(d, "QuavaVan", "data", "logbook.mdb"), file);
             // The ADIF loader and the DXCC review look callsigns up in the user's copy of the country list.
             string countries = new CountryListCl2b().CountriesAppPath;
-            if (!File.Exists(countries)) File.Copy(Path.Combine(d, "002_QuavaVan", "data", "country.xml"), countries);
+            if (!File.Exists(countries)) File.Copy(Path.Combine(d, "QuavaVan", "data", "country.xml"), countries);
             // Loaded as the main form does at start: the second call waits for the background load.
             MethodInfo get = App.GetType("QuavaVan.CountryList").GetMethod("GetCountryList", Any);
             object cl2b = Enum.Parse(get.GetParameters()[0].ParameterType, "Cl2b");

@@ -24,8 +24,8 @@ public class MainFormTests
     private static void PrepareUser(bool newUser)
     {
         string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "002_QuavaVan", "data", "country.xml"))) d = Path.GetDirectoryName(d);
-        string data = Path.Combine(d, "002_QuavaVan", "data");
+        while (!File.Exists(Path.Combine(d, "QuavaVan", "data", "country.xml"))) d = Path.GetDirectoryName(d);
+        string data = Path.Combine(d, "QuavaVan", "data");
         File.Copy(Path.Combine(data, "fistsmembersv4.tsv"), Utilities.FistsMembersPath, true);
         string countries = new CountryListCl2b().CountriesAppPath;
         if (!File.Exists(countries)) File.Copy(Path.Combine(data, "country.xml"), countries);

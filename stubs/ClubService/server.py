@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Stands in for the club's SOAP 1.1 web services PublicService.asmx and PrivateService.asmx, which the
-# program calls through its proxies (002_QuavaVan/src/PublicService, src/PrivateService) on
+# program calls through its proxies (QuavaVan/src/PublicService, src/PrivateService) on
 # https://localhost:44344/ (setting webServiceHost = 2). Standard library only.
 # It answers from and into its data folder:
 #   users.txt            sign-in list, "callsign password" a line (Logon3 sets the .ASPXAUTH cookie)
