@@ -230,5 +230,19 @@ namespace QuavaVan.Tests
                         Assert.Equal(table.Rows[i][column], loaded.Rows[i][column]);
             }
         }
+
+        // ADX: an empty field element such as <NAME/> takes no value from the field after it.
+        [Fact]
+        public void AdxEmptyFieldElementKeepsTheNextField()
+        {
+            string file = WriteFile("log.adx", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n<ADX><HEADER><ADIF_VER>2.2.3</ADIF_VER></HEADER><RECORDS>\r\n" +
+                "<RECORD><CALL>G3AB</CALL><QSO_DATE>20240105</QSO_DATE><NAME/><MODE>CW</MODE></RECORD>\r\n" +
+                "<RECORD><CALL>DL1XY</CALL><QSO_DATE>20240106</QSO_DATE><MODE>SSB</MODE></RECORD>\r\n</RECORDS></ADX>\r\n");
+            List<string> errors = new List<string>();
+            List<Dictionary<string, Field>> qsos = Read(file, "", errors);
+            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105  MODE=CW   NAME=", "CALL=DL1XY QSO_DATE=20240106  MODE=SSB   " },
+                Qsos(qsos));
+            Assert.Empty(errors);
+        }
     }
 }

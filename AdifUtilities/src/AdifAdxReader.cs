@@ -296,16 +296,20 @@ namespace AdifUtilities
 
                                 // Text nodes up to the end tag are joined; comments and other node
                                 // types inside the element are skipped. An empty element such as
-                                // <CALL/> has no end tag node, so the following ReadEndElement
-                                // raises an XmlException.
+                                // <CALL/> has no end tag node, so it gives empty content and is
+                                // just read past.
                                 string fieldContent = string.Empty;
-                                while (inXmlReader.NodeType != XmlNodeType.EndElement && inXmlReader.ReadState == ReadState.Interactive)
+                                bool emptyElement = inXmlReader.IsEmptyElement;
+                                while (!emptyElement && inXmlReader.NodeType != XmlNodeType.EndElement && inXmlReader.ReadState == ReadState.Interactive)
                                 {
                                     inXmlReader.Read();
                                     if (inXmlReader.NodeType == XmlNodeType.Text)
                                         fieldContent += inXmlReader.Value;
                                 }
-                                inXmlReader.ReadEndElement();
+                                if (emptyElement)
+                                    inXmlReader.Read();
+                                else
+                                    inXmlReader.ReadEndElement();
 
                                 // The length passed is the character count of the content actually
                                 // read, not any length declared in the file.
