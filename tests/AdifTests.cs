@@ -244,5 +244,20 @@ namespace QuavaVan.Tests
                 Qsos(qsos));
             Assert.Empty(errors);
         }
+
+        // CSV saved with LF-only line endings: each line is its own QSO; a line break inside a quoted cell stays in the cell
+        // and a quote inside a plain cell starts no quoted text.
+        [Fact]
+        public void CsvWithLfLineEndingsGivesOneQsoPerLine()
+        {
+            List<Dictionary<string, Field>> records = new List<Dictionary<string, Field>>();
+            string file = WriteFile("lf.csv", "CALL,QSO_DATE,TIME_ON,MODE,NAME,NOTES\n" +
+                "G3AB,20240105,143000,CW,O\"Neil,\"first\nsecond\"\n" + "DL1XY,20240106,080500,SSB,Udo,\n");
+            using (AdifRecordReader reader = new AdifRecordReader("2.2.3", AdifRecordReader.AnalyzeOptions.FormatAndRepair, (m, l, p) => { }, null, records.Add))
+                Assert.True(reader.ReadAdif(file, AdifContainerType.Csv, Encoding.UTF8, file + ".report.txt"));
+            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105 TIME_ON=143000 MODE=CW   NAME=O\"Neil", "CALL=DL1XY QSO_DATE=20240106 TIME_ON=080500 MODE=SSB   NAME=Udo" },
+                Qsos(records));
+            Assert.Equal("first\r\nsecond", records[0]["NOTES"].Data);
+        }
     }
 }

@@ -483,6 +483,9 @@ namespace AdifUtilities
         {
             StringBuilder currentLineBuilder = new StringBuilder(2048);
             bool isDone = false;
+            // Tracks whether the text so far is inside a quoted cell. A quote opens one only at the
+            // start of a cell (after any =); a doubled quote inside one closes and reopens it.
+            bool inQuotes = false;
             while (!isDone)
             {
                 // Read returns -1 at end of input; cast to char this becomes 0xFFFF, which is used
@@ -498,7 +501,8 @@ namespace AdifUtilities
                         char cNext = (char)inReader.Peek();
                         // CRLF, or a CR at the very end of input, ends the line. A CR followed by
                         // anything else is kept in the text, so lines end on CRLF, not on a bare
-                        // CR. A bare LF is also kept, so a quoted cell can hold line breaks.
+                        // CR. A bare LF ends the line only outside quotes, so a quoted cell can
+                        // hold line breaks.
                         if (cNext == EofCh || cNext == '\n')
                         {
                             // Found CRLF or CR with nothing else left in the buffer.
@@ -513,8 +517,15 @@ namespace AdifUtilities
                         currentLineBuilder.Append(c);
                         continue;
                     }
+                    else if (c == '\n' && !inQuotes)
+                    {
+                        // A file saved with LF-only line endings.
+                        break;
+                    }
                     else
                     {
+                        if (c == '"' && (inQuotes || currentLineBuilder.Length == 0 || ",=\"".IndexOf(currentLineBuilder[currentLineBuilder.Length - 1]) >= 0))
+                            inQuotes = !inQuotes;
                         currentLineBuilder.Append(c);
                     }
                 }
