@@ -259,5 +259,34 @@ namespace QuavaVan.Tests
                 Qsos(records));
             Assert.Equal("first\r\nsecond", records[0]["NOTES"].Data);
         }
+
+        // Excel with native types under a culture whose decimal separator is a comma: an ADIF number keeps its dot decimal.
+        [Fact]
+        public void ExcelNativeNumberInACommaCultureKeepsItsValue()
+        {
+            string file = Path.Combine(dir, "native.xlsx");
+            AdifRules rules = new AdifRules("2.2.3", null);
+            rules.Initialize();
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                AdifWriter writer = AdifWriter.Create(AdifContainerType.ExcelFile, null, file, true, false, true, false, GeneralSettings.Case.Original,
+                    GeneralSettings.Case.Original, GeneralSettings.Case.Original, GeneralSettings.YesNo.No);
+                writer.StartBody();
+                foreach (string[] field in new[] { new[] { "CALL", "G3AB" }, new[] { "QSO_DATE", "20240105" }, new[] { "FREQ", "14.06" } })
+                    writer.WriteField(field[0], true, "", field[1], " ", Field.CreateField(field[0], field[1], field[1].Length, "", false, rules).AdifField);
+                writer.WriteRecordEnd("\r\n");
+                writer.Close();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            List<string> errors = new List<string>();
+            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105   FREQ=14.06  " }, Qsos(Read(file, "", errors)));
+            Assert.Empty(errors);
+        }
     }
 }

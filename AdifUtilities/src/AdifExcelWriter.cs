@@ -237,9 +237,9 @@ namespace AdifUtilities
             {
                 try
                 {
-                    // double.Parse follows the current culture's number format. Text it rejects is
-                    // stored unchanged as a string.
-                    recordData = double.Parse(data);
+                    // ADIF numbers always use a dot decimal, whatever the current culture. Text it
+                    // rejects is stored unchanged as a string.
+                    recordData = double.Parse(data, AdifNumberFormatInfo);
 
                     numberTypeFormatted = true;
                 }
