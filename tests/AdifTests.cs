@@ -260,6 +260,27 @@ namespace QuavaVan.Tests
             Assert.Equal("first\r\nsecond", records[0]["NOTES"].Data);
         }
 
+        // Excel written without native types: typed FLC fields are written as their ADIF text.
+        [Fact]
+        public void ExcelWithoutNativeTypesWritesTypedFlcFields()
+        {
+            string file = Path.Combine(dir, "typed.xlsx");
+            AdifWriter writer = AdifWriter.Create(AdifContainerType.ExcelFile, null, file, true, false, false, false, GeneralSettings.Case.Original,
+                GeneralSettings.Case.Original, GeneralSettings.Case.Original, GeneralSettings.YesNo.No);
+            writer.StartBody();
+            writer.WriteFieldFlc("CALL", "G3AB");
+            writer.WriteFieldFlc("QSO_DATE", new DateTime(2024, 1, 5));
+            writer.WriteFieldFlc("TIME_ON", new TimeSpan(14, 30, 0));
+            writer.WriteFieldFlc("FREQ", 14.06);
+            writer.WriteFieldFlc("TX_PWR", 50);
+            writer.WriteRecordEnd("\r\n");
+            writer.Close();
+
+            List<string> errors = new List<string>();
+            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105 TIME_ON=143000  FREQ=14.06 TX_PWR=50 " }, Qsos(Read(file, "", errors)));
+            Assert.Empty(errors);
+        }
+
         // Excel with native types under a culture whose decimal separator is a comma: an ADIF number keeps its dot decimal.
         [Fact]
         public void ExcelNativeNumberInACommaCultureKeepsItsValue()

@@ -456,13 +456,13 @@ namespace AdifUtilities
         /// <exception cref="AdifWriterException">thrown if an error occurs while writing the field.</exception>
         public override void WriteFieldFlc(string name, int data)
         {
-            // Only the int value and its type tag are used here. The other data arguments are
-            // placeholders that DoWriteFieldFlc ignores for this type.
+            // The int value goes in as ADIF text, used when native types are off, and as an int.
+            // The other data arguments are placeholders that DoWriteFieldFlc ignores for this type.
             DoWriteFieldFlc(
                 name,
                 true,                   // FLC always includes length
                 string.Empty,           // No type indicators with FLC
-                (string)null,           // No string data
+                data.ToString(AdifNumberFormatInfo),    // String data, used when not writing native types
                 data,                   // Int data
                 0,                      // No double data
                 System.DateTime.MinValue,        // No date data
@@ -480,13 +480,13 @@ namespace AdifUtilities
         /// <exception cref="AdifWriterException">thrown if an error occurs while writing the field.</exception>
         public override void WriteFieldFlc(string name, double data)
         {
-            // Only the double value and its type tag are used here. The other data arguments are
+            // The double value goes in as ADIF text and as a double. The other data arguments are
             // ignored for this type.
             DoWriteFieldFlc(
                 name,
                 true,                   // FLC always includes length
                 string.Empty,           // No type indicators with FLC
-                (string)null,           // No string data
+                data.ToString("0.#########", AdifNumberFormatInfo),    // String data, used when not writing native types
                 0,                      // No Int data
                 data,                   // Double data
                 System.DateTime.MinValue,        // No date data
@@ -504,12 +504,12 @@ namespace AdifUtilities
         /// <exception cref="AdifWriterException">thrown if an error occurs while writing the field.</exception>
         public override void WriteFieldFlc(string name, DateTime data)
         {
-            // Only the DateTime value and its type tag are used here.
+            // The DateTime value goes in as ADIF text and as a DateTime.
             DoWriteFieldFlc(
                 name,
                 true,                   // FLC always includes length
                 string.Empty,           // No type indicators with FLC
-                (string)null,           // No string data
+                data.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture),    // String data, used when not writing native types
                 0,                      // No Int data
                 0,                      // No Double data
                 data,                   // Date data
@@ -527,13 +527,13 @@ namespace AdifUtilities
         /// <exception cref="AdifWriterException">thrown if an error occurs while writing the field.</exception>
         public override void WriteFieldFlc(string name, TimeSpan data)
         {
-            // Only the TimeSpan value and its type tag are used here. Its days and milliseconds
+            // The TimeSpan value goes in as ADIF text and as a TimeSpan. Its days and milliseconds
             // are not written.
             DoWriteFieldFlc(
                 name,
                 true,                   // FLC always includes length
                 string.Empty,           // No type indicators with FLC
-                (string)null,           // No string data
+                (DateTime.Now.Date + data).ToString("HHmmss"),    // String data, used when not writing native types
                 0,                      // No Int data
                 0,                      // No Double data
                 System.DateTime.MinValue,        // No date data
