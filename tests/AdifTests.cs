@@ -281,7 +281,8 @@ namespace QuavaVan.Tests
             Assert.Empty(errors);
         }
 
-        // Excel with native types under a culture whose decimal separator is a comma: an ADIF number keeps its dot decimal.
+        // Excel with native types under a culture whose decimal separator is a comma: an ADIF number keeps its dot decimal
+        // when written and when read back.
         [Fact]
         public void ExcelNativeNumberInACommaCultureKeepsItsValue()
         {
@@ -299,15 +300,15 @@ namespace QuavaVan.Tests
                     writer.WriteField(field[0], true, "", field[1], " ", Field.CreateField(field[0], field[1], field[1].Length, "", false, rules).AdifField);
                 writer.WriteRecordEnd("\r\n");
                 writer.Close();
+
+                List<string> errors = new List<string>();
+                Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105   FREQ=14.06  " }, Qsos(Read(file, "", errors)));
+                Assert.Empty(errors);
             }
             finally
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
-
-            List<string> errors = new List<string>();
-            Assert.Equal(new[] { "CALL=G3AB QSO_DATE=20240105   FREQ=14.06  " }, Qsos(Read(file, "", errors)));
-            Assert.Empty(errors);
         }
     }
 }

@@ -246,7 +246,8 @@ namespace AdifUtilities
          // skipToNoneBlankCell left this index on a non-null cell, so ToString is not called on
          // null.
          Object val = rowList[currentColumnIndex];
-         String fieldVal = val.ToString();
+         // A number cell is given with the ADIF dot decimal, whatever the current culture.
+         String fieldVal = val is Double ? ((Double)val).ToString(AdifWriter.AdifNumberFormatInfo) : val.ToString();
          String dataTypeIndicator = fi.typeIndicator;
 
          AdifField adifField = rules.GetField(fieldName);
