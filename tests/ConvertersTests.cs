@@ -202,4 +202,25 @@ public class ConvertersTests
         Assert.Equal(new[] { "G3AAA", "F5CCC" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
         Assert.Contains("M0AAA: QSO ignored: Only one QSO with an operator", reporter.Messages);
     }
+
+    [Fact]
+    public void Rsgb50MHzCwContestPickedFromTheContestsListScoresAContactOnItsDay()
+    {
+        // The list's entry carries the 2015 contest, Sunday 28 June, and its date makes the cover sheet
+        RsgbContest contest = RsgbContest.Contests.Single(c => c.ContestId == RsgbContestId.C50MHzContestCW);
+        RsgbVhfContestCoverSheet coverSheet = new RsgbVhfContestCoverSheet
+        {
+            ContestId = contest.ContestId, Section = contest.Sections["SF"], Date = new RsgbContestDate { StartDate = contest.StartDate },
+            Band = new RsgbContestBand(RsgbContestBandId.B50MHz), PCall = "M0XYZ", PWWLo = "IO91WM", RName = "Sam", SPowe = 10,
+        };
+        RsgbContestScorer scorer = new RsgbContestScorer(coverSheet);
+        LogbookDataSet.LOGBOOKDataTable log = Log(new DateTime(2015, 6, 28, 9, 10, 0), "6m", "", "G4ABC");
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_FREQ = 50.09;
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_RST_RCVD = "599 001";
+
+        FistsActivityResultSet entry;
+        new RsgbVhfContestConverter().Convert(Me, log, Reporter(), contest.StartDate, scorer, "CW", out entry);
+        Assert.Contains("[QSORecords;1]", entry.Text.Split(new[] { "\r\n" }, StringSplitOptions.None));
+        Assert.Equal((int)Math.Ceiling(MaidenheadLocator.Distance("IO91WM", "IO93ax")), entry.Score);
+    }
 }

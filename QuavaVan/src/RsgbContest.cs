@@ -283,8 +283,8 @@ namespace QuavaVan
           switch (date.Year)
           {
             case 2015:
-              StartDate = new DateTime(2024, 6, 23, 9, 0, 0);
-              EndDate = new DateTime(2024, 6, 23, 12, 0, 0);
+              StartDate = new DateTime(2015, 6, 28, 9, 0, 0);
+              EndDate = new DateTime(2015, 6, 28, 12, 0, 0);
               break;
 
             case 2024:
