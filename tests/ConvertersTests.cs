@@ -223,4 +223,24 @@ public class ConvertersTests
         Assert.Contains("[QSORecords;1]", entry.Text.Split(new[] { "\r\n" }, StringSplitOptions.None));
         Assert.Equal((int)Math.Ceiling(MaidenheadLocator.Distance("IO91WM", "IO93ax")), entry.Score);
     }
+
+    [Fact]
+    public void SprintCountsAStateOrProvinceAsANewMultiplierOnItsFirstContactThatIsKept()
+    {
+        FistsActivity activity = Calendar.GetActivity("FistsSprint", 2025, false);
+        LogbookDataSet.LOGBOOKDataTable log = Log(activity.Sessions[0].Start.AddMinutes(10), "40m", "", "K1AAA", "VE3CCC", "W1BBB", "VE3DDD");
+        foreach (LogbookDataSet.LOGBOOKRow row in log)
+        {
+            row.COL_STATE = row.COL_CALL.StartsWith("VE") ? "ON" : "MD";
+            row.COL_RX_PWR = 5;
+        }
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_RST_RCVD = "";   // rejected for the exchange
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[1]).COL_RX_PWR = 0;      // rejected for the missing power
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry;
+        new AmericasContestConverter().Convert(Me, log, reporter, 4, 5, "April", 2025, 2025, activity, out entry);
+        Assert.Equal(new[] { "W1BBB", "VE3DDD" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
+        Assert.Equal(new[] { "Yes", "Yes" }, entry.FirstResult.QsoList.Select(q => q.Explain));
+    }
 }

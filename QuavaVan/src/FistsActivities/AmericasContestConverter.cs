@@ -398,8 +398,6 @@ namespace QuavaVan.FistsActivities
 
                     if (!workedStates.ContainsKey(normalisedState))
                     {
-                        //this must always work, since we have just confirmed it does not exist
-                        workedStates.Add(normalisedState, normalisedState);
                         newMultiplier = true;
                     }
                 }
@@ -439,8 +437,6 @@ namespace QuavaVan.FistsActivities
 
                     if (!workedProvinces.ContainsKey(normalisedState))
                     {
-                        //this must always work, since we have just confirmed it does not exist
-                        workedProvinces.Add(normalisedState, normalisedState);
                         newMultiplier = true;
                     }
                 }
@@ -470,8 +466,6 @@ namespace QuavaVan.FistsActivities
 
                     if (!workedDxccs.ContainsKey(dxcc))
                     {
-                        //this must always work, since we have just confirmed it does not exist
-                        workedDxccs.Add(dxcc, dxccCountry);
                         newMultiplier = true;
                     }
                 }
@@ -517,7 +511,7 @@ namespace QuavaVan.FistsActivities
                 }
 
                 // This runs after the multiplier has been counted, so a rejected repeat contact
-                // has already updated the multiplier tallies.
+                // has already updated the running multiplier.
                 if (!ignoreRecord && this.utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, recordFistsNo, startTime))
                 {
                     reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + startTime.ToString("yyyy/MM/dd"));
@@ -549,6 +543,17 @@ namespace QuavaVan.FistsActivities
 
                 if (!ignoreRecord)
                 {
+                    // The State, Province or DXCC is marked worked only by a contact that is kept
+                    if (newMultiplier)
+                    {
+                        if (callsign.IsUsaCallsign)
+                            workedStates.Add(normalisedState, normalisedState);
+                        else if (callsign.IsCanadaCallsign)
+                            workedProvinces.Add(normalisedState, normalisedState);
+                        else
+                            workedDxccs.Add(dxcc, normalisedState.ToUpper());
+                    }
+
                     // Create the QSO and add it to the transmitted callsign and QSO lists
                     FistsAwardQso qso = new FistsAwardQso(
                         // Their station
