@@ -243,4 +243,23 @@ public class ConvertersTests
         Assert.Equal(new[] { "W1BBB", "VE3DDD" }, entry.FirstResult.QsoList.Select(q => q.Callsign.ToString()));
         Assert.Equal(new[] { "Yes", "Yes" }, entry.FirstResult.QsoList.Select(q => q.Explain));
     }
+
+    [Fact]
+    public void SprintCountsAValidContactAfterOneRejectedForTheExchangeWithTheSameCallAndDay()
+    {
+        FistsActivity activity = Calendar.GetActivity("FistsSprint", 2025, false);
+        LogbookDataSet.LOGBOOKDataTable log = Log(activity.Sessions[0].Start.AddMinutes(10), "40m", "", "K1AAA", "K1AAA");
+        foreach (LogbookDataSet.LOGBOOKRow row in log)
+        {
+            row.COL_STATE = "MD";
+            row.COL_RX_PWR = 5;
+        }
+        ((LogbookDataSet.LOGBOOKRow)log.Rows[0]).COL_RST_RCVD = "";
+        MessageReporting reporter = Reporter();
+
+        FistsActivityResultSet entry;
+        new AmericasContestConverter().Convert(Me, log, reporter, 4, 5, "April", 2025, 2025, activity, out entry);
+        Assert.Equal(new[] { activity.Sessions[0].Start.AddMinutes(20) }, entry.FirstResult.QsoList.Select(q => q.StartTime));
+        Assert.DoesNotContain("Already worked once", reporter.Messages);
+    }
 }

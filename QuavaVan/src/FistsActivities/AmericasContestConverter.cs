@@ -510,14 +510,6 @@ namespace QuavaVan.FistsActivities
                     qroQsos++;
                 }
 
-                // This runs after the multiplier has been counted, so a rejected repeat contact
-                // has already updated the running multiplier.
-                if (!ignoreRecord && this.utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, recordFistsNo, startTime))
-                {
-                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + startTime.ToString("yyyy/MM/dd"));
-                    ignoreRecord = true;
-                }
-
                 if (!ignoreRecord)
                 {
                     // Validate the exchange
@@ -530,6 +522,14 @@ namespace QuavaVan.FistsActivities
 
                         reporter.AddGeneral(startTime, callsign, "QSO ignored: " + errorMessage);
                     }
+                }
+
+                // This runs after the multiplier has been counted, so a rejected repeat contact
+                // has already updated the running multiplier.
+                if (!ignoreRecord && this.utils.WorkedCallsignOrMemberMaxOncePerDay(callsign, recordFistsNo, startTime))
+                {
+                    reporter.AddGeneral(startTime, callsign, "QSO ignored: Already worked once on " + startTime.ToString("yyyy/MM/dd"));
+                    ignoreRecord = true;
                 }
 
                 if (!ignoreRecord)
