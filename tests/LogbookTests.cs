@@ -207,7 +207,8 @@ public class LogbookTests
     public void HrdV5DatabaseLoadsAndTheClubFilterKeepsCwFrom1987()
     {
         string file = NewLogbook(false);
-        Sql(file, "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_AGE LONG, COL_BAND TEXT, COL_CALL TEXT, COL_COMMENT TEXT, COL_FREQ LONG, COL_GRIDSQUARE TEXT, COL_MODE TEXT, COL_NAME TEXT, COL_NOTES TEXT, COL_QTH TEXT, COL_RST_RCVD TEXT, COL_RST_SENT TEXT, COL_RX_PWR DOUBLE, COL_SRX LONG, COL_SRX_STRING TEXT, COL_STATE TEXT, COL_STATION_CALLSIGN TEXT, COL_STX LONG, COL_TIME_OFF DATETIME, COL_TIME_ON DATETIME, COL_TX_PWR DOUBLE, COL_DXCC TEXT, COL_MY_COUNTRY TEXT, COL_OPERATOR TEXT, COL_OWNER_CALLSIGN TEXT, COL_MY_GRIDSQUARE TEXT, COL_COUNTRY TEXT, COL_STX_STRING TEXT, COL_CNTY TEXT, COL_USER_DEFINED_1 TEXT)");
+        string create = "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_AGE LONG, COL_BAND TEXT, COL_CALL TEXT, COL_COMMENT TEXT, COL_FREQ LONG, COL_GRIDSQUARE TEXT, COL_MODE TEXT, COL_NAME TEXT, COL_NOTES TEXT, COL_QTH TEXT, COL_RST_RCVD TEXT, COL_RST_SENT TEXT, COL_RX_PWR DOUBLE, COL_SRX LONG, COL_SRX_STRING TEXT, COL_STATE TEXT, COL_STATION_CALLSIGN TEXT, COL_STX LONG, COL_TIME_OFF DATETIME, COL_TIME_ON DATETIME, COL_TX_PWR DOUBLE, COL_DXCC TEXT, COL_MY_COUNTRY TEXT, COL_OPERATOR TEXT, COL_OWNER_CALLSIGN TEXT, COL_MY_GRIDSQUARE TEXT, COL_COUNTRY TEXT, COL_STX_STRING TEXT, COL_CNTY TEXT, COL_USER_DEFINED_1 TEXT)";
+        Sql(file, create);
         Sql(file, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY, COL_BAND, COL_CALL, COL_FREQ, COL_MODE, COL_TIME_ON, COL_DXCC, COL_TX_PWR) VALUES "
             + "(7, '20m', 'G0AAA', 14025000, 'CW', '2020-05-01 12:00:00', '223', 5), (8, '', 'G0BBB', 7030000, 'CW', '1986-05-01 12:00:00', '', 5), (9, '20m', 'G0CCC', 14250000, 'SSB', '2020-05-01 13:00:00', '223', 100), "
             + "(10, NULL, 'G0DDD', 3560000, 'CW', '1986-05-01 13:00:00', '', 5), (11, NULL, 'G0EEE', NULL, 'CW', '1986-05-01 14:00:00', '', 5)");
@@ -233,6 +234,21 @@ public class LogbookTests
         // A database without the HRD contacts table gives false (DB_E_NOTABLE), not an exception.
         string empty = NewLogbook(false);
         Assert.False((bool)fill.Invoke(loader, new object[] { empty, empty + ".txt", false, null }));
+
+        // A DXCC column that holds numbers gives the entity too, in the version 5 and the version 4 layout.
+        string numeric = NewLogbook(false);
+        Sql(numeric, create.Replace("COL_DXCC TEXT", "COL_DXCC LONG"));
+        Sql(numeric, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY, COL_CALL, COL_MODE, COL_TIME_ON, COL_DXCC) VALUES (1, 'DL1ABC', 'CW', '2020-05-01 12:00:00', 230)");
+        Sql(numeric, "CREATE TABLE TBL_LOGBOOK (PrimaryKey INTEGER PRIMARY KEY, Station TEXT, EndTime DATETIME, StartTime DATETIME, ReportRecv TEXT, ReportSent TEXT, BandMHz TEXT, Mode TEXT, Frequency DOUBLE, Locator TEXT, Name TEXT, QTH TEXT, "
+            + "MyCallsign TEXT, MyPower DOUBLE, LocationState TEXT, StationAge LONG, Remark TEXT, DXCC LONG, MyCountry TEXT, MyOperator TEXT, MyOwner TEXT, LocationCounty TEXT, MyLocator TEXT)");
+        Sql(numeric, "INSERT INTO TBL_LOGBOOK (PrimaryKey, Station, Mode, StartTime, DXCC) VALUES (1, 'DL1ABC', 'CW', '2020-05-01 12:00:00', 230)");
+        foreach (string type in new[] { "QuavaVan.HrdV5MdbLoader", "QuavaVan.HrdV4MdbLoader" })
+        {
+            loader = Activator.CreateInstance(App.GetType(type), true);
+            args = new object[] { numeric, numeric + ".txt", false, null };
+            Assert.True((bool)loader.GetType().GetMethod("Fill", new[] { typeof(string), typeof(string), typeof(bool), typeof(LogbookDataSet.LOGBOOKDataTable).MakeByRefType() }).Invoke(loader, args));
+            Assert.Equal(230, ((LogbookDataSet.LOGBOOKRow)((DataTable)args[3]).Rows[0]).COL_DXCC);
+        }
     }
 
     [Fact]

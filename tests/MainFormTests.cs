@@ -175,4 +175,30 @@ public class MainFormTests
             form.Close();
         }
     }
+    [Fact]
+    public void UpgradeFromBefore305KeepsTheChoiceOfCurrentTimeForANewQso()
+    {
+        PrepareUser(newUser: false);
+        foreach (SettingsProperty p in Settings.Properties)
+            if (p.Name.StartsWith("UpgradedTo_")) Settings[p.Name] = p.Name != "UpgradedTo_3_0_5";
+        Settings["Version"] = 40902;
+        Settings.Save();
+        ApplicationSettingsBase logging = (ApplicationSettingsBase)App.GetType("QuavaVan.QsoLogging.LoggingSettings").GetProperty("Default").GetValue(null);
+        logging["useCurrentTime"] = true;
+        logging.Save();
+        // The About dialog shows once after an upgrade: close it when it opens.
+        EventHandler closeAbout = (s, e) => Application.OpenForms.Cast<Form>().OfType<About>().FirstOrDefault()?.Close();
+        Application.Idle += closeAbout;
+        using (FISTSLogConv form = new FISTSLogConv())
+        {
+            // The step of the main window's Load that upgrades, without the member list check that follows it
+            typeof(FISTSLogConv).GetField("settings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Settings);
+            object[] args = { null };
+            typeof(FISTSLogConv).GetMethod("Upgrade", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            Application.Idle -= closeAbout;
+            ((Form)args[0]).Close();
+            Assert.Equal(40903, (int)Settings["Version"]);
+            Assert.Equal((int)UserSettingsLogging.QsoStartDateTimeSource.Current, (int)logging["DefaultQsoStartDateTimeSource"]);
+        }
+    }
 }

@@ -476,8 +476,8 @@ namespace QuavaVan
 					// Convert new QSO start date and time from boolean to enumerated values
 					loggingSettings.DefaultQsoStartDateTimeSource =
 						loggingSettings.useCurrentTime
-						? (int)UserSettingsLogging.QsoStartDateTimeSource.LastLogged
-						: (int)UserSettingsLogging.QsoStartDateTimeSource.Current;
+						? (int)UserSettingsLogging.QsoStartDateTimeSource.Current
+						: (int)UserSettingsLogging.QsoStartDateTimeSource.LastLogged;
 					settings.UpgradedTo_3_0_5 = true;
 				}
 				if(!settings.UpgradedTo_3_1_3)

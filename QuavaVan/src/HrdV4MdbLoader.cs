@@ -260,8 +260,8 @@ namespace QuavaVan
                                     int dxcc;
                                     // A DXCC of 0, or text that cannot be parsed, is stored as
                                     // UnknownDxcc, so the column is never left unset for a
-                                    // non-null value.
-                                    try { dxcc = int.Parse((string)obj); if (dxcc == 0) { dxcc = AdifDxcc.UnknownDxcc; } }
+                                    // non-null value. The column may hold text or a number.
+                                    try { dxcc = int.Parse(obj.ToString()); if (dxcc == 0) { dxcc = AdifDxcc.UnknownDxcc; } }
                                     catch { dxcc = AdifDxcc.UnknownDxcc; }
                                     row.COL_DXCC = dxcc;
                                     break;

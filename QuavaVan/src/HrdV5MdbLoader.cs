@@ -162,7 +162,6 @@ namespace QuavaVan
                         bool isDsTypeString = entry.DsTypeString;
                         
                         object obj = rowObjects[i];
-                        // The type is kept so the DXCC case can tell text from other values.
                         Type type = obj.GetType();
                         if (type != typeDbNull)
                         {
@@ -375,9 +374,10 @@ namespace QuavaVan
                                 case "COL_DXCC":
 
                                     // str is set only for string-typed targets, so text is taken
-                                    // from the raw value here. Empty text, and text int.Parse
-                                    // rejects, give UnknownDxcc. A parsed 0 is kept as 0.
-                                    if (str == null && type == typeString) { str = (string)obj; }
+                                    // from the raw value here, which may be text or a number. Empty
+                                    // text, and text int.Parse rejects, give UnknownDxcc. A parsed 0
+                                    // is kept as 0.
+                                    if (str == null) { str = obj.ToString(); }
                                     int dxcc;
                                     if (str == string.Empty) { dxcc = AdifDxcc.UnknownDxcc; }
                                     else { try { dxcc = int.Parse(str); } catch { dxcc = AdifDxcc.UnknownDxcc; } }
