@@ -15,7 +15,6 @@ namespace QuavaVan
         #region Fields
 
         private static readonly Type typeDbNull = typeof(DBNull);
-        private static readonly Type typeString = typeof(string);
 
         private static readonly string tableName = "TABLE_HRD_CONTACTS_V01";
         private static readonly string modeColumnName = "COL_MODE";
